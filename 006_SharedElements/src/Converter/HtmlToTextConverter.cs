@@ -1,0 +1,77 @@
+using System;
+using System.Globalization;
+using System.Windows;
+using System.Windows.Data;
+
+namespace SharedElements.Converter
+{
+    /// <summary>
+    /// Converts a string value <...><...><...><...>... to <..>..<..>..<..>
+    /// </summary>
+    [ValueConversion(typeof(object), typeof(int))]
+    public class HtmlToTextConverter : IValueConverter
+    {
+        #region IValueConverter Members
+
+        /// <summary>
+        /// Keeps only the text between tags. Example: "&lt;b&gt;Hi&lt;/b&gt; there" splits into
+        /// "b","Hi","/b"," there"; starting with a tag, odd indexes are kept, giving "Hi there".
+        /// </summary>
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (value != null)
+            {
+                String content = value.ToString();
+
+                content = content.Trim();
+
+                System.Boolean bStartsWithTag = content.StartsWith("<");
+
+                // RemoveEmptyEntries drops the empty pieces between adjacent tags, which keeps
+                // tags and text alternating by index.
+                String[] arr = content.Split(new char[] { '<', '>' }, StringSplitOptions.RemoveEmptyEntries);
+
+                System.Text.StringBuilder oSB = new System.Text.StringBuilder();
+
+                for (int i = 0; i < arr.Length; i++)
+                {
+                    if (bStartsWithTag)
+                    {
+                        if (i % 2 != 0)
+                        {
+                            oSB.Append(arr[i]);
+                        }
+                    }
+                    else {
+                        if (i % 2 == 0)
+                        {
+                            oSB.Append(arr[i]);
+                        }
+                    }
+                }
+                String sReturn = oSB.ToString();
+                // Single pass, so runs of three or more spaces are only partly collapsed.
+                sReturn = sReturn.Replace("  ", " ");
+                return sReturn;
+            }
+            else
+            {
+                // Null passes through unchanged.
+                return value;
+            }
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return null;
+        }
+
+        public System.Boolean Negate
+        {
+            get;
+            set;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,9 @@
+namespace TransferFormat.StaticDynamicExercises
+{
+    /// <summary>
+    /// Declared without members.
+    /// </summary>
+    internal class DynamicExerciseSubType
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace TransferFormat
+{
+    /// <summary>
+    /// How the content tree is grouped.
+    /// </summary>
+    public enum TreeDisplayType
+    {
+        None,
+        CategorieTree,
+        SeriesTree
+    }
+}
