@@ -1,0 +1,8 @@
+using Xunit;
+
+namespace Lift.Tests
+{
+    public class TalsaraComponentsTests
+    {
+    }
+}
