@@ -9,10 +9,8 @@
 using System;
 using System.IO.Packaging;
 using TransferFormat.Freehand;
-using TransferFormat.Licencing;
 using System.Windows;
 using TransferFormat.ContentType;
-using TransferFormat.DragZones;
 using TransferFormat.EmbeddedBitmap;
 using System.Xml.Serialization;
 using System.ComponentModel;

@@ -21,115 +21,112 @@ namespace TransferFormat
             string strResult = string.Empty;
             switch (eTool)
             {
-                case StudentTool.StudentToolNone:
+                case StudentTool.None:
                     strResult = string.Empty;
                     break;
-                case StudentTool.StudentToolArrow:
+                case StudentTool.Arrow:
                     strResult = Resources.TooltipTextStudentToolArrow;
                     break;
-                case StudentTool.StudentToolPoint:
+                case StudentTool.Point:
                     strResult = Resources.TooltipTextStudentToolPoint;
                     break;
-                // The selected-point tool shows the midpoint tooltip, and the midpoint tool shows
-                // the symmetric-point tooltip; the mapping is kept as it stands.
-                case StudentTool.StudentToolPointSelected:
+                case StudentTool.MidPoint:
                     strResult = Resources.TooltipTextStudentToolMidPoint;
                     break;
-                case StudentTool.StudentToolMidpoint:
+                case StudentTool.SymPoint:
                     strResult = Resources.TooltipTextStudentToolSymPoint;
                     break;
-                case StudentTool.StudentToolSegment:
+                case StudentTool.Segment:
                     strResult = Resources.TooltipTextStudentToolSegment;
                     break;
-                case StudentTool.StudentToolRay:
+                case StudentTool.Ray:
                     strResult = Resources.TooltipTextStudentToolRay;
                     break;
-                case StudentTool.StudentToolLine:
+                case StudentTool.Line:
                     strResult = Resources.TooltipTextStudentToolLine;
                     break;
-                case StudentTool.StudentToolParallel:
+                case StudentTool.Parallel:
                     strResult = Resources.TooltipTextStudentToolParallel;
                     break;
-                case StudentTool.StudentToolPerpendicular:
+                case StudentTool.Perpendicular:
                     strResult = Resources.TooltipTextStudentToolPerpendicular;
                     break;
-                case StudentTool.StudentToolCircle:
+                case StudentTool.Circle:
                     strResult = Resources.TooltipTextStudentToolCircle;
                     break;
-                // The selected-circle tool shows the circle-by-radius tooltip.
-                case StudentTool.StudentToolCircleSelected:
+                case StudentTool.CircleByRadius:
                     strResult = Resources.TooltipTextStudentToolCircleByRadius;
                     break;
-                case StudentTool.StudentToolCircleArc:
+                case StudentTool.CircleArc:
                     strResult = Resources.TooltipTextStudentToolCircleArc;
                     break;
-                case StudentTool.StudentToolReflection:
+                case StudentTool.Reflection:
                     strResult = Resources.TooltipTextStudentToolReflection;
                     break;
-                case StudentTool.StudentToolEquationSquaredBracket:
+                case StudentTool.EquationSquaredBracket:
                     strResult = Resources.TooltipTextStudentToolEquationSquaredBracket;
                     break;
-                case StudentTool.StudentToolPolygon:
+                case StudentTool.Polygon:
                     strResult = Resources.TooltipTextStudentToolPolygon;
                     break;
-                case StudentTool.StudentToolPointCoordinates:
+                case StudentTool.PointCoordinates:
                     strResult = Resources.TooltipTextStudentToolPointCoordinates;
                     break;
-                case StudentTool.StudentToolDistance:
+                case StudentTool.Distance:
                     strResult = Resources.TooltipTextStudentToolDistance;
                     break;
-                case StudentTool.StudentToolAngleMarking:
+                case StudentTool.AngleMarking:
                     strResult = Resources.TooltipTextStudentToolAngleMarking;
                     break;
-                case StudentTool.StudentToolAngleMeasuring:
+                case StudentTool.AngleMeasuring:
                     strResult = Resources.TooltipTextStudentToolAngleMeasuring;
                     break;
-                case StudentTool.StudentToolArea:
+                case StudentTool.Area:
                     strResult = Resources.TooltipTextStudentToolArea;
                     break;
-                case StudentTool.StudentToolEquationSqrt:
+                case StudentTool.EquationSqrt:
                     strResult = Resources.TooltipTextStudentToolEquationSqrt;
                     break;
-                case StudentTool.StudentToolEquationExponent:
+                case StudentTool.EquationExponent:
                     strResult = Resources.TooltipTextStudentToolEquationExponent;
                     break;
-                case StudentTool.StudentToolEquationIndex:
+                case StudentTool.EquationIndex:
                     strResult = Resources.TooltipTextStudentToolEquationIndex;
                     break;
-                case StudentTool.StudentToolEquationFraction:
+                case StudentTool.EquationFraction:
                     strResult = Resources.TooltipTextStudentToolEquationFraction;
                     break;
-                case StudentTool.StudentToolEquationBracket:
+                case StudentTool.EquationBracket:
                     strResult = Resources.TooltipTextStudentToolEquationBracket;
                     break;
-                case StudentTool.StudentToolEquationText:
+                case StudentTool.EquationText:
                     strResult = Resources.TooltipTextStudentToolEquationText;
                     break;
-                case StudentTool.StudentToolEquationMathSymbols:
+                case StudentTool.EquationMathSymbols:
                     strResult = Resources.TooltipTextStudentToolEquationMathSymbols;
                     break;
-                case StudentTool.StudentToolDiagramMoveOrigin:
+                case StudentTool.DiagramMoveOrigin:
                     strResult = Resources.TooltipTextStudentToolDiagramMoveOrigin;
                     break;
-                case StudentTool.StudentToolDiagramPoint:
+                case StudentTool.DiagramPoint:
                     strResult = Resources.TooltipTextStudentToolDiagramPoint;
                     break;
-                case StudentTool.StudentToolDiagramLine:
+                case StudentTool.DiagramLine:
                     strResult = Resources.TooltipTextStudentToolDiagramLine;
                     break;
-                case StudentTool.StudentToolDiagramVerticalBar:
+                case StudentTool.DiagramVerticalBar:
                     strResult = Resources.TooltipTextStudentToolDiagramVerticalBar;
                     break;
-                case StudentTool.StudentToolDiagramHorizontalBar:
+                case StudentTool.DiagramHorizontalBar:
                     strResult = Resources.TooltipTextStudentToolDiagramHorizontalBar;
                     break;
-                case StudentTool.StudentToolCharMap:
+                case StudentTool.CharMap:
                     strResult = Resources.TooltipTextStudentToolCharMap;
                     break;
-                case StudentTool.StudentToolDisplayDependencies:
+                case StudentTool.DisplayDependencies:
                     strResult = Resources.TooltipTextStudentToolDisplayDependencies;
                     break;
-                case StudentTool.StudentToolDeleteGeometryElements:
+                case StudentTool.DeleteGeometryElements:
                     strResult = Resources.TooltipTextStudentToolDeleteGeometryElements;
                     break;
                 // Reached for any StudentTool value without a case, so adding an enum member

@@ -56,7 +56,8 @@ namespace TransferFormat
             Open = 1,
             OpenTrainerHomeContent = 2,
             Support = 3,
-            OpenClickOnceTrainerHomeContent = 4
+            OpenClickOnceTrainerHomeContent = 4,
+            StartAssemblyByAssemblyfullname = 5
         }
         #endregion --- Auswahl der Aktion ---
 

@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 using System.IO;
 using System.Xml;
 
-using Talsara.Services.Print;
 using Talsara.Services.Tools;
 
 using TransferFormat.ContentType;
@@ -96,7 +95,7 @@ namespace TransferFormat.Cloze
             {
                 // Each overlay element is scaled to fit within 1280 x 1024 keeping its aspect
                 // ratio (Uniform), while the background below is stretched to fill (Fill).
-                oExerciseElement.CompressResources(oExerciseChain, 1280, 1024, TransferFormat.Tools.SizeKind.Relative, Stretch.Uniform);
+                oExerciseElement.CompressResources(oExerciseChain, 1280, 1024, TransferFormat.SizeKind.Relative, Stretch.Uniform);
             }
 
             // It is faster if the background image is compressed manually because the input elements have to be rendered for that.

@@ -3,10 +3,7 @@ using System.Windows;
 using System.Windows.Media;
 using System.IO.Packaging;
 using System.Windows.Controls;
-using Talsara.ExerciseWizard.Tools.ObjectModel;
-using TransferFormat.Enum;
 
-using Talsara.Services.Logging;
 using Talsara.Services.Tools;
 using System.Windows.Markup;
 using System.Xml;

@@ -8,6 +8,7 @@ using log4net;
 using TransferFormat.Freehand;
 using TransferFormat.Tools;
 using TransferFormat.AutoForm;
+using TransferFormat.GeometryObjects;
 
 namespace TransferFormat.ContentType
 {

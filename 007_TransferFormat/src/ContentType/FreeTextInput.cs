@@ -4,17 +4,12 @@ using System.Windows.Media;
 using System.IO.Packaging;
 using System.Windows.Documents;
 using System.Windows.Controls;
-using Talsara.Services.Logging;
-using Talsara.ExerciseWizard.Tools.ObjectModel;
-using TransferFormat.Enum;
 using TransferFormat.Tools;
 using System.Reflection;
 using log4net;
 using Talsara.Services.Tools;
 using log4net.Repository.Hierarchy;
 using System.Windows.Markup;
-using Talsara.ExerciseWizard.Tools.Services;
-using Talsara.ExerciseWizard.Tools.ShiftManager;
 
 
 namespace TransferFormat.ContentType

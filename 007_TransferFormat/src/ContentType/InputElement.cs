@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
 using System.IO.Packaging;
-using Talsara.ExerciseWizard.Tools.ObjectModel;
-using TransferFormat.Enum;
 using TransferFormat.GeometryObjects;
 using TransferFormat.Tools;
 

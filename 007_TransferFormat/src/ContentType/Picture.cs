@@ -177,7 +177,7 @@ namespace TransferFormat.ContentType
 				{
 					double dMaxWidth;
 					double dMaxHeight;
-					if (oSizeKind == SizeKind.Percentual)
+					if (oSizeKind == SizeKind.Relative)
 					{
 						// Percentual sizes are converted to pixels of the container, e.g. Width 50
 						// with iMaxWidth 800 gives 400.

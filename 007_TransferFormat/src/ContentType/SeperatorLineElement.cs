@@ -1,8 +1,6 @@
 using System;
 using System.Xml.Serialization;
-using TransferFormat.ContentType.Cells;
 using System.Windows.Media;
-using TransferFormat.FormatValues;
 using TransferFormat.ContentType.Matrix;
 using TransferFormat.Tools;
 
@@ -48,9 +46,9 @@ namespace TransferFormat.ContentType
         {
             get
             {
-                // An empty string means no style applies. Either a None line type or an Unknown
+                // An empty string means no style applies. Either a None line type or a None
                 // orientation causes this.
-                if (m_oLineType.Type == LineForm.LineType.None || m_eLineOrientation == LineOrientation.Unknown)
+                if (m_oLineType.Type == LineForm.LineType.None || m_eLineOrientation == LineOrientation.None)
                 {
                     return string.Empty;
                 }

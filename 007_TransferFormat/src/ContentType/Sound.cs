@@ -348,7 +348,7 @@ namespace TransferFormat.ContentType
                 {
                     double dwidth = 0;
                     double dheight = 0;
-                    if (oSizeKind == SizeKind.Percent)
+                    if (oSizeKind == SizeKind.Relative)
                     {
                         // With percent limits the target is a share of the element size, e.g.
                         // width 400 at 50 gives 200.

@@ -6,8 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.IO.Packaging;
-using Talsara.ExerciseWizard.Tools.ObjectModel;
-using TransferFormat.Enum;
 using TransferFormat.Tools;
 
 using Talsara.Services;

@@ -6,8 +6,6 @@ using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Media;
 
-using Talsara.ExerciseWizard.Tools.ObjectModel;
-using TransferFormat.Enum;
 using TransferFormat.Tools;
 using Talsara.Services.Tools;
 

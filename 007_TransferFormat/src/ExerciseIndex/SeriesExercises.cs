@@ -1,6 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using TransferFormat.Xml;
 
 namespace TransferFormat.ExerciseIndex
 {

@@ -5,7 +5,6 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Windows.Documents;
 using System.Windows;
-using TransferFormat.Xml;
 using System.IO.Packaging;
 using System.IO;
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 
 using TransferFormat.ContentType;
-using TransferFormat.ContentType.BasicFreehandContentType;
-using ExercisePath = TransferFormat.TempFormat.ActiveEpakExercise.ExerciseDestinationPath;
 
 namespace TransferFormat.StaticDynamicExercises
 {

@@ -58,7 +58,7 @@ namespace TransferFormat.ContentType.Matrix
             {
                 //Wenn die Linie ung黮tig ist oder kein LineType und Orientation angegeben sind, dann wollen wir auch
                 //keine Styleproperty zur満kgeben, die f黵 Fehler sorgt
-                if(m_oLineType.Type == LineTypes.None || m_eLineOrientation == LineOrientation.None)
+                if(m_oLineType.Type == LineForm.LineType.None || m_eLineOrientation == LineOrientation.None)
                     return string.Empty;
 
                 // Example: a Type of Dashed with Orientation Vertical gives "DashedStyleVertical".

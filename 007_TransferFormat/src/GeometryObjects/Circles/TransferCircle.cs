@@ -21,7 +21,7 @@ namespace TransferFormat.GeometryObjects.Circles
             base.DoCopy(oCopy);
         }
 
-        public override void ModifyForPrint(bool bHideSolution, bool bHideBackground, bool bFontcolorBlack, TransferFormat.ContentType.PreviewMode ePreviewMode)
+        public override void ModifyForPrint(bool bHideSolution, bool bHideBackground, bool bFontcolorBlack, TransferFormat.PreviewMode ePreviewMode)
         {
             base.ModifyForPrint(bHideSolution, bHideBackground, bFontcolorBlack, ePreviewMode);
         }

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Xml.Serialization;
 using TransferFormat.ContentType;
-using TransferFormat.GeometryObjects.Base;
 using TransferFormat.Tools;
 
 namespace TransferFormat.GeometryObjects.Circles

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Media;
 using System.Xml.Serialization;
 using TransferFormat.ContentType;
-using TransferFormat.GeometryObjects.Base;
 using TransferFormat.Tools;
 
 namespace TransferFormat.GeometryObjects.Circles
@@ -61,7 +60,7 @@ namespace TransferFormat.GeometryObjects.Circles
         {
             // Alpha 0, so the default fill is fully transparent. A new brush is made on each call,
             // so instances never share one.
-            get { return new SolidColorBrush(Color.FromArgb(0, 149, 179, 215)); }
+            get { return new SolidColorBrush(System.Windows.Media.Color.FromArgb(0, 149, 179, 215)); }
         }
 
         protected void DoCopy(TransferCircleBase oCopy)
@@ -91,7 +90,7 @@ namespace TransferFormat.GeometryObjects.Circles
                 {
                     // Keeps the original alpha, so a transparent fill stays transparent after it
                     // is blackened.
-                    this.m_oFillColor = new SolidColorBrush(Color.FromArgb(oColor.Color.A, 0, 0, 0));
+                    this.m_oFillColor = new SolidColorBrush(System.Windows.Media.Color.FromArgb(oColor.Color.A, 0, 0, 0));
                 }
                 OnPropertyChanged("FillColor");
             }
@@ -118,7 +117,7 @@ namespace TransferFormat.GeometryObjects.Circles
                 }
             }
             else if (ReferenceEquals(this.m_oFillColor, null) ||
-                     !Color.Equals(((SolidColorBrush)this.m_oFillColor).Color, ((SolidColorBrush)oMergeobject.m_oFillColor).Color))
+                     !System.Windows.Media.Color.Equals(((SolidColorBrush)this.m_oFillColor).Color, ((SolidColorBrush)oMergeobject.m_oFillColor).Color))
             {
                 this.FillColor = new SolidColorBrush(((SolidColorBrush)oMergeobject.m_oFillColor).Color);
                 // Freezes the new brush, so it cannot be changed afterwards and can be used across

@@ -1,7 +1,5 @@
 using System;
 
-using Talsara.ExerciseWizard.Tools.ObjectModel;
-using TransferFormat.Enum;
 
 
 namespace TransferFormat.GeometryObjects.Lines

@@ -1,8 +1,6 @@
 using System;
 using System.Security.Permissions;
 
-using Talsara.ExerciseWizard.Tools.ObjectModel;
-using TransferFormat.Enum;
 
 
 namespace TransferFormat.GeometryObjects.Points

@@ -18,7 +18,7 @@ namespace TransferFormat.GeometryObjects.Points
         public override Brush DefaultColor
         {
             // Each read creates a new, unfrozen brush, so callers never share an instance.
-            get { return new SolidColorBrush(Color.FromArgb(255, 247, 150, 70)); }
+            get { return new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 247, 150, 70)); }
         }
         #endregion public 'properties
 

@@ -32,7 +32,7 @@ namespace TransferFormat.GeometryObjects.Points
             {
                 // Returns a new brush on each access, so callers may not compare instances by
                 // reference.
-                return new System.Windows.Media.SolidColorBrush(Color.FromArgb(255, 00, 176, 80));
+                return new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 00, 176, 80));
             }
         }
 

@@ -5,7 +5,6 @@ using System.Windows.Media;
 using TransferFormat.ContentType;
 using TransferFormat.Tools;
 using TransferFormat.GeometryObjects;
-using Talsara.ExerciseWizard.Tools.ObjectModel;
 
 
 namespace TransferFormat.GeometryObjects.Points

@@ -25,10 +25,10 @@ namespace TransferFormat.GeometryObjects.Points
 			{
 				// Builds a new brush on every call, so callers never share or change one instance;
 				// the colour is the opaque ARGB value ff d9 96 94.
-				return new SolidColorBrush(Color.FromArgb(Color.FromArgb(0xff, 0xd9, 0x96, 0x94).A
-					, Color.FromArgb(0xff, 0xd9, 0x96, 0x94).R
-					, Color.FromArgb(0xff, 0xd9, 0x96, 0x94).G
-					, Color.FromArgb(0xff, 0xd9, 0x96, 0x94).B));
+				return new SolidColorBrush(System.Windows.Media.Color.FromArgb(System.Windows.Media.Color.FromArgb(0xff, 0xd9, 0x96, 0x94).A
+					, System.Windows.Media.Color.FromArgb(0xff, 0xd9, 0x96, 0x94).R
+					, System.Windows.Media.Color.FromArgb(0xff, 0xd9, 0x96, 0x94).G
+					, System.Windows.Media.Color.FromArgb(0xff, 0xd9, 0x96, 0x94).B));
 			}
 		}
 

@@ -28,7 +28,7 @@ namespace TransferFormat.GeometryObjects.Points
             {
                 // Opaque green is the default colour for symmetry points, replacing the base
                 // default.
-                return new SolidColorBrush(Color.FromArgb(255, 0, 176, 80));
+                return new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 0, 176, 80));
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 
-using TransferFormat.Resources;
 using TransferFormat.ContentType;
 namespace TransferFormat.StudentSolutions.DynamicExercises
 {
