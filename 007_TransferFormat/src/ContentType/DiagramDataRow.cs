@@ -97,9 +97,7 @@ namespace TransferFormat.ContentType
             set
             {
                 this.m_oDataPoints = value;
-                // The event name here is "DataPoint", not "DataPoints", so bindings on the
-                // property name are not notified.
-                this.OnPropertyChanged("DataPoint");
+                this.OnPropertyChanged("DataPoints");
             }
         }
 

@@ -199,9 +199,7 @@ namespace TransferFormat.Dictation
 			set
 			{
 				this.m_oAlternativTexts = value;
-				// The notification name differs from the property name; bindings listening for
-				// "AlternativTexts" are not told of this change.
-				this.OnPropertyChanged("Breaches");
+				this.OnPropertyChanged("AlternativTexts");
 			}
 		}
 

@@ -162,9 +162,7 @@ namespace TransferFormat.LicenceExport
       {
         m_oThumbailURLs = value;
 
-        // The name passed here differs from the property name, so a binding on ThumbnailURLs does
-        // not see this event.
-        OnPropertyChanged("RelativeThumbnailURLs");
+        OnPropertyChanged("ThumbnailURLs");
       }
     }
 
@@ -179,8 +177,7 @@ namespace TransferFormat.LicenceExport
       {
         m_oPreviewURLs = value;
 
-        // The same mismatch applies here: the event name is not PreviewURLs.
-        OnPropertyChanged("RelativePreviewURLs");
+        OnPropertyChanged("PreviewURLs");
       }
     }
 
@@ -391,13 +388,13 @@ namespace TransferFormat.LicenceExport
       if (!m_oPreviewURLs.Contains(strRelPreviewURL))
       {
         m_oPreviewURLs.Add(strRelPreviewURL);
-        OnPropertyChanged("ePreviewURLs");
+        OnPropertyChanged("PreviewURLs");
       }
 
       if (!m_oThumbailURLs.Contains(strRelThumbailURL))
       {
         m_oThumbailURLs.Add(strRelThumbailURL);
-        OnPropertyChanged("eThumbnailURLs");
+        OnPropertyChanged("ThumbnailURLs");
       }
     }
   }

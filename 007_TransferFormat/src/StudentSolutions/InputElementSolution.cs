@@ -135,9 +135,7 @@ namespace TransferFormat.StudentSolutions
 				if (m_strInformation != value)
 				{
 					m_strInformation = value;
-					// The event is raised with the name "Notes", not "Information", so binding on
-					// "Information" gets no notification.
-					OnPropertyChanged("Notes");
+					OnPropertyChanged("Information");
 				}
 			}
 		}
