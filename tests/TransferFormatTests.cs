@@ -258,6 +258,21 @@ namespace Lift.Tests
             Assert.Equal("L/a", oMap.LogicalExercisePath);
         }
 
+        [Fact]
+        public void NotificationsCarryThePropertyName()
+        {
+            List<string> oNames = new List<string>();
+            SeriesExercise oExercise = new SeriesExercise();
+            oExercise.PropertyChanged += (s, e) => oNames.Add(e.PropertyName);
+            oExercise.PreviewURLs = new List<string>();
+            oExercise.ThumbnailURLs = new List<string>();
+            oExercise.AddExercisePreview("p.png", "t.png");
+            TextInputSolution oSolution = new TextInputSolution("in1", "x");
+            oSolution.PropertyChanged += (s, e) => oNames.Add(e.PropertyName);
+            oSolution.Information = "note";
+            Assert.Equal(new[] { "PreviewURLs", "ThumbnailURLs", "PreviewURLs", "ThumbnailURLs", "Information" }, oNames);
+        }
+
         [Theory]
         [InlineData(WordClass.ADJECTIVE, "Adj.", false)]
         [InlineData(WordClass.GERUNDIVE, "Gerundiv", true)]
