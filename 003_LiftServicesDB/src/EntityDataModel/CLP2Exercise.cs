@@ -327,7 +327,7 @@ namespace LiftServicesDB.EntityDataModel
         }
 
         /// <summary>
-        /// Maximum points per severity: Good 70, Normal 100, Hard 130. Null or any other value
+        /// Maximum points per severity: Easy 70, Moderate 100, Hard 130. Null or any other value
         /// gives the default 100.
         /// </summary>
         public static Int32 GetPossiblePoints(Int32? iSeverity)
@@ -335,11 +335,11 @@ namespace LiftServicesDB.EntityDataModel
             Int32 iPoints = 100;
             if (iSeverity != null)
             {
-                if (iSeverity == (Int32)Util.Serverity.Good && iSeverity != null)
+                if (iSeverity == (Int32)Util.Serverity.Easy && iSeverity != null)
                 {
                     iPoints = 70;
                 }
-                if (iSeverity == (Int32)Util.Serverity.Normal && iSeverity != null)
+                if (iSeverity == (Int32)Util.Serverity.Moderate && iSeverity != null)
                 {
                     iPoints = 100;
                 }

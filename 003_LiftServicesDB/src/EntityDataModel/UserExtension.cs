@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.ComponentModel.DataAnnotations;
 using System.Data.Objects.DataClasses;
 using System.Linq;
 using System.Runtime.Serialization;

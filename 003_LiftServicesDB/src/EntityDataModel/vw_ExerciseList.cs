@@ -155,7 +155,7 @@ namespace LiftServicesDB.EntityDataModel
                 }
                 else
                 {
-                    return TransferFormat.LicenceExport.DynamicExerciseType.TypeNone;
+                    return TransferFormat.LicenceExport.DynamicExerciseType.Undefinied;
                 }
             }
         }

@@ -1,8 +1,6 @@
 using System;
 using System.Xml.Serialization;
-using LiftServicesDB.ServiceConst;
 using LiftServicesDB.Util;
-using LiftServicesDB.LoginService;
 using LiftServicesDB.EntityDataModel;
 
 namespace LiftServicesDB.IncludeProfiles

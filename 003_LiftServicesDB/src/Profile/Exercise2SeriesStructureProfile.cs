@@ -141,8 +141,8 @@ namespace LiftServicesDB.Profile
     /// <returns>Flag</returns>
     public bool ContainsCorruptedStatus()
     {
-      // DomainPlanCorrupted works as a separate flag and is not a status to match.
-      return m_oStatusList != null && m_oStatusList.Contains((int)Status.DomainPlanCorrupted);
+      // Corrupted works as a separate flag and is not a status to match.
+      return m_oStatusList != null && m_oStatusList.Contains((int)Status.Corrupted);
     }
 
     /// <summary>
@@ -158,7 +158,7 @@ namespace LiftServicesDB.Profile
       {
         foreach (int iStatus in m_oStatusList)
         {
-          if (iStatus != (int)Status.DomainPlanCorrupted)
+          if (iStatus != (int)Status.Corrupted)
           {
             oStatusList.Add(iStatus);
           }

@@ -136,9 +136,9 @@ namespace LiftServicesDB.Profile
     /// <returns>Flag</returns>
     public bool ContainsCorruptedStatus()
     {
-      // DomainPlanCorrupted is kept inside the list as a marker and is read separately from the
+      // Corrupted is kept inside the list as a marker and is read separately from the
       // real statuses.
-      return m_oStatusList != null && m_oStatusList.Contains((int)Status.DomainPlanCorrupted);
+      return m_oStatusList != null && m_oStatusList.Contains((int)Status.Corrupted);
     }
 
     /// <summary>
@@ -154,7 +154,7 @@ namespace LiftServicesDB.Profile
       {
         foreach (int iStatus in m_oStatusList)
         {
-          if (iStatus != (int)Status.DomainPlanCorrupted)
+          if (iStatus != (int)Status.Corrupted)
           {
             oStatusList.Add(iStatus);
           }

@@ -1,7 +1,6 @@
 using System.Runtime.Serialization;
 using LiftServicesDB.EntityDataModel;
 using LiftServicesDB.Util;
-using Common;
 using System.Data.Objects.DataClasses;
 using LiftServicesDB.Profile;
 using System.Xml.Serialization;
@@ -10,8 +9,6 @@ namespace LiftServicesDB.Statistic
 {
     using System.ComponentModel;
     using LiftServicesDB.IncludeProfiles;
-    using LiftServicesDB.ServiceConst;
-    using LiftServicesDB.LoginService;
 
     /// <summary>
     /// Ergebniswert einer Kategorie in einem bestimmten Zeitraum.
@@ -168,19 +165,19 @@ namespace LiftServicesDB.Statistic
                     if (oES.LicencePacketId == oPacket.Id)
                     {
                         // Severity.Value throws when the matching entry has no severity set.
-                        if (oES.Severity.Value == (int)Severity.Easy)
+                        if (oES.Severity.Value == (int)Serverity.Easy)
                         {
                             double dResult = m_iEasyExerciseCount * m_dEasyExerciseResult + dExerciseResult;
                             m_iEasyExerciseCount++;
                             m_dEasyExerciseResult = dResult / m_iEasyExerciseCount;
                         }
-                        else if (oES.Severity.Value == (int)Severity.Moderate)
+                        else if (oES.Severity.Value == (int)Serverity.Moderate)
                         {
                             double dResult = m_iModerateExerciseCount * m_dModerateExerciseResult + dExerciseResult;
                             m_iModerateExerciseCount++;
                             m_dModerateExerciseResult = dResult / m_iModerateExerciseCount;
                         }
-                        else if (oES.Severity.Value == (int)Severity.Hard)
+                        else if (oES.Severity.Value == (int)Serverity.Hard)
                         {
                             double dResult = m_iHardExerciseCount * m_dHardExerciseResult + dExerciseResult;
                             m_iHardExerciseCount++;

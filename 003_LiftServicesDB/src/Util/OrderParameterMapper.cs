@@ -16,7 +16,7 @@ namespace LiftServicesDB.Util
         public static string GetOrderStringForType(OrderParameter oOrderParameter, Type oType)
         {
             // Ascending appends a single space, which keeps the default ascending order.
-            string strDir = oOrderParameter.Direction == Direction.Ascending ? " " : " DESC";
+            string strDir = oOrderParameter.Direction == System.ComponentModel.ListSortDirection.Ascending ? " " : " DESC";
 
             if(typeof(Exercise) == oType)
             {

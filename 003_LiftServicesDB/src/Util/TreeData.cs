@@ -23,7 +23,7 @@ namespace LiftServicesDB.Util
 	/// Summary description for TreeData.
 	/// </summary>
 	[Serializable]
-	public class TreeData : TalsaraLib.WPF.ObservableObject, IComparable
+	public class TreeData : TransferFormat.LicenceExport.PropertyChangedObject, IComparable
 	{
 		private readonly TreeDataChildren m_oChildren = new TreeDataChildren();
 		private bool m_bLeaf;
