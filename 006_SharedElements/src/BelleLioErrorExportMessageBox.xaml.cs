@@ -47,9 +47,9 @@ namespace SharedElements
         {
             this.InitializeComponent();
 
-            // In lift border style the custom title bar, drag area and separator are hidden and
+            // In Windows border style the custom title bar, drag area and separator are hidden and
             // the window gets a normal system border instead.
-            if (LiftWindow.WindowBorderStyle == Talsara.Services.WindowBorderType.LiftStyle)
+            if (LiftWindow.WindowBorderStyle == WindowBorderStyle.Windows)
             {
                 this.Icon = Application.Current.MainWindow.Icon;
                 this.m_laTitle.Visibility = System.Windows.Visibility.Collapsed;

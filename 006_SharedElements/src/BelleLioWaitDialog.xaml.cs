@@ -64,9 +64,9 @@ namespace SharedElements
         {
             InitializeComponent();
 
-            // The LiftDefault style drops the transparent, borderless look and becomes a plain
+            // The Windows style drops the transparent, borderless look and becomes a plain
             // bordered window with the main window's icon.
-            if (WindowBorderStyle == WindowBorderStyle.LiftDefault)
+            if (WindowBorderStyle == WindowBorderStyle.Windows)
             {
                 this.Icon = Application.Current.MainWindow.Icon;
                 this.m_oImageGrid.Visibility = Visibility.Collapsed;

@@ -1,8 +1,5 @@
 using System;
 using Talsara.Services.Extensions;
-using LiftControls.Print;
-using LiftControls.Structures;
-using LiftServicesShared.EM.if5;
 using LiftServicesShared.ExceptionData;
 using System.Windows;
 using System.Windows.Controls;
@@ -59,7 +56,7 @@ namespace SharedElements
             // With the system border the custom title bar, drag area and separator are hidden and
             // the window becomes a normal opaque one. AllowsTransparency must be false when
             // WindowStyle is not None, or WPF throws when the window is shown.
-            if (WindowBorderStyle == LiftWindow.EWindowBorderStyle.System)
+            if (WindowBorderStyle == WindowBorderStyle.Windows)
             {
                 // This needs Application.Current and its MainWindow to exist in system-border
                 // mode, or it throws NullReferenceException.

@@ -393,7 +393,7 @@ namespace SharedElements.AutoForm {
         }
 
         private void m_oNW_DragDelta(object sender, DragDeltaEventArgs e) {
-            if (this.AutoFormContainer.Behavior == AutoFormBehavior.Edit) {
+            if (this.AutoFormContainer.Behavior == AutoFormBehavior.None) {
                 double vertical = e.VerticalChange;
                 double horizontal = e.HorizontalChange;
                 // The raw drag change is adjusted so the dragged corner or edge point lands on the
@@ -444,7 +444,7 @@ namespace SharedElements.AutoForm {
         }
 
         private void m_oN_DragDelta(object sender, DragDeltaEventArgs e) {
-            if (this.AutoFormContainer.Behavior == AutoFormBehavior.Edit) {
+            if (this.AutoFormContainer.Behavior == AutoFormBehavior.None) {
                 double vertical = e.VerticalChange;
                 double horizontal = e.HorizontalChange;
                 GetSnappedDeltaForPoint(X + Width/2, Y, ref vertical, ref horizontal);
@@ -475,7 +475,7 @@ namespace SharedElements.AutoForm {
         }
 
         private void m_oNE_DragDelta(object sender, DragDeltaEventArgs e) {
-            if (this.AutoFormContainer.Behavior == AutoFormBehavior.Edit) {
+            if (this.AutoFormContainer.Behavior == AutoFormBehavior.None) {
                 double vertical = e.VerticalChange;
                 double horizontal = e.HorizontalChange;
                 // The top-right corner is snapped here, so both the new top edge and the new right
@@ -513,7 +513,7 @@ namespace SharedElements.AutoForm {
         }
 
         private void m_oE_DragDelta(object sender, DragDeltaEventArgs e) {
-            if (this.AutoFormContainer.Behavior == AutoFormBehavior.Edit) {
+            if (this.AutoFormContainer.Behavior == AutoFormBehavior.None) {
                 double vertical = e.VerticalChange;
                 double horizontal = e.HorizontalChange;
 
@@ -543,7 +543,7 @@ namespace SharedElements.AutoForm {
         }
 
         private void m_oSE_DragDelta(object sender, DragDeltaEventArgs e) {
-            if (this.AutoFormContainer.Behavior == AutoFormBehavior.Edit) {
+            if (this.AutoFormContainer.Behavior == AutoFormBehavior.None) {
                 double vertical = e.VerticalChange;
                 double horizontal = e.HorizontalChange;
                 GetSnappedDeltaForPoint(X + Width, Y + Height, ref vertical, ref horizontal);
@@ -579,7 +579,7 @@ namespace SharedElements.AutoForm {
         }
 
         private void m_oS_DragDelta(object sender, DragDeltaEventArgs e) {
-            if (this.AutoFormContainer.Behavior == AutoFormBehavior.Edit) {
+            if (this.AutoFormContainer.Behavior == AutoFormBehavior.None) {
                 double vertical = e.VerticalChange;
                 double horizontal = e.HorizontalChange;
 
@@ -607,7 +607,7 @@ namespace SharedElements.AutoForm {
         }
 
         private void m_oSW_DragDelta(object sender, DragDeltaEventArgs e) {
-            if (this.AutoFormContainer.Behavior == AutoFormBehavior.Edit) {
+            if (this.AutoFormContainer.Behavior == AutoFormBehavior.None) {
                 double vertical = e.VerticalChange;
                 double horizontal = e.HorizontalChange;
                 GetSnappedDeltaForPoint(X, Y + Height, ref vertical, ref horizontal);
@@ -646,7 +646,7 @@ namespace SharedElements.AutoForm {
         }
 
         private void m_oW_DragDelta(object sender, DragDeltaEventArgs e) {
-            if (this.AutoFormContainer.Behavior == AutoFormBehavior.Edit) {
+            if (this.AutoFormContainer.Behavior == AutoFormBehavior.None) {
                 double vertical = e.VerticalChange;
                 double horizontal = e.HorizontalChange;
 

@@ -133,22 +133,22 @@ namespace SharedElements.AutoForm
 
                 switch (this.StartHeadType)
                 {
-                    case ArrowHeadType.DefaultArrowHead:
+                    case ArrowHeadType.Default:
                         // The start head is built from the start point aimed away from the end
                         // point; the end head below swaps the two points.
                         oStartArrowHead = new AutoFormDefaultArrowHead(this.RelativeStartPoint, this.RelativeEndPoint, 6d, 10d);
                         break;
-                    case ArrowHeadType.FilledArrowHead:
+                    case ArrowHeadType.Filled:
                         oStartArrowHead = new AutoFormFilledArrowHead(this.RelativeStartPoint, this.RelativeEndPoint, 8d, 10d);
                         break;
                 }
 
                 switch (this.EndHeadType)
                 {
-                    case ArrowHeadType.DefaultArrowHead:
+                    case ArrowHeadType.Default:
                         oEndArrowHead = new AutoFormDefaultArrowHead(this.RelativeEndPoint, this.RelativeStartPoint, 6d, 10d);
                         break;
-                    case ArrowHeadType.FilledArrowHead:
+                    case ArrowHeadType.Filled:
                         oEndArrowHead = new AutoFormFilledArrowHead(this.RelativeEndPoint, this.RelativeStartPoint, 8d, 10d);
                         break;
                 }

@@ -17,7 +17,6 @@ using TransferFormat.ContentType;
 using TransferFormat.AutoForm;
 using System.Collections.ObjectModel;
 using Talsara.Services.Extensions;
-using TransferFormat.CommandLogging;
 using SharedElements.Tools;
 using SharedElements.Events;
 
@@ -1090,7 +1089,7 @@ namespace SharedElements.AutoForm
                 {
                     m_bWasMovingStarted = false;
 
-                    Exercise oExercise= m_oForms[0].TransferObject.Exercise;
+                    TransferFormat.Exercise oExercise= m_oForms[0].TransferObject.Exercise;
 
                     // The transaction is closed with the same name it was opened with, and a
                     // snapshot follows. This is what records the drag as one undo step.
@@ -1512,7 +1511,7 @@ namespace SharedElements.AutoForm
                             oArrowTAutoFOrm.Fill = new SolidColorBrush(lineColor);
                             oArrowTAutoFOrm.Stroke = new SolidColorBrush(lineColor);
                             oArrowTAutoFOrm.StrokeDashArray = new DoubleCollection(new double[] { 1, 0 });
-                            oArrowTAutoFOrm.EndHeadType = ArrowHeadType.Normal;
+                            oArrowTAutoFOrm.EndHeadType = ArrowHeadType.Default;
                             m_oCreatingAutoForm = CreateAutoFormArrow(oArrowTAutoFOrm, oCreateStartPoint);
                             break;
                         case AutoFormBehavior.Rect:

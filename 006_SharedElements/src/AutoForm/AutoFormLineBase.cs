@@ -7,8 +7,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media.Effects;
 using System.Windows.Ink;
 using System.Windows.Data;
-using SharedElements.Shapes;
-using SharedElements.Utils;
 using SharedElements.Converter;
 using TransferFormat.AutoForm;
 
@@ -414,11 +412,11 @@ namespace SharedElements.AutoForm
                 // matches the NE-SW resize cursor.
                 if (dM < 0)
                 {
-                    oCursor = AutoFormFigure.SizeNESWCursor;
+                    oCursor = this.SizeNESWCursor;
                 }
                 else
                 {
-                    oCursor = AutoFormFigure.SizeNWSECursor;
+                    oCursor = this.SizeNWSECursor;
                 }
                 m_oStartPointThumb.Cursor = oCursor;
                 m_oEndPointThumb.Cursor = oCursor;
@@ -575,7 +573,7 @@ namespace SharedElements.AutoForm
         void m_oStartPointThumb_DragDelta(object sender, DragDeltaEventArgs e)
         {
             if (AutoFormContainer.Behavior ==
-                AutoFormContainer.BehaviorState.Editing)
+                AutoFormBehavior.None)
             {
                 // The names are swapped: dChangeX holds the vertical change and dChangeY the
                 // horizontal. The snap call and the new point below use the same swap
@@ -618,7 +616,7 @@ namespace SharedElements.AutoForm
         void m_oEndPointThumb_DragDelta(object sender, DragDeltaEventArgs e)
         {
             if (AutoFormContainer.Behavior ==
-                AutoFormContainer.BehaviorState.Editing)
+                AutoFormBehavior.None)
             {
                 double dChangeX = e.VerticalChange;
                 double dChangeY = e.HorizontalChange;

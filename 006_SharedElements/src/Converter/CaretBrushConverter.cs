@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
-using TransferFormat.Utilities;
 
 #endregion
 

@@ -11,7 +11,6 @@ using LiftServicesShared.Data;
 using log4net;
 
 using SharedElements.Exercise.Cloze;
-using SharedElements.ExerciseManagement.BookRow;
 
 using TransferFormat.Cloze;
 using TransferFormat.ContentType;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using TransferFormat;
-using TransferFormat.Exceptions;
 
 namespace SharedElements.Tools
 {

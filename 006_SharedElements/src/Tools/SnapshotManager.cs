@@ -8,6 +8,8 @@ using TransferFormat;
 
 namespace SharedElements.Tools
 {
+    using Exercise = TransferFormat.Exercise;
+
     /// <summary>
     /// Holds one SnapshotContainer per exercise; calls for an exercise without a container do
     /// nothing or return null or 0.

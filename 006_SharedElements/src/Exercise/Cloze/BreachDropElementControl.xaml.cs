@@ -343,7 +343,7 @@ namespace SharedElements.Exercise.Cloze
         {
             // The drag handle is visible only for a false answer, so only wrong tiles can be
             // dragged again.
-            if (eAnswerState == AnswerState.FalseAnswered)
+            if (eAnswerState == AnswerState.Wrong)
             {
                 m_oDragbar.Visibility = Visibility.Visible;
             }
@@ -372,7 +372,7 @@ namespace SharedElements.Exercise.Cloze
                 // When the solution is reset to Unanswered, the tile first leaves its current box.
                 // It is then sent to the box the solution refers to, or only hidden from the panel
                 // if that is not a BreachTextBox.
-                if (BreachSolution.AnswerState == TransferFormat.ContentType.AnswerState.Unanswered)
+                if (BreachSolution.AnswerState == TransferFormat.ContentType.AnswerState.NotAnswered)
                 {
                     // Wird benötigt, wenn ein Element in ein anderes Drag Element reingezogen wurde.
                     // Bsp.: Es wurde 'A' in Element 'B' gezogen, dann wird 'A' danach in 'B' wieder zurückgezogen. Dann wird auch diese Unterung ausgeführt. Also A zu B bewegt und dann von B nach A zurückbewegt.

@@ -163,7 +163,7 @@ namespace SharedElements.Exercise.Cloze
 
             switch (m_oClozeExercise.ClozeExerciseType)
             {
-            case ClozeExerciseType.ClozeExerciseTypeSelection:
+            case ClozeExerciseType.SelectboxExercise:
                 // Selection breaches get 5 extra units on the base width, and OnBreachWidthChanged
                 // adds another 22 to the control width when the type is Selection.
                 SetBreachWidth(oBreach, 5);
@@ -178,9 +178,9 @@ namespace SharedElements.Exercise.Cloze
                 Collection<string> oCollection     = new Collection<string>();
                 oCollection.AddRange(oBreach.Alternatives);
                 oCollection.Add(oBreach.StandardSolution);
-                m_oComboBox.ItemsSource            = oCollection.RandomizeCollection();
+                m_oComboBox.ItemsSource            = CollectionServices.RandomizeCollection(oCollection);
                 return;
-            case ClozeExerciseType.ClozeExerciseTypeCoupling:
+            case ClozeExerciseType.DragDropExercise:
                 SetBreachWidth(oBreach);
                 CreateStudentSolutionTextBox();
                 m_oComboBox.Opacity                = 0;
@@ -196,7 +196,7 @@ namespace SharedElements.Exercise.Cloze
                 // nothing for every other type.
                 m_oBlinkingStoryboard              = WPFServices.GetStoryboard(this, "OnMouseOverWithDragElement");
                 return;
-            case ClozeExerciseType.ClozeExerciseTypeFill:
+            case ClozeExerciseType.ClozeExercise:
                 // Fill breaches get one text box per breach range and one text block per
                 // presetting. CreateTextBoxesForClozeExercise sets BreachWidth itself from the
                 // measured panel width.
@@ -222,7 +222,7 @@ namespace SharedElements.Exercise.Cloze
           
         public void SetFocus()
         {
-            if (m_oClozeExerciseType == ClozeExerciseType.ClozeExerciseTypeFill)
+            if (m_oClozeExerciseType == ClozeExerciseType.ClozeExercise)
             {
                 // Only the first child is focused. If the breach starts with a presetting, that
                 // child is a TextBlock, the cast gives null, and nothing gets focus.
@@ -236,7 +236,7 @@ namespace SharedElements.Exercise.Cloze
                 }
             }
             else
-            if (m_oClozeExerciseType == ClozeExerciseType.ClozeExerciseTypeSelection)
+            if (m_oClozeExerciseType == ClozeExerciseType.SelectboxExercise)
             {
                 this.m_oComboBox.Focus();
             }
@@ -334,7 +334,7 @@ namespace SharedElements.Exercise.Cloze
             {
                 dPreDesiredSize += m_oPost.DesiredSize.Width;
             }
-            if (m_oClozeExerciseType == ClozeExerciseType.ClozeExerciseTypeSelection)
+            if (m_oClozeExerciseType == ClozeExerciseType.SelectboxExercise)
             { 
                 // These 22 extra units are only added for Selection breaches, on top of the 5 that
                 // SetBreachWidth already appended.
@@ -432,7 +432,7 @@ namespace SharedElements.Exercise.Cloze
         {
             // Both lists are keyed by position from 0 up, with breach and presetting keys never
             // the same number. That is why every loop below runs to the sum of both counts.
-            ClozeParsingServices.GetPresettingRanges(Breach, ref m_oBreaches, ref m_oPresettings);
+            ClozeParsingServices.GetPresettingRanges(Breach, out m_oBreaches, out m_oPresettings);
 
             if (m_oClozeExercise.DisplayCharCount)
             {
@@ -785,7 +785,7 @@ namespace SharedElements.Exercise.Cloze
 
         private void CalculateAndSetTextBoxWidth(TextBox oTextBox, Breach oBreach)
         {
-            if (m_oClozeExerciseType == ClozeExerciseType.ClozeExerciseTypeCoupling || m_oClozeExerciseType == ClozeExerciseType.ClozeExerciseTypeSelection)
+            if (m_oClozeExerciseType == ClozeExerciseType.DragDropExercise || m_oClozeExerciseType == ClozeExerciseType.SelectboxExercise)
             {
                 // when width line does not recalculate directly, do not show line
                 oTextBox.Width = double.NaN;
@@ -935,11 +935,11 @@ namespace SharedElements.Exercise.Cloze
             SetReadOnly();
             // The sample solution overlay is only shown for a breach that has not been evaluated.
             // An evaluated breach keeps its answer display.
-            if (m_eAnswerStatus == AnswerState.UNDEFINED)
+            if (m_eAnswerStatus == AnswerState.None)
             {
                 m_oSolution.Opacity = 1;
             }
-            if (m_oClozeExerciseType == ClozeExerciseType.ClozeExerciseTypeFill)
+            if (m_oClozeExerciseType == ClozeExerciseType.ClozeExercise)
             {
                 // Fill breaches show the solution through the text boxes by setting Text to the
                 // rebuilt marked-up solution. The other types use the m_oSolution overlay.
@@ -1010,14 +1010,14 @@ namespace SharedElements.Exercise.Cloze
             // unless short storyboards are asked for, queues its animation on
             // SerialStoryboardPlayer so breaches animate one after another; later evaluations play
             // at once.
-            bool bAnswerStatusUndefined = (m_eAnswerStatus == AnswerState.UNDEFINED) && !m_bDisplayShortStoryboards;
+            bool bAnswerStatusUndefined = (m_eAnswerStatus == AnswerState.None) && !m_bDisplayShortStoryboards;
             
             if (Breach.BreachSolution != null)
             {
                 m_eAnswerStatus = Breach.BreachSolution.AnswerState;
             } else 
             {
-                m_eAnswerStatus = AnswerState.NOT_ANSWERED;
+                m_eAnswerStatus = AnswerState.NotAnswered;
             }
             
             SetTextBoxAttributes(bIsReadOnly: true, oCursor: Cursors.Arrow, bIsTabStop: false);
@@ -1029,10 +1029,10 @@ namespace SharedElements.Exercise.Cloze
                 String strToolTipText = string.Empty;
                 switch (m_eAnswerStatus)
                 {
-                    case AnswerState.UNDEFINED:
+                    case AnswerState.None:
                         WPFServices.PlayStoryboard(this, "OnUndefinedState");
                         break;
-                    case AnswerState.ANSWERED_RIGHT:
+                    case AnswerState.Correct:
                         if (bAnswerStatusUndefined)
                         {
                             SerialStoryboardPlayer.Instance.AddStoryboard(this, "OnCorrectAnswer", null);
@@ -1049,8 +1049,8 @@ namespace SharedElements.Exercise.Cloze
                             strToolTipText = strToolTipText + Environment.NewLine + Breach.BreachSolution.Information.Trim();
                         }
                         break;
-                    case AnswerState.ANSWERED_WRONG:
-                    case AnswerState.NOT_ANSWERED:
+                    case AnswerState.Wrong:
+                    case AnswerState.NotAnswered:
                         if (bAnswerStatusUndefined)
                         {
                             SerialStoryboardPlayer.Instance.AddStoryboard(this, "OnWrongAnswer", null);
@@ -1071,7 +1071,7 @@ namespace SharedElements.Exercise.Cloze
                             strToolTipText = String.Format(s_strNotAnsweredTooltip, Breach.StandardSolution);
                         }
                         break;
-                    case AnswerState.HELP_DISPLAYED:
+                    case AnswerState.HelpDisplayed:
                         if (bAnswerStatusUndefined)
                         {
                             SerialStoryboardPlayer.Instance.AddStoryboard(this, "OnUserDisplaySolutions", null);
@@ -1146,7 +1146,7 @@ namespace SharedElements.Exercise.Cloze
             if (oBreachDropElementControl != null)
             {
                 ClozeStudentSolution oClozeSolution = oBreachDropElementControl.DragExercise.ExerciseAnswer as ClozeStudentSolution;
-                if (oClozeSolution != null && oClozeSolution.ProcessingStatus == StudentExerciseSolution.Status.Modifiable)
+                if (oClozeSolution != null && oClozeSolution.ProcessingStatus == StudentExerciseSolution.Status.New)
                 {
                     // SetIndexForAnswer replaces the breach solution, so StudentText is written
                     // again on the breach to keep both in step.
@@ -1180,7 +1180,7 @@ namespace SharedElements.Exercise.Cloze
             ClozeStudentSolution oClozeSolution = oBreachDropElementControl.DragExercise.ExerciseAnswer as ClozeStudentSolution;
             // NOTE: Don't set index when help has been displayed (HELP_DISPLAYED). Otherwise the original index is lost (set to -1)
             // when the help was pressed and the exercise was saved!
-            if (oClozeSolution != null && Breach.BreachSolution.AnswerState == AnswerState.UNDEFINED)
+            if (oClozeSolution != null && Breach.BreachSolution.AnswerState == AnswerState.None)
             {
                 oClozeSolution.SetIndexForAnswer(Breach.BreachSolution, -1);
                 // This is a hack to synchronize the Breach student data with the newly created ClozeStudentSolution.
@@ -1211,7 +1211,7 @@ namespace SharedElements.Exercise.Cloze
                         FlowDocumentServices.CheckQuotationReplace(oTextBox, m_strBreachPrefix);
                         // Once a breach is evaluated or help has been shown, typing no longer
                         // changes the stored answer.
-                        if (Breach.BreachSolution != null && Breach.BreachSolution.AnswerState == AnswerState.UNDEFINED)
+                        if (Breach.BreachSolution != null && Breach.BreachSolution.AnswerState == AnswerState.None)
                         {
                             Breach.BreachSolution.StudentText = Text;
                         }
@@ -1223,7 +1223,7 @@ namespace SharedElements.Exercise.Cloze
 
         private void m_oComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (Breach.BreachSolution != null && Breach.BreachSolution.AnswerState == AnswerState.UNDEFINED)
+            if (Breach.BreachSolution != null && Breach.BreachSolution.AnswerState == AnswerState.None)
             {
                 // SelectedValue is assumed to be non-null here; a selection change that clears the
                 // selection throws.
@@ -1247,8 +1247,8 @@ namespace SharedElements.Exercise.Cloze
         private void UsingHelp()
         {
             // Nur wenn AnswerState UNDEFINED ist wird der answerState geändert. Wenn die Antwort schon richtig oder falsch ist, wird nur die Lösung angezeigt
-            if (Breach != null && Breach.BreachSolution != null && Breach.BreachSolution.AnswerState == AnswerState.UNDEFINED) Breach.BreachSolution.AnswerState = AnswerState.HELP_DISPLAYED;
-            if (m_oClozeExerciseType == ClozeExerciseType.ClozeExerciseTypeFill)
+            if (Breach != null && Breach.BreachSolution != null && Breach.BreachSolution.AnswerState == AnswerState.None) Breach.BreachSolution.AnswerState = AnswerState.HelpDisplayed;
+            if (m_oClozeExerciseType == ClozeExerciseType.ClozeExercise)
             {
                 Text = CreateClozeExerciseBreachSolutionText();
             }
@@ -1307,7 +1307,7 @@ namespace SharedElements.Exercise.Cloze
         {
             get
             {
-                return Breach.BreachSolution != null && Breach.BreachSolution.AnswerState == AnswerState.UNDEFINED;
+                return Breach.BreachSolution != null && Breach.BreachSolution.AnswerState == AnswerState.None;
             }
         }
 

@@ -13,7 +13,6 @@ using System.Windows.Threading;
 using Talsara.Services.Tools;
 using TransferFormat.Cloze;
 using TransferFormat.ContentType;
-using TransferFormat.Microsoft.Documents;
 using TransferFormat.StudentSolutions;
 
 #endregion
@@ -107,7 +106,7 @@ namespace SharedElements.Exercise.Cloze
 			var oParsingErrors = new Collection<ParsingError>();
 			// Parsing runs on the copy, so the Start and End pointers of each breach point into
 			// the copy and must be used only with it.
-			ClozeParsingServices.ParseFlowDocument(flowDocCopy, ref oBreaches, ref oParsingErrors);
+			ClozeParsingServices.ParseFlowDocument(flowDocCopy, out oBreaches, out oParsingErrors);
 			// The breach and error lists are replaced on every call, so older Breach references no
 			// longer match any box here.
 			oExercise.Breaches = oBreaches;
@@ -115,8 +114,8 @@ namespace SharedElements.Exercise.Cloze
 
 			// Only these three types get answer boxes; every other type keeps the gaps as text and
 			// clears their markers.
-			if (oExercise.ClozeExerciseType == ClozeExerciseType.Typing || oExercise.ClozeExerciseType == ClozeExerciseType.DragDrop
-			    || oExercise.ClozeExerciseType == ClozeExerciseType.DragDropExtended)
+			if (oExercise.ClozeExerciseType == ClozeExerciseType.ClozeExercise || oExercise.ClozeExerciseType == ClozeExerciseType.SelectboxExercise
+			    || oExercise.ClozeExerciseType == ClozeExerciseType.DragDropExercise)
 			{
 				double dMaxTextWidth = 0;
 				m_oTextBoxList = new List<BreachTextBox>();
@@ -145,7 +144,7 @@ namespace SharedElements.Exercise.Cloze
 								dMaxTextWidth = oBreachBreachTextBox.BreachWidth;
 							}
 
-							if (oExercise.ClozeExerciseType == ClozeExerciseType.DragDropExtended)
+							if (oExercise.ClozeExerciseType == ClozeExerciseType.DragDropExercise)
 							{
 								oBreachBreachTextBox.DropTargetDragMouseOverColor = oExercise.ScrollbarColorBrush;
 							}
@@ -299,8 +298,8 @@ namespace SharedElements.Exercise.Cloze
 		public void SetReadOnly()
 		{
 			// Only answer boxes can be locked; for text-only types this call does nothing.
-			if ((m_oExercise.ClozeExerciseType == ClozeExerciseType.Typing) || (m_oExercise.ClozeExerciseType == ClozeExerciseType.DragDrop)
-			    || (m_oExercise.ClozeExerciseType == ClozeExerciseType.DragDropExtended))
+			if ((m_oExercise.ClozeExerciseType == ClozeExerciseType.ClozeExercise) || (m_oExercise.ClozeExerciseType == ClozeExerciseType.SelectboxExercise)
+			    || (m_oExercise.ClozeExerciseType == ClozeExerciseType.DragDropExercise))
 			{
 				if (m_oExercise.Breaches != null)
 				{
@@ -350,8 +349,8 @@ namespace SharedElements.Exercise.Cloze
 		{
 			if (m_oExercise != null)
 			{
-				if (m_oExercise.ClozeExerciseType == ClozeExerciseType.Typing || m_oExercise.ClozeExerciseType == ClozeExerciseType.DragDrop
-				    || m_oExercise.ClozeExerciseType == ClozeExerciseType.DragDropExtended)
+				if (m_oExercise.ClozeExerciseType == ClozeExerciseType.ClozeExercise || m_oExercise.ClozeExerciseType == ClozeExerciseType.SelectboxExercise
+				    || m_oExercise.ClozeExerciseType == ClozeExerciseType.DragDropExercise)
 				{
 					BreachTextBox oBox = GetBreachTextBox(oBreach);
 					if (oBox != null)
@@ -451,15 +450,15 @@ namespace SharedElements.Exercise.Cloze
 		private void ShowMarkAnswerState(TextRange oRange, AnswerState oState)
 		{
 			// Any other answer state leaves the range's decoration unchanged.
-			if (oState == AnswerState.WrongAnswerEntered)
+			if (oState == AnswerState.Wrong)
 			{
 				oRange.ApplyPropertyValue(Inline.TextDecorationsProperty, m_oUnderlineWrongMark);
 			}
-			else if (oState == AnswerState.MissingAnswer)
+			else if (oState == AnswerState.NotAnswered)
 			{
 				oRange.ApplyPropertyValue(Inline.TextDecorationsProperty, m_oUnderlineWrongMarkMissing);
 			}
-			else if (oState == AnswerState.RightAnswerEntered)
+			else if (oState == AnswerState.Correct)
 			{
 				oRange.ApplyPropertyValue(Inline.TextDecorationsProperty, m_oUnderlineCorrect);
 			}

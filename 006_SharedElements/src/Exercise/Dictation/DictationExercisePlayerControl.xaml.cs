@@ -203,12 +203,12 @@ namespace SharedElements.Exercise.Dictation
         /// </summary>
         public IDictationParent DictationParent
         {
-            get { return (IDictationParent)GetValue(IDictationParentProperty); }
-            set { SetValue(IDictationParentProperty, value); }
+            get { return (IDictationParent)GetValue(DictationParentProperty); }
+            set { SetValue(DictationParentProperty, value); }
         }
 
-        public static readonly DependencyProperty IDictationParentProperty =
-            DependencyProperty.Register("IDictationParent",
+        public static readonly DependencyProperty DictationParentProperty =
+            DependencyProperty.Register("DictationParent",
                 typeof(IDictationParent),
                 MethodBase.GetCurrentMethod().DeclaringType);
 

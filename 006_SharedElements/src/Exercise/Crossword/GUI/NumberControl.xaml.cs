@@ -289,7 +289,7 @@ namespace SharedElements.Exercise.Crossword.GUI
                 {
                     ParallelStoryboardPlayer.Instance.AddStoryboard(this, "CrosswordNumber_OnHelpDisplayedRow");
                 }
-                else if (m_eWordAnswerState == WordAnswerState.Normal)
+                else if (m_eWordAnswerState == WordAnswerState.NotAnswered)
                 {
                     ParallelStoryboardPlayer.Instance.AddStoryboard(this, "CrosswordNumber_OnNormalStateRow");
                 }
@@ -317,7 +317,7 @@ namespace SharedElements.Exercise.Crossword.GUI
                 {
                     ParallelStoryboardPlayer.Instance.AddStoryboard(this, "CrosswordNumber_OnHelpDisplayedCol");
                 }
-                else if (m_eWordAnswerState == WordAnswerState.Normal)
+                else if (m_eWordAnswerState == WordAnswerState.NotAnswered)
                 {
                     ParallelStoryboardPlayer.Instance.AddStoryboard(this, "CrosswordNumber_OnNormalStateCol");
                 }
