@@ -71,35 +71,35 @@ namespace SharedElements
                     // disabled.
                     switch (oTool.Tool)
                     {
-                        case TransferFormat.StudentTool.FORMULA_ROOT:
+                        case TransferFormat.StudentTool.EquationSqrt:
                             m_buSqrt.IsEnabled = oTool.IsEnabled;
                             m_buSqrt.Opacity = dOpacity;
                             break;
-                        case TransferFormat.StudentTool.FORMULA_SUPERSCRIPT:
+                        case TransferFormat.StudentTool.EquationExponent:
                             m_buSuperScript.IsEnabled = oTool.IsEnabled;
                             m_buSuperScript.Opacity = dOpacity;
                             break;
-                        case TransferFormat.StudentTool.FORMULA_SUBSCRIPT:
+                        case TransferFormat.StudentTool.EquationIndex:
                             m_buSubScript.IsEnabled = oTool.IsEnabled;
                             m_buSubScript.Opacity = dOpacity;
                             break;
-                        case TransferFormat.StudentTool.FORMULA_FRACTION:
+                        case TransferFormat.StudentTool.EquationFraction:
                             m_buFraction.IsEnabled = oTool.IsEnabled;
                             m_buFraction.Opacity = dOpacity;
                             break;
-                        case TransferFormat.StudentTool.FORMULA_BRACKET:
+                        case TransferFormat.StudentTool.EquationBracket:
                             m_buBracket.IsEnabled = oTool.IsEnabled;
                             m_buBracket.Opacity = dOpacity;
                             break;
-                        case TransferFormat.StudentTool.FORMULA_SCBRACKET:
+                        case TransferFormat.StudentTool.EquationSquaredBracket:
                             m_buSquaredBracket.IsEnabled = oTool.IsEnabled;
                             m_buSquaredBracket.Opacity = dOpacity;
                             break;
-                        case TransferFormat.StudentTool.FORMULA_TEXT:
+                        case TransferFormat.StudentTool.EquationText:
                             m_buText.IsEnabled = oTool.IsEnabled;
                             m_buText.Opacity = dOpacity;
                             break;
-                        case TransferFormat.StudentTool.FORMULA_MATHSYMBOLS:
+                        case TransferFormat.StudentTool.EquationMathSymbols:
                             m_buMathSymbols.IsEnabled = oTool.IsEnabled;
                             m_buMathSymbols.Opacity = dOpacity;
                             break;

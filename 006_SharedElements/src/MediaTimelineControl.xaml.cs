@@ -8,6 +8,7 @@ namespace SharedElements
     using System.Reflection;
     using System.Windows.Input;
     using WPFMediaKit.DirectShow.MediaPlayers;
+    using MediaState = WPFMediaKit.DirectShow.MediaPlayers.MediaState;
 
     public partial class MediaTimelineControl : UserControl, IDisposable
     {

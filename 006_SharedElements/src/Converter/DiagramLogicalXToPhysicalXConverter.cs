@@ -3,8 +3,6 @@ using System.Globalization;
 using System.Windows.Data;
 using System.Windows;
 using SharedElements.Diagram;
-using LiftModel;
-using LiftServicesShared.EM.if5;
 
 
 namespace SharedElements.Converter

@@ -8,6 +8,7 @@ namespace SharedElements.Converter
     using DynamicGeometry;
 
     using Tools;
+    using Math = System.Math;
 
     /// <summary>
     /// Converts a physical Y coordinate into the logical Y of the Drawing passed as

@@ -7,9 +7,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Media;
 using System.Windows.Shapes;
-using TalsaraComponents;
 using SharedElements.Converter;
-using SharedElements.ScreenShot;
 using TransferFormat.ContentType;
 using log4net;
 
@@ -43,7 +41,7 @@ namespace SharedElements.Diagram
 					if (m_bDoSwapHandling)
 					{
 						// Prüfen auf gleiche Achsenvertauschung
-						if (oDataRow.DiagramMode == DiagramMode.BarDiagram || diagramMode == DiagramMode.BarDiagram)
+						if (oDataRow.DiagramMode == DiagramMode.HorizontalBar || diagramMode == DiagramMode.HorizontalBar)
 						{
 							// When diagram modes change, x and y axes have to be mirrored
 
@@ -193,7 +191,7 @@ namespace SharedElements.Diagram
 				ClearDiagramLines(oDataRow);
 				// Segments are drawn only for line-chart rows, and only while data points are
 				// shown. Otherwise the row is left without any lines after the clear above.
-				if (TransferDiagram.DataPointsVisible && oDataRow.DiagramMode == DiagramMode.LineDiagram)
+				if (TransferDiagram.DataPointsVisible && oDataRow.DiagramMode == DiagramMode.Line)
 				{
 					// Datenzeile ist Linien-Diagramm, daher Linien anlegen
 					SortedList<double, List<DiagramDataPoint>> oSameXPoints = new SortedList<double, List<DiagramDataPoint>>();

@@ -8,7 +8,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Media;
 using SharedElements.Converter;
-using SharedElements.ShapeVisualizing;
 using TransferFormat.ContentType;
 using SharedElements.Diagram;
 using SharedElements.Tools;

@@ -769,7 +769,7 @@ namespace SharedElements.Diagram
             // returns null, and nothing gets registered.
             switch (oDataRow.DiagramMode)
             {
-                case DiagramMode.Points:
+                case DiagramMode.Point:
                 case DiagramMode.Line:
                     oFigure = new DiagramPoint(this, oDataRow, oDataPoint);
                     break;

@@ -4,27 +4,15 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using TransferFormat.ContentType;
-using GenericTools;
 using System.Windows.Data;
 using System.Windows.Controls.Primitives;
-using Talsara.TalsaraEqmlMath;
 using System.Windows.Markup;
 using Talsara.Controls;
-using Talsara.Diagram;
 using System.Windows.Shapes;
 using System.Windows.Documents;
 using System.Windows.Ink;
 using SharedElements.Converter;
-using Talsara.LiftServices;
 using System.Windows.Threading;
-using Talsara.TransferFile;
-using Talsara.TalsaraDynamicGeometry.Elements;
-using Talsara.TalsaraDynamicGeometry.UI;
-using Talsara.TalsaraDynamicGeometry.Presenter;
-using Talsara.TalsaraDynamicGeometry.Expressiontreelogic.HelperClasses.Functions;
-using Talsara.TalsaraDynamicGeometry.XMLHandling;
-using Talsara.TalsaraDynamicGeometry;
-using FormulaEditor.Dialog;
 
 namespace SharedElements.Diagram
 {

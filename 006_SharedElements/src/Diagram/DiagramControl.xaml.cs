@@ -54,20 +54,6 @@ namespace SharedElements.Diagram
 
         private bool m_bDoSwapHandling = true;
 
-        //for IntelliSense
-        internal DiagramControl userControl;
-        internal ToolBar m_oToolBar;
-        internal ToggleImageButton m_buCursor;
-        internal ToggleImageButton m_buNew;
-        internal ToggleImageButton m_buMove;
-        internal ToggleImageButton m_buPoint;
-        internal ToggleImageButton m_buLine;
-        internal ToggleImageButton m_buVerticalBar;
-        internal ToggleImageButton m_buHorizontalBar;
-        internal ToggleImageButton m_buLock;
-        internal Border m_oDiagramBorder;
-        internal Canvas m_oDiagram;
-
         #region RoutedEvents
         public event RoutedEventHandler GridMovingStarted
         {
@@ -410,7 +396,7 @@ namespace SharedElements.Diagram
                 if (this.m_oCheckedDiagramMode != null)
                 {
                     // Again the remembered mode button is re-checked. If none is remembered, the
-                    // result is DiagramMode.Empty.
+                    // result is DiagramMode.None.
                     if (this.m_oCheckedDiagramMode.IsChecked == false || !this.m_oCheckedDiagramMode.IsChecked.HasValue)
                         this.m_oCheckedDiagramMode.IsChecked = true;
                 }
@@ -551,7 +537,7 @@ namespace SharedElements.Diagram
                 if (oButton.IsChecked == true)
                 {
                     // This forces a fresh Checked event for the mode button without triggering the
-                    // fallback to Point mode. DiagramMode.Empty has no button and is ignored.
+                    // fallback to Point mode. DiagramMode.None has no button and is ignored.
                     RoutedEventHandler oUnchecked = GetUncheckEventForEnumType(eMode);
                     oButton.Unchecked -= oUnchecked;
                     oButton.IsChecked = false;
@@ -718,7 +704,7 @@ namespace SharedElements.Diagram
         }
 
         /// <summary>
-        /// Only the four mode buttons count. Tool buttons and null yield DiagramMode.Empty.
+        /// Only the four mode buttons count. Tool buttons and null yield DiagramMode.None.
         /// </summary>
         private DiagramMode GetDiagramModeForButton(ToggleButton oImageButton)
         {
@@ -734,7 +720,7 @@ namespace SharedElements.Diagram
             if (ReferenceEquals(oImageButton, m_buHorizontalBar))
                 return DiagramMode.HorizontalBar;
 
-            return DiagramMode.Empty;
+            return DiagramMode.None;
         }
 
         /// <summary>

@@ -8,7 +8,6 @@ namespace SharedElements.Tools
     using System.Windows.Data;
 
     using log4net;
-    using SharedComponents;
     using TransferFormat;
     using TransferFormat.GeometryObjects;
     using TransferFormat.GeometryObjects.Circles;

@@ -2,16 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DynamicGeometry;
-using DynamicGeometry.Analysis;
 using SharedElements.Tools;
 using System.Windows;
 using System.Windows.Controls;
-using SharedElements.Texts;
-using TransferFormat.Grading;
 using TransferFormat.GeometryObjects;
 using TransferFormat.GeometryObjects.Points;
 using TransferFormat.GeometryObjects.Lines;
-using DynamicGeometry.Conversion;
 
 namespace SharedElements.Tools
 {
@@ -271,8 +267,8 @@ namespace SharedElements.Tools
 
 			// Removal listeners hear about the old point once it has left the drawing and before
 			// its replacement exists.
-			if (bt != null) {
-				bt(oSymmPoint, new EventArgs());
+			if (FigureDeletedByConverting != null) {
+				FigureDeletedByConverting(oSymmPoint, new EventArgs());
 			}
 
 			FreePoint newFreePoint = DynamicGeometry.Factory.CreateFreePoint(oDrawing, oSymmPointCoordinates);
@@ -359,8 +355,8 @@ namespace SharedElements.Tools
 			oDrawing.Converted(newFreePoint);
 
 			// Replacement listeners hear about the new point only after it is in the drawing.
-			if (bu != null) {
-				bu(newFreePoint, new EventArgs());
+			if (FigureCreatedByConverting != null) {
+				FigureCreatedByConverting(newFreePoint, new EventArgs());
 			}
 		}
 
@@ -392,8 +388,8 @@ namespace SharedElements.Tools
 			oReflectedPoint.Delete();
 			oDrawing.Figures.Remove(oReflectedPoint);
 
-			if (bt != null) {
-				bt(oReflectedPoint, new EventArgs());
+			if (FigureDeletedByConverting != null) {
+				FigureDeletedByConverting(oReflectedPoint, new EventArgs());
 			}
 
 			FreePoint newFreePoint = DynamicGeometry.Factory.CreateFreePoint(oDrawing, oReflectedPointCoordinates);
@@ -455,8 +451,8 @@ namespace SharedElements.Tools
 			oDrawing.Figures.Add(newFreePoint);
 			oDrawing.Converted(newFreePoint);
 
-			if (bu != null) {
-				bu(newFreePoint, new EventArgs());
+			if (FigureCreatedByConverting != null) {
+				FigureCreatedByConverting(newFreePoint, new EventArgs());
 			}
 		}
 
@@ -492,8 +488,8 @@ namespace SharedElements.Tools
 			oMidPoint.Delete();
 			oDrawing.Figures.Remove(oMidPoint);
 
-			if (bt != null) {
-				bt(oMidPoint, new EventArgs());
+			if (FigureDeletedByConverting != null) {
+				FigureDeletedByConverting(oMidPoint, new EventArgs());
 			}
 
 			FreePoint newFreePoint = DynamicGeometry.Factory.CreateFreePoint(oDrawing, oMidPointCoordinates);
@@ -555,8 +551,8 @@ namespace SharedElements.Tools
 			oDrawing.Figures.Add(newFreePoint);
 			oDrawing.Converted(newFreePoint);
 
-			if (bu != null) {
-				bu(newFreePoint, new EventArgs());
+			if (FigureCreatedByConverting != null) {
+				FigureCreatedByConverting(newFreePoint, new EventArgs());
 			}
 		}
 	}

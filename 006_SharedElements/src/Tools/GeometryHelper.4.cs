@@ -8,6 +8,7 @@ namespace SharedElements.Tools
     using System.Windows.Controls;
     using System.Windows.Media;
     using System.Windows.Shapes;
+    using Drawing = DynamicGeometry.Drawing;
 
 
     public sealed partial class GeometryHelper
@@ -67,9 +68,9 @@ namespace SharedElements.Tools
             oIntersectionPoint.Dependencies = null;
             oIntersectionPoint.Delete();
             oDrawing.Figures.Remove(oIntersectionPoint);
-            if (bt != null)
+            if (FigureDeletedByConverting != null)
             {
-                bt(oIntersectionPoint, new EventArgs());
+                FigureDeletedByConverting(oIntersectionPoint, new EventArgs());
             }
             #endregion remove
 
@@ -154,9 +155,9 @@ namespace SharedElements.Tools
             oExerciseElement.Exercise = ((TransferFormat.ContentType.ExerciseElement)(oIntersectionPoint.Data as TransferFormat.GeometryObjects.TransferFigureBase)).Exercise;
             oDrawing.Figures.Add(poF1);
             oDrawing.Converted(poF1);
-            if (bu != null)
+            if (FigureCreatedByConverting != null)
             {
-                bu(poF1, new EventArgs());
+                FigureCreatedByConverting(poF1, new EventArgs());
             }
             #endregion create
         }
@@ -192,9 +193,9 @@ namespace SharedElements.Tools
             oPointOnFigure.Dependencies = null;
             oPointOnFigure.Delete();
             oDrawing.Figures.Remove(oPointOnFigure);
-            if (bt != null)
+            if (FigureDeletedByConverting != null)
             {
-                bt(oPointOnFigure, new EventArgs());
+                FigureDeletedByConverting(oPointOnFigure, new EventArgs());
             }
             #endregion remove
 
@@ -267,9 +268,9 @@ namespace SharedElements.Tools
             oExerciseElement.Exercise = ((TransferFormat.ContentType.ExerciseElement)(oPointOnFigure.Data as TransferFormat.GeometryObjects.TransferFigureBase)).Exercise;
             oDrawing.Figures.Add(fp1);
             oDrawing.Converted(fp1);
-            if (bu != null)
+            if (FigureCreatedByConverting != null)
             {
-                bu(fp1, new EventArgs());
+                FigureCreatedByConverting(fp1, new EventArgs());
             }
             #endregion create
         }
@@ -331,9 +332,9 @@ namespace SharedElements.Tools
             oParallelLine.Dependencies = null;
             oParallelLine.Delete();
             oDrawing.Figures.Remove(oParallelLine);
-            if (bt != null)
+            if (FigureDeletedByConverting != null)
             {
-                bt(oParallelLine, new EventArgs());
+                FigureDeletedByConverting(oParallelLine, new EventArgs());
             }
             #endregion remove
 
@@ -416,9 +417,9 @@ namespace SharedElements.Tools
             oExerciseElement.Exercise = ((TransferFormat.ContentType.ExerciseElement)(oParallelLine.Data as TransferFormat.GeometryObjects.TransferFigureBase)).Exercise;
             oDrawing.Figures.Add(lineTwoPoints1);
             oDrawing.Converted(lineTwoPoints1);
-            if (bu != null)
+            if (FigureCreatedByConverting != null)
             {
-                bu(lineTwoPoints1, new EventArgs());
+                FigureCreatedByConverting(lineTwoPoints1, new EventArgs());
             }
             #endregion create
         }
@@ -478,9 +479,9 @@ namespace SharedElements.Tools
             oPerpendicularLine.Dependencies = null;
             oPerpendicularLine.Delete();
             oDrawing.Figures.Remove(oPerpendicularLine);
-            if (bt != null)
+            if (FigureDeletedByConverting != null)
             {
-                bt(oPerpendicularLine, new EventArgs());
+                FigureDeletedByConverting(oPerpendicularLine, new EventArgs());
             }
             #endregion remove
 
@@ -557,9 +558,9 @@ namespace SharedElements.Tools
             oExerciseElement.Exercise = ((TransferFormat.ContentType.ExerciseElement)(oPerpendicularLine.Data as TransferFormat.GeometryObjects.TransferFigureBase)).Exercise;
             oDrawing.Figures.Add(lineTwoPoints1);
             oDrawing.Converted(lineTwoPoints1);
-            if (bu != null)
+            if (FigureCreatedByConverting != null)
             {
-                bu(lineTwoPoints1, new EventArgs());
+                FigureCreatedByConverting(lineTwoPoints1, new EventArgs());
             }
             #endregion create
         }
@@ -609,9 +610,9 @@ namespace SharedElements.Tools
             oCircleByRadius.Dependencies = null;
             oCircleByRadius.Delete();
             oDrawing.Figures.Remove(oCircleByRadius);
-            if (bt != null)
+            if (FigureDeletedByConverting != null)
             {
-                bt(oCircleByRadius, new EventArgs());
+                FigureDeletedByConverting(oCircleByRadius, new EventArgs());
             }
             #endregion remove
 
@@ -690,9 +691,9 @@ namespace SharedElements.Tools
             oExerciseElement.Exercise = ((TransferFormat.ContentType.ExerciseElement)(oCircleByRadius.Data as TransferFormat.GeometryObjects.TransferFigureBase)).Exercise;
             oDrawing.Figures.Add(circle1);
             oDrawing.Converted(circle1);
-            if (bu != null)
+            if (FigureCreatedByConverting != null)
             {
-                bu(circle1, new EventArgs());
+                FigureCreatedByConverting(circle1, new EventArgs());
             }
             #endregion create
         }

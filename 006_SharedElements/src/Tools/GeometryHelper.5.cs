@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 
 using DynamicGeometry;
-using DynamicGeometry.Resources;
 using System.Windows.Ink;
 using TransferFormat;
 using TransferFormat.ContentType;
@@ -17,9 +16,7 @@ using TransferFormat.GeometryObjects.Lines;
 using TransferFormat.GeometryObjects.Measurements;
 using TransferFormat.GeometryObjects.Points;
 using TransferFormat.GeometryObjects.Shapes;
-using SharedElements.ShapeDesignElements;
 
-using SharedElements.Dialogs.GeometryCreatorInputDialog.Settings.MarkupSettings;
 
 
 namespace SharedElements.Tools

@@ -7,10 +7,8 @@ using System.Windows.Media;
 using System.Windows.Data;
 using System.Windows.Shapes;
 using System.Windows.Controls;
-using TalsaraComponents;
 using System.ServiceModel;
 using TransferFormat.ContentType;
-using TransferFormat.PermissionType;
 using DynamicGeometry;
 using TransferFormat;
 using TransferFormat.GeometryObjects.Points;
@@ -21,7 +19,6 @@ using TransferFormat.GeometryObjects.Circles;
 using System.Collections;
 using TransferFormat.GeometryObjects;
 using TransferFormat.GeometryObjects.Measurements;
-using TransferFormat.GeometryObjects.ShapeProperties;
 
 namespace SharedElements.Tools
 {
@@ -600,9 +597,9 @@ namespace SharedElements.Tools
             // highlighted before.
             List<FigureBase> HighlightPointCatcher = new List<FigureBase>();
             #region highlight figures
-            // With NoType nothing is hit, so the clean-up below resets every figure still
+            // With None nothing is hit, so the clean-up below resets every figure still
             // highlighted.
-            if (oNeededDependency != GeometryHelper.GeometryDependencyType.NoType)
+            if (oNeededDependency != GeometryHelper.GeometryDependencyType.None)
             {
                 #region Maybe one Dependency is hit
 

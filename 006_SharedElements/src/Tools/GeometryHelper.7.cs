@@ -7,16 +7,10 @@ using System.Windows.Media;
 using TransferFormat.GeometryObjects;
 using TransferFormat;
 using System.Linq;
-using LiftServicesShared.Tools.Parameters;
 using System.Windows.Shapes;
-using LiftServicesShared.Tools.ScoreCalculation;
 using DataGrid = System.Windows.Controls.DataGrid;
-using DynamicGeometry.Parsing;
-using TransferFormat.Behaviors;
 using TransferFormat.ContentType;
 using TransferFormat.Tools;
-using LiftUtils;
-using SharedElements.HttpListenerLoaderParameters;
 using Line = DynamicGeometry.Line;
 using Drawing = DynamicGeometry.Drawing;
 using Math = DynamicGeometry.Math;
@@ -251,10 +245,10 @@ namespace SharedElements.Tools
             oCircle.Delete();
             oDrawing.Figures.Remove(oCircle);
 
-            // bt is raised after the circle has left the drawing and before the arcs exist.
-            if (bt != null)
+            // FigureDeletedByConverting is raised after the circle has left the drawing and before the arcs exist.
+            if (FigureDeletedByConverting != null)
             {
-                bt(oCircle, new EventArgs());
+                FigureDeletedByConverting(oCircle, new EventArgs());
             }
 
             FigureList pointList = new FigureList();
@@ -395,13 +389,13 @@ namespace SharedElements.Tools
             (secondArc.Data as TransferFigureBase).Exercise = (oCircle.Data as TransferFigureBase).Exercise;
 
             // The arcs enter the drawing only once their bindings and exercise link are set;
-            // Converted and bu then run once for each arc, in the same order.
+            // Converted and FigureCreatedByConverting then run once for each arc, in the same order.
             oDrawing.Figures.Add(firstArc);
             oDrawing.Figures.Add(secondArc);
             oDrawing.Converted(firstArc);
             oDrawing.Converted(secondArc);
-            if (bu != null) bu(firstArc, new EventArgs());
-            if (bu != null) bu(secondArc, new EventArgs());
+            if (FigureCreatedByConverting != null) FigureCreatedByConverting(firstArc, new EventArgs());
+            if (FigureCreatedByConverting != null) FigureCreatedByConverting(secondArc, new EventArgs());
         }
 
         /// <summary>
@@ -457,9 +451,9 @@ namespace SharedElements.Tools
             oCircleByRadius.Dependencies = null;
             oCircleByRadius.Delete();
             oDrawing.Figures.Remove(oCircleByRadius);
-            if (bt != null)
+            if (FigureDeletedByConverting != null)
             {
-                bt(oCircleByRadius, new EventArgs());
+                FigureDeletedByConverting(oCircleByRadius, new EventArgs());
             }
             
             FigureList pointList = new FigureList();
@@ -593,8 +587,8 @@ namespace SharedElements.Tools
             oDrawing.Figures.Add(secondArc);
             oDrawing.Converted(firstArc);
             oDrawing.Converted(secondArc);
-            if (bu != null) bu(firstArc, new EventArgs());
-            if (bu != null) bu(secondArc, new EventArgs());
+            if (FigureCreatedByConverting != null) FigureCreatedByConverting(firstArc, new EventArgs());
+            if (FigureCreatedByConverting != null) FigureCreatedByConverting(secondArc, new EventArgs());
         }
     }
 }

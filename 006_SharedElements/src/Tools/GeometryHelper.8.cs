@@ -86,9 +86,9 @@ namespace SharedElements.Tools
             oArc.Delete();
             oDrawing.Figures.Remove(oArc);
 
-            if (EventHandlerFigureDeleted != null)
+            if (FigureDeletedByConverting != null)
             {
-                EventHandlerFigureDeleted(oArc, new EventArgs());
+                FigureDeletedByConverting(oArc, new EventArgs());
             }
 
             // create new circle arcs
@@ -239,14 +239,14 @@ namespace SharedElements.Tools
             oDrawing.Converted(oArc1);
             oDrawing.Converted(oArc2);
 
-            if (EventHandlerFigureCreated != null)
+            if (FigureCreatedByConverting != null)
             {
-                EventHandlerFigureCreated(oArc1, new EventArgs());
+                FigureCreatedByConverting(oArc1, new EventArgs());
             }
 
-            if (EventHandlerFigureCreated != null)
+            if (FigureCreatedByConverting != null)
             {
-                EventHandlerFigureCreated(oArc2, new EventArgs());
+                FigureCreatedByConverting(oArc2, new EventArgs());
             }
         }
 

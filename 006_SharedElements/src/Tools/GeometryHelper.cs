@@ -15,6 +15,8 @@ using TransferFormat.GeometryObjects.Points;
 using TransferFormat.GeometryObjects.Shapes;
 using TransferFormat.ContentType;
 using TransferFormat.Freehand;
+using Drawing = DynamicGeometry.Drawing;
+using Math = System.Math;
 
 namespace SharedElements.Tools
 {
