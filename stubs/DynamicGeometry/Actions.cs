@@ -34,13 +34,10 @@ namespace DynamicGeometry
     /// </summary>
     public class AddFigureAction : IAction
     {
-        public AddFigureAction(Drawing oDrawing, IFigure oFigure)
+        public AddFigureAction(IFigure oFigure)
         {
-            Drawing = oDrawing;
             Figure = oFigure;
         }
-
-        public Drawing Drawing { get; private set; }
 
         public IFigure Figure { get; private set; }
     }

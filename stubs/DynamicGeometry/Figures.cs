@@ -106,15 +106,15 @@ namespace DynamicGeometry
 
         protected FigureBase()
         {
-            NextID++;
             Name = GetType().Name + NextID;
+            NextID++;
             Dependents = new FigureList();
         }
 
         /// <summary>
-        /// Number of the last figure created; part of the name of every new figure.
+        /// Number of the next figure; part of the name of every new figure.
         /// </summary>
-        public static int NextID { get; set; }
+        public static int NextID { get; set; } = 1;
 
         /// <summary>
         /// Data object the host keeps with the figure.

@@ -38,12 +38,6 @@ namespace DynamicGeometry
             set { SetValue(LabelProperty, value); }
         }
 
-        public Brush Color
-        {
-            get { return (Brush)GetValue(ColorProperty); }
-            set { SetValue(ColorProperty, value); }
-        }
-
         /// <summary>
         /// Control that shows the label instead of the default one, or null.
         /// </summary>

@@ -22,13 +22,10 @@ namespace WPFMediaKit.DirectShow.MediaPlayers
     /// </summary>
     public class MediaFailedEventArgs : EventArgs
     {
-        public MediaFailedEventArgs(string strMessage, Exception oException)
+        public MediaFailedEventArgs(Exception oException)
         {
-            Message = strMessage;
             Exception = oException;
         }
-
-        public string Message { get; private set; }
 
         public Exception Exception { get; private set; }
     }
@@ -42,7 +39,7 @@ namespace WPFMediaKit.DirectShow.MediaPlayers
 
         public event EventHandler MediaPositionChanged;
 
-        public long MediaPosition
+        internal long MediaPosition
         {
             get { return m_lMediaPosition; }
             set

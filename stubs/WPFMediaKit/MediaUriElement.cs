@@ -122,7 +122,7 @@ namespace WPFMediaKit.DirectShow.Controls
             {
                 if (MediaFailed != null)
                 {
-                    MediaFailed(this, new MediaFailedEventArgs("Media not found", new FileNotFoundException(m_oSource.LocalPath)));
+                    MediaFailed(this, new MediaFailedEventArgs(new FileNotFoundException(m_oSource.LocalPath)));
                 }
                 return;
             }
