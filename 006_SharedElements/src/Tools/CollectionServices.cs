@@ -119,7 +119,7 @@ namespace SharedElements.Tools
 		/// </summary>
 		/// <param name="oCollection"></param>
 		/// <returns></returns>
-		public static Collection<T> RandomizeCollection<T>(Collection<T> oCollection)
+		public static Collection<T> RandomizeCollection<T>(this Collection<T> oCollection)
 		{
 			// Always returns every item; unlike the list variants there is no limit.
 			Collection<T> newCollection = new Collection<T>();

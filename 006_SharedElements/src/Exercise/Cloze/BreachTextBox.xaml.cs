@@ -178,7 +178,7 @@ namespace SharedElements.Exercise.Cloze
                 Collection<string> oCollection     = new Collection<string>();
                 oCollection.AddRange(oBreach.Alternatives);
                 oCollection.Add(oBreach.StandardSolution);
-                m_oComboBox.ItemsSource            = CollectionServices.RandomizeCollection(oCollection);
+                m_oComboBox.ItemsSource            = oCollection.RandomizeCollection();
                 return;
             case ClozeExerciseType.DragDropExercise:
                 SetBreachWidth(oBreach);
