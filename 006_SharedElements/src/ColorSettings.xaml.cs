@@ -41,6 +41,19 @@ namespace SharedElements
         public ColorSettings()
         {
             this.InitializeComponent();
+
+            // One button for each colour of the HSV spectrum; the button's foreground is its colour.
+            foreach (Color oColor in ColorUtilities.GenerateHsvSpectrum())
+            {
+                ColorValueButton oButton = new ColorValueButton();
+                oButton.Width = 16;
+                oButton.Height = 16;
+                oButton.Margin = new Thickness(1);
+                oButton.Foreground = new SolidColorBrush(oColor);
+                oButton.Background = oButton.Foreground;
+                oButton.Click += this.ToggleButton_Clicked;
+                this.m_oElementsGrid.Children.Add(oButton);
+            }
         }
 
         #endregion
