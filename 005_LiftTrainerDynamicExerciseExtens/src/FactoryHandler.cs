@@ -7,7 +7,6 @@ using LiftTrainerContent.Data;
 using LiftTrainerContent.Data.Objects;
 
 using TransferFormat.LicenceExport;
-using LiftTrainerDynamicExerciseExtension.ViewModel.Dialogs;
 
 namespace LiftTrainerDynamicExerciseExtension
 {

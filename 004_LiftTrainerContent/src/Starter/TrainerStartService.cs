@@ -3,7 +3,6 @@ using System.Windows;
 using System.Reflection;
 using TransferFormat;
 using SharedElements;
-using SharedElements.Data;
 using System.IO;
 using Microsoft.Win32;
 using System.Diagnostics;
@@ -126,8 +125,7 @@ namespace LiftTrainerContent.Starter
             {
                 try
                 {
-                    MessageBox.Show("Die Starterdatei wurde unter '" + strTempStartAction + "' erstellt.", "Info", MessageBoxButton.OK, MessageBoxImage.Information);
-                    Debugger.Break();
+                    Process.Start(strTempStartAction);
                 }
                 catch (Win32Exception win32Exc)
                 {
@@ -243,6 +241,16 @@ namespace LiftTrainerContent.Starter
         }
         public static bool? DoTrainerMainModulInstalledCheck(string strContentBN, string strContentTitle, ref SplashScreen splashScreen, string strTrainerStarterExtension, bool bIsDemo, string strTrainerBaseOnlineInstallLocation)
         {
+            if (IsTrainerMainModulInstalled(strTrainerStarterExtension))
+            {
+                StartTrainerMainModul(strContentBN, strContentTitle, strTrainerStarterExtension, bIsDemo);
+                return true;
+            }
+            Close(splashScreen);
+            splashScreen = null;
+            MessageBox.Show(Properties.Resources.TextPrepareBasismodulInstall, "Info", MessageBoxButton.OK, MessageBoxImage.Information);
+            Process.Start(strTrainerBaseOnlineInstallLocation);
+            MessageBox.Show(Properties.Resources.TestWaitForBasismodulInstall, "Info", MessageBoxButton.OK, MessageBoxImage.Information);
             return false;
         }
 

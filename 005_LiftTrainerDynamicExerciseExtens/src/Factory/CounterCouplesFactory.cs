@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TransferFormat.LicenceExport;
 using LiftServicesShared.Util;
+using SharedElements.Tools;
 using TransferFormat.StaticDynamicExercises.Objects;
 
 namespace LiftTrainerDynamicExerciseExtension.Factory

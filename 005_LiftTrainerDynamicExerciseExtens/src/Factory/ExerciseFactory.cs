@@ -1,8 +1,6 @@
 using LiftTrainerContent.Data;
 using LiftTrainerContent.Data.Objects;
 using LiftTrainerDynamicExerciseExtension.Interfaces;
-using LiftTrainerDynamicExerciseExtension.ViewModel;
-using LiftTrainerDynamicExerciseExtension.ViewModel.Dialogs;
 using TransferFormat;
 using TransferFormat.DynamicExercises;
 using TransferFormat.LicenceExport;

@@ -7,8 +7,8 @@ using TransferFormat.LicenceExport;
 using TransferFormat.StaticDynamicExercises.Objects;
 using LiftTrainerContent.Data.Objects;
 using LiftTrainerDynamicExerciseExtension.Interfaces;
-using LiftTrainerDynamicExerciseExtension.ViewModel.Dialogs;
 using LiftServicesShared.Util;
+using SharedElements.Tools;
 
 
 namespace LiftTrainerDynamicExerciseExtension.Factory

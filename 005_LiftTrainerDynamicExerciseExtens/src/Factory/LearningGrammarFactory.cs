@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using LiftServicesShared.Util;
+using SharedElements.Tools;
 using LiftTrainerDynamicExerciseExtension.Interfaces;
 using TransferFormat;
 using TransferFormat.DynamicExercises;

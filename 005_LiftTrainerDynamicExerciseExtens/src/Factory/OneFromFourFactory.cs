@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using LiftTrainerContent.Data;
 using LiftServicesShared.Util;
+using SharedElements.Tools;
 using TransferFormat.StaticDynamicExercises.Objects;
 using TransferFormat.LicenceExport;
 
