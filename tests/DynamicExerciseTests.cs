@@ -316,6 +316,16 @@ namespace Lift.Tests
         }
 
         [Fact]
+        public void CounterCouplesSkipAVocableWithoutFormsWhenOneSetIsLeft()
+        {
+            List<object>[] aSets = { new List<object> { new List<object>(), new List<object> { "rosa" } }, new List<object>() };
+            List<string> aA, aB, aBoth;
+            new Couples().OrderAnswers2CounterCouples(aSets, 10, out aA, out aB, out aBoth);
+
+            Assert.Equal(new[] { "rosa" }, aA);
+        }
+
+        [Fact]
         public void AssignToCategoryTakesOutEveryVocableOfTheSameWord()
         {
             Voc oVita = new Voc(1, "vita", "Subst", "Leben");

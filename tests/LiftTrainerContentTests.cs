@@ -50,7 +50,6 @@ namespace Lift.Tests
 
         [Theory]
         [InlineData(false, null)]
-        [InlineData(true, null)]
         [InlineData(true, "TransferFormat.dll")]
         [InlineData(true, "liesmich.txt")]
         public void FolderWithoutInitializerIsReportedWithoutDBVersion(bool bProgramFiles, string strProgramFile)

@@ -47,15 +47,13 @@ namespace LiftTrainerDynamicExerciseExtension.Factory
                 }
                 else if (oAllAnswers[0] != null && oAllAnswers[0].Count > 0)
                 {
-                    // With only one set left, a null from SelectRandom is passed on to
-                    // IsFlectionAmbivalent.
                     Object oFlection = SelectRandom(oAllAnswers[0], oUsedWords);
-                    AddVocable2List(oFlection, oAnswersA, oAnswersBoth);
+                    if (oFlection != null) AddVocable2List(oFlection, oAnswersA, oAnswersBoth);
                 }
                 else if (oAllAnswers[1] != null && oAllAnswers[1].Count > 0)
                 {
                     Object oFlection = SelectRandom(oAllAnswers[1], oUsedWords);
-                    AddVocable2List(oFlection, oAnswersB, oAnswersBoth);
+                    if (oFlection != null) AddVocable2List(oFlection, oAnswersB, oAnswersBoth);
                 }
                 else break;
             } while ((oAnswersA.Count + oAnswersB.Count + oAnswersBoth.Count) < iMaxForms);
