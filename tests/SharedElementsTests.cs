@@ -1,5 +1,7 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using SharedElements;
@@ -44,9 +46,10 @@ namespace Lift.Tests
         }
 
         // J19: collection helpers shuffle without losing or doubling items, honour the limit,
-        // and build union and difference of two lists.
+        // build union and difference of two lists, and sort with any comparer (the ordinal one
+        // returns character differences, not just 1).
         [Fact]
-        public void CollectionServices_RandomizeUnionAndDifference()
+        public void CollectionServices_RandomizeUnionDifferenceAndSort()
         {
             IList oList = new ArrayList { 1, 2, 3, 4, 5, 6 };
             IList oShuffled = CollectionServices.RandomizeIList(oList);
@@ -57,6 +60,10 @@ namespace Lift.Tests
             IList oOther = new ArrayList { 5, 6, 7 };
             Assert.Equal(new object[] { 1, 2, 3, 4, 5, 6, 7 }, CollectionServices.Union(oList, oOther).Cast<object>());
             Assert.Equal(new object[] { 1, 2, 3, 4 }, CollectionServices.Intersection(oList, oOther).Cast<object>());
+
+            Collection<string> oWords = new Collection<string> { "d", "a", "c", "b" };
+            CollectionServices.Sort(oWords, StringComparer.Ordinal);
+            Assert.Equal(new[] { "a", "b", "c", "d" }, oWords);
         }
     }
 }

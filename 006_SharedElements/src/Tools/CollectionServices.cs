@@ -23,9 +23,8 @@ namespace SharedElements.Tools
 		#region Collections sort, randomize, union, intersection
 
 		/// <summary>
-		/// Stable insertion sort in place; an element moves left only while its predecessor
-		/// compares as exactly 1, so a comparer returning other positive values leaves that pair
-		/// unswapped.
+		/// Stable insertion sort in place; an element moves left while its predecessor compares
+		/// greater.
 		/// </summary>
 		public static void Sort<T, S>(T oCollection, IComparer<S> comparer) 
 			where T : Collection<S>
@@ -36,7 +35,7 @@ namespace SharedElements.Tools
 				int j = i;
 				// Shifts larger predecessors one slot right until the insertion point for value is
 				// found.
-				for (; j > 0 && comparer.Compare(oCollection[j - 1], value) == 1; j--)
+				for (; j > 0 && comparer.Compare(oCollection[j - 1], value) > 0; j--)
 				{
 					oCollection[j] = oCollection[j - 1];
 				}

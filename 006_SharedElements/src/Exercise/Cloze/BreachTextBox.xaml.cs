@@ -244,9 +244,9 @@ namespace SharedElements.Exercise.Cloze
 
         private void CreateDocumentRuns(FlowDocument oDocument, TextBlock oTextBlock)
         {
-            // Each pass takes the paragraph's last block and inline instead of indexing by the
-            // counter; adding an inline to the TextBlock moves it out of its paragraph, so the
-            // last inline is a new one every time. The counters only bound the number of passes.
+            // Each pass takes the paragraph's last block and first inline instead of indexing by
+            // the counter; adding an inline to the TextBlock moves it out of its paragraph, so the
+            // first inline is a new one every time. The counters only bound the number of passes.
             for (int iBlock = oDocument.Blocks.Count - 1; iBlock >= 0; iBlock--)
             {
                 // The paragraph is never removed from the document, so once all its inlines have
@@ -258,10 +258,9 @@ namespace SharedElements.Exercise.Cloze
 
                     for (int iInline = oParagraph.Inlines.Count - 1; iInline >= 0; iInline--)
                     {
-                        // Because inlines are taken from the end and appended, the TextBlock gets
-                        // them in reverse order. For a paragraph "ab" + "cd" the result reads
-                        // "cdab".
-                        Inline oInline = oParagraph.Inlines.LastInline;
+                        // Inlines are taken from the front and appended, so the TextBlock keeps
+                        // their order.
+                        Inline oInline = oParagraph.Inlines.FirstInline;
                         if (oInline != null)
                         {
                             Uri oBaseUri = oDocument.FontFamily.BaseUri;
