@@ -169,7 +169,7 @@ namespace TransferFormat.ContentType
         TextRange oRange = new TextRange (m_oSampleSolution.ContentStart, m_oSampleSolution.ContentEnd);
         oRange.Text = string.Empty;
 
-        OnPropertyChanged("DisplayTextDocument");
+        OnPropertyChanged("SampleSolutionDocument");
       }
 
       // Die Schrift muss eingefärbt werden
@@ -178,7 +178,7 @@ namespace TransferFormat.ContentType
         TextRange oRange = new TextRange (m_oSampleSolution.ContentStart, m_oSampleSolution.ContentEnd);
         oRange.ApplyPropertyValue (TextElement.ForegroundProperty, Brushes.Black);
 
-        OnPropertyChanged("DisplayTextDocument");
+        OnPropertyChanged("SampleSolutionDocument");
       }
     }
 

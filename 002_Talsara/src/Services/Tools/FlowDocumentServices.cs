@@ -54,6 +54,7 @@ namespace Talsara.Services.Tools
                 oSourceRange.Save(memStream, System.Windows.DataFormats.XamlPackage);
                 // Load reads from the current position, so the stream must be rewound after Save
                 // for this to read the written data.
+                memStream.Seek(0, SeekOrigin.Begin);
                 oTargetRange.Load(memStream, System.Windows.DataFormats.XamlPackage);
             }
 
