@@ -72,6 +72,7 @@ namespace TransferFormat.StaticDynamicExercises
       {
         this.Type = oMergeobject.m_eType;
       }
+      base.DoMerge(oMergeobject);
     }
   }
 }
