@@ -94,6 +94,7 @@ namespace Lift.Tests
             Assert.Null(TrainerStartAction.Load(Path.Combine(m_strDir, "missing.tsa")));
         }
 
+        // J22 and J27: the editor's start file carries an exercise GUID map
         [Fact]
         public void EditorStartActionSavesAndLoadsWithExercise2Guid()
         {
@@ -229,7 +230,7 @@ namespace Lift.Tests
 
         // J27
         [Fact]
-        public void SeriesIndexAndGuidMapRoundTrip()
+        public void SeriesAndIndexRoundTrip()
         {
             Series oSeries = new Series { Title = "Latein", Code = "LAT", PercentGold = 95 };
             oSeries.Lessons.Add(new Lesson { Number = 1, Title = "Anfang" });
@@ -252,10 +253,6 @@ namespace Lift.Tests
             Assert.Equal(new[] { "b.lep", "a.lep" }, oReadIndex.GetExercises(1, 2).Select(o => o.FileName));
             Assert.Equal(3, oReadIndex.GetExercises().Count);
             Assert.Empty(oReadIndex.GetExercises(9, 2));
-
-            Exercise2Guid oMap = RoundTrip(new Exercise2Guid(@"C:\a.lep", "{G}", "L/a", "7", "A"));
-            Assert.Equal("{G}", oMap.Guid);
-            Assert.Equal("L/a", oMap.LogicalExercisePath);
         }
 
         [Fact]
