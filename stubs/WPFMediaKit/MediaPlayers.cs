@@ -10,10 +10,7 @@ namespace WPFMediaKit.DirectShow.MediaPlayers
     /// </summary>
     public enum MediaState
     {
-        Manual,
         Play,
-        Stop,
-        Close,
         Pause
     }
 

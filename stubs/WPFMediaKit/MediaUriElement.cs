@@ -36,8 +36,9 @@ namespace WPFMediaKit.DirectShow.Controls
         }
 
         /// <summary>
-        /// The media file. Setting it opens the file: a missing local file fails, any other
-        /// opens with an unknown (zero) duration and starts when LoadedBehavior is Play.
+        /// The media file. Setting it opens the file later on the dispatcher, as the player
+        /// does: a missing local file fails, any other opens with an unknown (zero) duration and
+        /// starts when LoadedBehavior is Play.
         /// </summary>
         public Uri Source
         {
@@ -51,7 +52,7 @@ namespace WPFMediaKit.DirectShow.Controls
                 {
                     return;
                 }
-                Open();
+                Dispatcher.BeginInvoke(new Action(Open));
             }
         }
 
@@ -89,13 +90,20 @@ namespace WPFMediaKit.DirectShow.Controls
             IsInitializing = false;
             if (m_oSource != null)
             {
-                Open();
+                Dispatcher.BeginInvoke(new Action(Open));
             }
         }
 
+        /// <summary>
+        /// Nothing is decoded, so media that does not loop ends right after it starts.
+        /// </summary>
         public void Play()
         {
             IsPlaying = m_oSource != null;
+            if (IsPlaying && !Loop)
+            {
+                Dispatcher.BeginInvoke(new Action(End));
+            }
         }
 
         public void Pause()
@@ -116,8 +124,24 @@ namespace WPFMediaKit.DirectShow.Controls
             MediaDuration = 0;
         }
 
+        private void End()
+        {
+            if (IsPlaying && !Loop)
+            {
+                IsPlaying = false;
+                if (MediaEnded != null)
+                {
+                    MediaEnded(this, new RoutedEventArgs());
+                }
+            }
+        }
+
         private void Open()
         {
+            if (m_oSource == null)
+            {
+                return;
+            }
             if (m_oSource.IsFile && !File.Exists(m_oSource.LocalPath))
             {
                 if (MediaFailed != null)

@@ -132,10 +132,9 @@ namespace SharedElements.Tools
                 x = Math.Ceiling(ptLogical.X);
             }
             double y;
-            // The vertical mapping is the reverse of the horizontal one: a negative iVertDirection
-            // rounds the logical Y up (Ceiling) and a positive one rounds it down (Floor).
-            // Example: Y = 2.3 with -1 gives 3, with +1 gives 2. Keep this pairing in step with
-            // the increment below, which adds iVertDirection unchanged.
+            // The vertical mapping is the reverse of the horizontal one, as physical Y grows
+            // downward: a negative iVertDirection rounds the logical Y up (Ceiling) and a positive
+            // one rounds it down (Floor). Example: Y = 2.3 with -1 gives 3, with +1 gives 2.
             if (iVertDirection < 0)
             {
                 y = Math.Ceiling(ptLogical.Y);
@@ -159,7 +158,7 @@ namespace SharedElements.Tools
             }
             if (y == ptLogical.Y)
             {
-                y = y + iVertDirection;
+                y = y - iVertDirection;
             }
             Point ptRounded = new Point(x, y);
             return GeometryHelper.LogicalPointToPhysical(ptRounded, oDrawing);
