@@ -392,10 +392,9 @@ namespace SharedElements.Tools
 
                         foreach (TransferFigureBase oDependency in oTransferPoint.Dependencies)
                         {
-                            // The plain lookup is used here. It can return null for a dependency
-                            // that only the extended search found, and that would throw on the
-                            // next line.
-                            TransferFigureBase oConcreteDependency = GetDependencyIfAlsoPaste(oDependency, oElementsToPaste);
+                            // The same search as the check above, so a dependency found one level
+                            // down is found here too.
+                            TransferFigureBase oConcreteDependency = GetDependencyIfAlsoPasteExtended(oDependency, oElementsToPaste, oTransferPoint);
 
                             IFigure oCreatedDependency = GetCreatedFigure(oConcreteDependency.Name, oPastedFigures);
 
