@@ -889,8 +889,8 @@ namespace SharedElements.Diagram
 						m_oDiagram.Children.Add(m_oArrowYAxis);
 						Panel.SetZIndex(m_oArrowYAxis, 3); // Zeichne über DatenpunktfigureShape, sonst wird der Schatten vom Punkt überdeckt.
 						m_oArrowYAxis.SetBinding(Shape.FillProperty, gridLineStrokeBinding);
-						Panel.SetZIndex(gridLine, 3); // Zeichne über DatenpunktfigureShape, sonst wird der Schatten vom Punkt überdeckt.
 					}
+					Panel.SetZIndex(gridLine, 3); // Zeichne über DatenpunktfigureShape, sonst wird der Schatten vom Punkt überdeckt.
 				}
 				else
 				{
