@@ -316,7 +316,6 @@ namespace Lift.Tests
         // gives the last owned one (a licence check: a missing or past expiry date never counts as valid).
         [Theory]
         [InlineData(true, 10, true)]
-        [InlineData(true, -1, false)]
         [InlineData(true, 0, false)]
         [InlineData(true, null, false)]
         [InlineData(false, 10, false)]

@@ -282,7 +282,7 @@ namespace Talsara.Activation.Client.BL
             #region Die Hardwaredaten der bisherigen Aktivierungen vergleichen
             foreach (SignedConcretActivation sca in oSignedConcretActivations)
             {
-                if (!CheckHardwareInformation(sca.ConcretActivation.HardwareInformation, oCurrentHI))
+                if (!CheckHardwareInformation(oCurrentHI, sca.ConcretActivation.HardwareInformation))
                 {
                     aInvalidActivations.Add(sca.SignedObject);
                 }
