@@ -85,7 +85,7 @@ namespace SharedElements.MathControls
         /// Built once per instance from the current culture's decimal separator, so "1,5" or "1.5"
         /// is accepted depending on the culture at construction time.
         /// </summary>
-        private Regex m_oRegExDecimal = new Regex(@"\A[-]?(([0]?|[[1-9][0-9]*]?)|(([0]{1}|[[1-9][0-9]*]?)" + NumberFormatInfo.CurrentInfo.NumberDecimalSeparator + @"[0-9]*))\z");
+        private Regex m_oRegExDecimal = new Regex(@"\A[-]?(([0]?|[[1-9][0-9]*]?)|(([0]{1}|[[1-9][0-9]*]?)" + Regex.Escape(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator) + @"[0-9]*))\z");
         /// <summary>
         /// Accepts a plain fraction in which either part may carry its own minus sign or still be
         /// empty while typing, e.g. "-3/", "/4" or "3/-4".
@@ -95,7 +95,7 @@ namespace SharedElements.MathControls
         /// Accepts a mixed number whose whole part may be a lone "-", which WholeNumber reads as -1
         /// so the sign can apply to the fraction alone.
         /// </summary>
-        private Regex m_oRegExMixedFraction = new Regex(@"\A([-]|[-]?[1-9]+)\s{1}[-]?([0]?|[[1-9][0-9]*]?)\/{1}[-]?([0-9]?|[[1-9][0-9]*]?)\z");
+        private Regex m_oRegExMixedFraction = new Regex(@"\A([-]|[-]?[1-9][0-9]*)\s{1}[-]?([0]?|[[1-9][0-9]*]?)\/{1}[-]?([0-9]?|[[1-9][0-9]*]?)\z");
 
         public string WholeNumberString
         {
@@ -412,7 +412,7 @@ namespace SharedElements.MathControls
                         if (strWholeNumber.Contains("/") && !IncludesWhitespace && !IncludesSlash && !strWholeNumber.Contains(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator))
                         {
                             IncludesSlash = true;
-                            m_tbDenominator.Text = strDenominator = strNumerator.Insert(0, strWholeNumber.Substring(strWholeNumber.IndexOf("/") + 1));
+                            m_tbDenominator.Text = strDenominator = strDenominator.Insert(0, strWholeNumber.Substring(strWholeNumber.IndexOf("/") + 1));
                             m_tbNumerator.Text = strNumerator = (strNumerator + strWholeNumber.Substring(0, strWholeNumber.IndexOf("/")));
                             m_tbWholeNumber.Text = strWholeNumber = string.Empty;
                             m_tbDenominator.Focus();
