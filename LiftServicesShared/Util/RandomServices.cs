@@ -1,12 +1,11 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using TransferFormat;
 
 namespace LiftServicesShared.Util
 {
     /// <summary>
-    /// Zufallsfunktionen für Listen (Mischen, gewichtete Auswahl).
+    /// Zufallsfunktionen für Listen (gewichtete Auswahl).
     /// </summary>
     public sealed class RandomServices
     {
@@ -37,23 +36,6 @@ namespace LiftServicesShared.Util
                     return s_oInstance;
                 }
             }
-        }
-
-        /// <summary>
-        /// Creates a new list holding the items of oList in random order; oList is not changed.
-        /// </summary>
-        public IList RandomizeIList(IList oList)
-        {
-            IList oNewIList = new ArrayList();
-            IList oExistingItems = new ArrayList(oList);
-            while (oExistingItems.Count > 0)
-            {
-                int iIndex = m_oRandom.Next(oExistingItems.Count);
-                oNewIList.Add(oExistingItems[iIndex]);
-                oExistingItems.RemoveAt(iIndex);
-            }
-
-            return oNewIList;
         }
 
         /// <summary>

@@ -79,7 +79,7 @@ namespace LiftTrainerDynamicExerciseExtension.Factory
             {
                 // The list is reshuffled for each wrong answer so the rotation below starts at a
                 // new point.
-                oWordClassCategory = RandomServices.Instance.RandomizeIList(oWordClassCategory);
+                oWordClassCategory = CollectionServices.RandomizeIList(oWordClassCategory);
 
                 Object oVocable = null;
                 oVocableTranslations = null;
@@ -305,7 +305,7 @@ namespace LiftTrainerDynamicExerciseExtension.Factory
             // Lists that already hold 16 or more are returned unchanged.
             if (oListToFill.Count >= 16) return oListToFill;
             IList oLoadedVocables = DoLoadVocables(strSeriesCode, strWordClass);
-            oLoadedVocables = RandomServices.Instance.RandomizeIList(oLoadedVocables);
+            oLoadedVocables = CollectionServices.RandomizeIList(oLoadedVocables);
 
             while (oListToFill.Count < 16 && oLoadedVocables.Count > 0)
             {
