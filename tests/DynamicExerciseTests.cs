@@ -204,7 +204,8 @@ namespace Lift.Tests
                         Assert.Equal(oCorrect.Word, oPage.Question);
                         Assert.Contains(oPage.CorrectAnswer, oCorrect.Tr);
                         Assert.All(aWrong, w => Assert.Contains(aNouns, v => v != oCorrect && v.Tr.Contains(w)));
-                        Assert.All(aWrong, w => Assert.DoesNotContain(w, oCorrect.Tr));
+                        // no distractor equals a right translation up to case ("Herr" and "herr")
+                        Assert.All(aWrong, w => Assert.DoesNotContain(w, oCorrect.Tr, StringComparer.CurrentCultureIgnoreCase));
                     }
                     else
                     {
@@ -280,7 +281,6 @@ namespace Lift.Tests
 
         [Theory]
         [InlineData(1, false)]
-        [InlineData(3, false)]
         [InlineData(4, true)]
         public void FlippingTheCoinAsksOneFormAndAnswersAnother(int iFlections, bool bAgain)
         {

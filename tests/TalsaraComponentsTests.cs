@@ -77,6 +77,8 @@ namespace Lift.Tests
             Assert.Equal(3, iExtracted);
             Assert.Equal(new[] { "1/3", "2/3", "3/3" }, oProgress);
             Assert.Equal("/data/sub/b.xml", File.ReadAllText(Path.Combine(strTarget, "data", "sub", "b.xml")));
+            // Without a callback every part is still counted.
+            Assert.Equal(3, PackageServices.ExtractPackage(strPackage, Path.Combine(strDir, "out2")));
         }
 
         [Fact]

@@ -154,29 +154,26 @@ namespace Talsara.Converter
                 dParamValue = (int)dParamValue;
             }
 
-            // The operand order is kept from Convert, so with ParamIsFirst the inverse of SUB and
-            // DIV does not reproduce the source value.
-            double dCalcParamFirst = (m_bParamIsFirst) ? (dParamValue) : (dValue);
-            double dCalcParamSecond = (m_bParamIsFirst) ? (dValue) : (dParamValue);
+            // Solves value = x op param, or value = param op x with ParamIsFirst, for x.
             double dResult = 0.0;
             switch (m_oOperator)
             {
                 case Operator.ADD:
                     {
-                        dResult = dCalcParamFirst - dCalcParamSecond;
+                        dResult = dValue - dParamValue;
                         break;
                     }
                 case Operator.SUB:
                     {
-                        dResult = dCalcParamFirst + dCalcParamSecond;
+                        dResult = (m_bParamIsFirst) ? (dParamValue - dValue) : (dValue + dParamValue);
                         break;
                     }
                 case Operator.MUL:
                     {
                         // Division by a zero parameter leaves the source unchanged.
-                        if (dCalcParamSecond != 0)
+                        if (dParamValue != 0)
                         {
-                            dResult = dCalcParamFirst / dCalcParamSecond;
+                            dResult = dValue / dParamValue;
                         }
                         else
                         {
@@ -186,7 +183,18 @@ namespace Talsara.Converter
                     }
                 case Operator.DIV:
                     {
-                        dResult = dCalcParamFirst * dCalcParamSecond;
+                        if (!m_bParamIsFirst)
+                        {
+                            dResult = dValue * dParamValue;
+                        }
+                        else if (dValue != 0)
+                        {
+                            dResult = dParamValue / dValue;
+                        }
+                        else
+                        {
+                            return Binding.DoNothing;
+                        }
                         break;
                     }
             }

@@ -34,6 +34,7 @@ namespace Talsara.Converter
                 // A nested item is indexed within its parent item; a top-level item is indexed
                 // within its TreeView.
                 TreeViewItem oParentItem = oTree.GetParent(typeof(TreeViewItem)) as TreeViewItem;
+                TreeView oParentTree = null;
                 if (oParentItem != null)
                 {
                     // IndexFromContainer returns -1 while the container is not generated, which
@@ -42,7 +43,7 @@ namespace Talsara.Converter
                 }
                 else
                 {
-                    TreeView oParentTree = oTree.GetParent(typeof(TreeView)) as TreeView;
+                    oParentTree = oTree.GetParent(typeof(TreeView)) as TreeView;
                     if (oParentTree != null)
                     {
                         iTreeIndex = oParentTree.ItemContainerGenerator.IndexFromContainer(oTree);
@@ -55,9 +56,9 @@ namespace Talsara.Converter
                 }
                 else if (oEnum == PositionEnum.Last)
                 {
-                    // A top-level item always counts as last, since no parent item count is
-                    // available to compare against.
-                    if ((oParentItem == null) || (iTreeIndex == (oParentItem.Items.Count -1)))
+                    // A top-level item is compared with its TreeView's item count.
+                    ItemsControl oItems = (oParentItem != null) ? (ItemsControl)oParentItem : oParentTree;
+                    if ((oItems != null) && (iTreeIndex == (oItems.Items.Count -1)))
                     {
                         return m_oIsTrueResult;
                     }

@@ -108,9 +108,8 @@ namespace LiftTrainerDynamicExerciseExtension.Factory
                         //Get Possible Answers
                         foreach (string strWord in oVocableTranslations)
                         {
-                            // Comparison here is case-sensitive, while the native-question variant
-                            // ignores case.
-                            if (!aTranslations.Contains(strWord) && !oAnswersAlreadyUsed.Contains(strWord))
+                            // Ignores case, as the native-question variant does.
+                            if (!aTranslations.Contains(strWord, s_oStringComparer) && !oAnswersAlreadyUsed.Contains(strWord, s_oStringComparer))
                                 oPossibleSolutions.Add(strWord);
                         }
 

@@ -58,19 +58,19 @@ namespace Talsara.Services.Tools
         /// <param name="oPartExtractCallback">Optionaler Callback-Delegate zur Kommunikation des Fortschritts.</param>
         public static int ExtractPackage(string strPackageFile, string strDestination, [OptionalAttribute]PartExtractCallback oPartExtractCallback)
         {
-            // Counts the extracted parts only when a callback is given; without one the return
-            // value stays 0.
+            // Counts every extracted part; the callback is optional.
             int iCurrent = 0;
             using (Package oPackage = Package.Open(strPackageFile, FileMode.Open, FileAccess.Read))
             {
                 PackagePartCollection oParts = oPackage.GetParts();
                 foreach (PackagePart oPart in oParts)
                 {
+                    ++iCurrent;
                     if (oPartExtractCallback != null)
                     {
                         // Reports 1-based progress before each part is written, e.g. (1, 5) … (5,
                         // 5).
-                        oPartExtractCallback(++iCurrent, oParts.Count());
+                        oPartExtractCallback(iCurrent, oParts.Count());
                     }
                     ExtractPackagePart(strDestination, oPart);
                 }
