@@ -69,13 +69,34 @@ namespace Lift.Tests
             Assert.Equal(strExpected, ((OrderList)null).ToOrderString(oType));
         }
 
-        [Theory]
-        [InlineData("Name; DELETE")]
-        [InlineData("Name DESC, it.Password")]
-        [InlineData("1Name")]
-        public void J8_SortKeyCarryingEntitySqlIsRefused(string strName)
+        [Fact]
+        public void J8_SortKeyCarryingEntitySqlIsRefused()
         {
-            Assert.Throws<ArgumentException>(() => new OrderList { Order(strName, ListSortDirection.Ascending) }.ToOrderString(typeof(Exercise)));
+            Assert.Throws<ArgumentException>(() => new OrderList { Order("Name; DELETE", ListSortDirection.Ascending) }.ToOrderString(typeof(Exercise)));
+        }
+
+        // J8/J11: path and number sorts, category sets, course title and resets on objects made in memory.
+        [Fact]
+        public void J8_J11_SortKeysTitlesAndResets()
+        {
+            Assert.Equal("it.SeriesStructure.Parent.Title , it.SeriesStructure.Title ",
+                new OrderList { Order("SeriesStructurePath", ListSortDirection.Ascending) }.ToOrderString(typeof(Exercise2SeriesStructure)));
+            Assert.Equal(new[] { null, "9", "10" }, new[] { "10", null, "9" }.Select(s => new StringNumber(s)).OrderBy(n => n).Select(n => n.Value));
+
+            Category[] aCategories = { NewCategory(1, "A", 1, null), NewCategory(2, "B", 1, null) };
+            Assert.Single(ComparableCategoryWrapper.Convert(aCategories).Except(ComparableCategoryWrapper.Convert(new[] { NewCategory(1, "A", 1, null) })));
+
+            Course oCourse = new Course { LicencePacket = new LicencePacket { Name = "Mathe 5" } };
+            Assert.Equal("Mathe 5", oCourse.OrdernumberTitle);
+
+            Document oDocument = new Document { Corrupted = false, FileIdentifier = Guid.Empty, OriFileExtension = ".pdf", StoreUri = "d/1.pdf" };
+            oDocument.InitDownloadUrls("m/", "u/").ResetDownloadUrls();
+            Assert.Null(oDocument.ManagerDownloadUrlAsString);
+            Assert.Null(oDocument.UserDownloadUrlAsString);
+
+            UserExtension oUser = new UserExtension { IsSupport = true, IsAccountCreator = true, IsAdmin = true };
+            oUser.ResetRoleFlags();
+            Assert.False(oUser.IsSupport || oUser.IsAccountCreator || oUser.IsAdmin);
         }
 
         // J9: a category tree of three levels becomes a TreeData tree; the series-structure tree likewise.

@@ -22,12 +22,10 @@ namespace LiftServicesDB.EntityDataModel
         {
             get
             {
-                // The check is on LicencePacket, but the next line reads Licence.OrderNumber, so a
-                // course with a packet and no licence throws here.
                 if (LicencePacket != null)
                 {
-                    // Without an order number the packet name stands in as the title.
-                    return Licence.OrderNumber == null ? LicencePacketName : Licence.OrderNumber.Title;
+                    // Without a licence or its order number the packet name stands in as the title.
+                    return (Licence == null || Licence.OrderNumber == null) ? LicencePacketName : Licence.OrderNumber.Title;
                 }
                 else
                     return string.Empty;

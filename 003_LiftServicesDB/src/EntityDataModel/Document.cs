@@ -657,8 +657,8 @@ namespace LiftServicesDB.EntityDataModel {
 
         public Document ResetDownloadUrls()
         {
-            // Only the manager URL is cleared; the user URL keeps its value.
             this.m_strManagerDownloadUrl  = null;
+            this.m_strUserDownloadUrl = null;
             return this;
         }
 

@@ -395,13 +395,14 @@ namespace LiftServicesDB.EntityDataModel
         /// </summary>
         public void ResetRoleFlags()
         {
-            // Clears six flags. IsSupport and IsAccountCreator keep their current values.
             IsAdmin = false;
             IsEditor = false;
             IsAuthor = false;
             IsTutor = false;
             IsDocumentOwner = false;
             IsStudent = false;
+            IsSupport = false;
+            IsAccountCreator = false;
         }    //ResetRoleFlags> 
 
         #endregion

@@ -43,12 +43,12 @@ namespace LiftServicesDB.Util
         }
 
         /// <summary>
-        /// The hash is per instance, not per Id, so hash-based sets and dictionaries treat equal
-        /// wrappers as different. Only comparisons that call Equals directly match by Id.
+        /// The hash is the wrapped category's Id, so hash-based sets and dictionaries match by Id
+        /// as Equals does.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (m_oCategory != null) ? m_oCategory.Id : 0;
         }
 
         /// <summary>

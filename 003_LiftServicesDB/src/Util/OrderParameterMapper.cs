@@ -121,10 +121,10 @@ namespace LiftServicesDB.Util
                     oBuilder.Append("it.Exercise.EditedDate" + strDir);
                     break;
 
-                // Both keys are the same Title column, so this sorts by the title alone.
+                // The parent's title, then the node's, as SeriesStructure.GetPath shows them.
                 case "SeriesStructurePath":
 
-                    oBuilder.Append("it.SeriesStructure.Title" + strDir + ", ");
+                    oBuilder.Append("it.SeriesStructure.Parent.Title" + strDir + ", ");
                     oBuilder.Append("it.SeriesStructure.Title" + strDir);
 
                     break;

@@ -70,12 +70,11 @@ namespace LiftServicesDB.Util
             }
             else if (value == null && Value != null)
             {
-                // Here only obj is null, and -1 is returned even though this side has a value.
-                return -1;
+                return 1;
             }
             else if (value != null && Value == null)
             {
-                return 1;
+                return -1;
             }
 
             // Strings of the same length are compared as strings, so "abc" and "abd" compare as
