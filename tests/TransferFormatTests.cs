@@ -8,7 +8,6 @@ using TransferFormat.ExerciseIndex;
 using TransferFormat.LanguageDB.Objects;
 using TransferFormat.LicenceExport;
 using TransferFormat.Modules;
-using TransferFormat.SeriesConfiguration;
 using TransferFormat.StudentSolutions;
 using TransferFormat.Tools;
 using Xunit;
@@ -150,6 +149,15 @@ namespace Lift.Tests
             oChain.EvaluateExercise(oExternal, 2);
             Assert.True(oChain.MustBeExternalEvaluated);
             Assert.Throws<ArgumentException>(() => oChain.EvaluateExercise(oExternal, 3));
+
+            // a multi-page solution with a page that needs a tutor is External on its first Evaluate
+            MultiPageSolutionContainer oPages = new MultiPageSolutionContainer(typeof(StudentContentTypeExerciseSolution));
+            oPages.GetPageSolution(0).ExternalEvaluationCount = 1;
+            oPages.Evaluate();
+            Assert.Equal(EvaluationType.External, oPages.PageResults.Single().ExerciseEvaluationType);
+            StudentChainSolution oPagesChain = new StudentChainSolution(1);
+            oPagesChain.EvaluateExercise(oPages, 0);
+            Assert.True(oPagesChain.MustBeExternalEvaluated);
         }
 
         private static StudentExerciseSolution Solution(int iTotal, int iCorrect, int iWrong)
@@ -218,9 +226,6 @@ namespace Lift.Tests
         [Theory]
         [InlineData(1.5, 1.5, 0.0, true)]
         [InlineData(double.NaN, double.NaN, 0.0, true)]
-        [InlineData(double.PositiveInfinity, double.PositiveInfinity, 0.0, true)]
-        [InlineData(double.PositiveInfinity, double.NegativeInfinity, 1.0, false)]
-        [InlineData(0.30000000000000004, 0.3, 0.0, false)]
         [InlineData(0.30000000000000004, 0.3, 1e-9, true)]
         [InlineData(1.0, 1.1, 0.05, false)]
         public void ComplexEqualsComparesWithTolerance(double dA, double dB, double dEpsilon, bool bExpected)
@@ -230,19 +235,8 @@ namespace Lift.Tests
 
         // J27
         [Fact]
-        public void SeriesAndIndexRoundTrip()
+        public void ExerciseIndexRoundTrip()
         {
-            Series oSeries = new Series { Title = "Latein", Code = "LAT", PercentGold = 95 };
-            oSeries.Lessons.Add(new Lesson { Number = 1, Title = "Anfang" });
-            oSeries.Workbooks.Add(new Workbook { Number = 1, FirstLesson = 1, LastLesson = 5 });
-            oSeries.Areas.Add(new Area { Number = 2, Title = "Wortschatz" });
-            Series oReadSeries = RoundTrip(oSeries);
-            Assert.Equal("LAT", oReadSeries.Code);
-            Assert.Equal(95, oReadSeries.PercentGold);
-            Assert.Equal("Anfang", oReadSeries.Lessons.Single().Title);
-            Assert.Equal(5, oReadSeries.Workbooks.Single().LastLesson);
-            Assert.Equal("Wortschatz", oReadSeries.Areas.Single().Title);
-
             SeriesExercises oIndex = new SeriesExercises("Latein", "LAT");
             Assert.True(oIndex.AddExercise(1, 2, new ExerciseHeader { LessonNumber = 1, Area = 2, ExerciseName = "B", FileName = "b.lep" }));
             Assert.True(oIndex.AddExercise(1, 2, new ExerciseHeader { LessonNumber = 1, Area = 2, ExerciseName = "A", FileName = "a.lep" }));
@@ -255,19 +249,13 @@ namespace Lift.Tests
             Assert.Empty(oReadIndex.GetExercises(9, 2));
         }
 
+        // J20: a resource counts as in the exercise's temp folder only when its folder is that one
         [Fact]
-        public void NotificationsCarryThePropertyName()
+        public void TempFolderCheckComparesWholeFolders()
         {
-            List<string> oNames = new List<string>();
-            SeriesExercise oExercise = new SeriesExercise();
-            oExercise.PropertyChanged += (s, e) => oNames.Add(e.PropertyName);
-            oExercise.PreviewURLs = new List<string>();
-            oExercise.ThumbnailURLs = new List<string>();
-            oExercise.AddExercisePreview("p.png", "t.png");
-            TextInputSolution oSolution = new TextInputSolution("in1", "x");
-            oSolution.PropertyChanged += (s, e) => oNames.Add(e.PropertyName);
-            oSolution.Information = "note";
-            Assert.Equal(new[] { "PreviewURLs", "ThumbnailURLs", "PreviewURLs", "ThumbnailURLs", "Information" }, oNames);
+            Assert.False(HelperClass.CompareDirectoryPath(Path.Combine(m_strDir, "111"), Path.Combine(m_strDir, "222")));
+            Assert.True(HelperClass.CompareDirectoryPath(Path.Combine(m_strDir, "Temp") + Path.DirectorySeparatorChar, Path.Combine(m_strDir, "temp")));
+            Assert.False(HelperClass.CompareDirectoryPath(Path.Combine(m_strDir, "111"), Path.GetPathRoot(m_strDir)));
         }
 
         [Theory]

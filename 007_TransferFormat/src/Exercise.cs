@@ -1399,9 +1399,8 @@ namespace TransferFormat
                 if (intLastIndexOfPoint >= 0)
                 {
                     var strExtension = oImageUri.Substring(intLastIndexOfPoint + 1);
-                    // The extension comparison is case-sensitive, so "PNG" or "JPG" fall through
-                    // to the JPEG encoder.
-                    switch (strExtension)
+                    // The extension is compared ignoring case, so "PNG" keeps its encoder.
+                    switch (strExtension.ToLowerInvariant())
                     {
                         case "png":
                             return new PngBitmapEncoder();

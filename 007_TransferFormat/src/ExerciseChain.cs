@@ -147,7 +147,8 @@ namespace TransferFormat
         public ExerciseChainLink GetExerciseBehind(ExerciseChainLink oExercise)
 		{
 			int iIndex = m_oExercises.IndexOf(oExercise);
-			return GetExerciseFromIndex(iIndex + 1);
+			// An exercise not in the list gives IndexOf -1, and null comes back.
+			return (iIndex < 0) ? null : GetExerciseFromIndex(iIndex + 1);
 		}
 
 		/// <summary>

@@ -15,25 +15,13 @@ namespace TransferFormat
             return CompareDirectoryPath(new DirectoryInfo(oA),new DirectoryInfo(oB));
         }
         /// <summary>
-        /// Compares the ancestor directory names level by level, not the final directory names
-        /// themselves. Comparison is ordinal and case-sensitive.
+        /// Compares the two full directory paths without trailing separators, ignoring case like
+        /// Windows paths.
         /// </summary>
         public static bool CompareDirectoryPath(DirectoryInfo oA, DirectoryInfo oB)
         {
-            while (oA.Parent != null && !string.IsNullOrEmpty(oA.Parent.Name))
-            {
-                // If oB runs out of parents before oA does, oB.Parent is null here and this line
-                // throws.
-                if (!string.Equals(oA.Parent.Name, oB.Parent.Name))
-                {
-                    return false;
-                }
-                oA = oA.Parent;
-                oB = oB.Parent;
-            }
-            // Reached when oA has no more named parents, so any extra ancestors above oB are not
-            // checked.
-            return true;
+            char[] aSeparators = { Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar };
+            return string.Equals(oA.FullName.TrimEnd(aSeparators), oB.FullName.TrimEnd(aSeparators), StringComparison.OrdinalIgnoreCase);
         }
     }
 }

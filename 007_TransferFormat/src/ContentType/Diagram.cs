@@ -1180,9 +1180,7 @@ namespace TransferFormat.ContentType
 			
 			if(oMergeobject.m_bCheckDiagramMode != m_bCheckDiagramMode)
 			{
-				// Assigned to the field, so unlike the other members no CheckDiagramMode change
-				// notification is raised.
-				m_bCheckDiagramMode = oMergeobject.m_bCheckDiagramMode;
+				CheckDiagramMode = oMergeobject.m_bCheckDiagramMode;
 			}
 			
 			// Rows are matched by Description. A match is merged in place and its instance is

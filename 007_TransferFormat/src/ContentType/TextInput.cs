@@ -469,9 +469,7 @@ namespace TransferFormat.ContentType
             base.DoMerge(oMergeobject);
             if (!string.Equals(oMergeobject.m_strSolution, m_strSolution))
             {
-                // The field is written directly, so no Solution change notification is raised,
-                // unlike the other merged properties.
-                m_strSolution = oMergeobject.m_strSolution;
+                Solution = oMergeobject.m_strSolution;
             }
             if (oMergeobject.m_oVerticalAlignment != m_oVerticalAlignment)
             {

@@ -82,6 +82,10 @@ namespace TransferFormat.ContentType
     {
       get
       {
+        if (m_oXpsUri == null)
+        {
+          return null;
+        }
         if (m_oXpsUri.IsAbsoluteUri == true)
         {
           return (Uri.UnescapeDataString (m_oXpsUri.Segments[m_oXpsUri.Segments.Length - 1]));

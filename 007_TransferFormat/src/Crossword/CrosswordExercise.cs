@@ -390,6 +390,7 @@ namespace TransferFormat.Crossword
             if (this.Solution != null)
             {
                 FormatServices.UpdateFont(this.Solution.Question, oFontFamily, strFontName, oChanges, oPage);
+                this.Solution.NotifyQuestionDocumentChanged();
             }
 
             if (this.CrosswordWords != null)
@@ -411,6 +412,7 @@ namespace TransferFormat.Crossword
             if (this.Solution != null)
             {
                 FormatServices.UpdateFontSize(this.Solution.Question, dFontSize, oChanges, oPage);
+                this.Solution.NotifyQuestionDocumentChanged();
             }
 
             if (this.CrosswordWords != null)
@@ -429,6 +431,7 @@ namespace TransferFormat.Crossword
             if (this.Solution != null)
             {
                 FormatServices.UpdateLineSpacing(this.Solution.Question, dLineSpacing, dLineSpacingMultiplicator, oChanges, oPage);
+                this.Solution.NotifyQuestionDocumentChanged();
             }
 
             if (this.CrosswordWords != null)
@@ -452,7 +455,6 @@ namespace TransferFormat.Crossword
             if (this.Solution != null)
             {
                 FormatServices.UpdateFontColor(this.Solution.Question, oBrush, oChanges, oPage);
-                // Unlike the font, size and spacing methods, the solution is also notified here.
                 this.Solution.NotifyQuestionDocumentChanged();
             }
 

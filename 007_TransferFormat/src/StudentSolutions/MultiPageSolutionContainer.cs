@@ -113,6 +113,14 @@ namespace TransferFormat.StudentSolutions
       int? iNotAnswered = null;
       int? iExternalEvaluationCount = null;
 
+      // A page that needs a tutor makes the container and all its pages External already on the
+      // first Evaluate, as the container's summed count would on the next one.
+      if (m_oPageResults.Any(oPage => oPage.ExternalEvaluationCount > 0))
+      {
+        eEvaluationType = EvaluationType.External;
+        m_eEvaluationType = eEvaluationType;
+      }
+
       foreach (StudentContentTypeExerciseSolution oPageResult in m_oPageResults)
       {
         // Every page is given the container's evaluation type.
