@@ -271,8 +271,8 @@ namespace SharedElements
             get { return m_bIsColorAllowed; }
             set
             {
-                // Unlike the other Allowed flags, this setter raises no change notification.
                 m_bIsColorAllowed = value;
+                OnPropertyChanged("IsColorAllowed");
             }
         }
 

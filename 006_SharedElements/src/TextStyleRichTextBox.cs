@@ -298,9 +298,8 @@ namespace SharedElements
                         if (oParagraph.Tag != null)
                         {
                             // A factor stored in Tag by UpdateLineSpacing is taken as it stands
-                            // instead of being worked back from LineHeight. A later paragraph with
-                            // a computed factor can still override it.
-                            dParagraphLineSpacing = (double)oParagraph.Tag;
+                            // instead of being worked back from LineHeight.
+                            dLocalParagraphLineSpacing = (double)oParagraph.Tag;
                         }
                         else
                         {
@@ -314,25 +313,25 @@ namespace SharedElements
                                 // differences in LineHeight still compare as equal.
                                 dLocalParagraphLineSpacing = dLineHeight / 1.15 / GetMaxFontSizeInParagraph(oParagraph);
                                 dLocalParagraphLineSpacing = Math.Round(dLocalParagraphLineSpacing, 1);
-                                if (!dParagraphLineSpacing.HasValue)
-                                {
-                                    dParagraphLineSpacing = dLocalParagraphLineSpacing;
-                                }
-                                else if (!TransferFormat.Tools.ValueComparerServices.ComplexEquals(dParagraphLineSpacing.Value, dLocalParagraphLineSpacing))
-                                {
-                                    // When paragraphs in the selection have different factors, the
-                                    // result is null, which reports a mixed line spacing. The loop
-                                    // stops at the first mismatch.
-                                    dParagraphLineSpacing = null;
-                                    break;
-                                }
                             }
                             else
                             {
                                 // A paragraph with no explicit LineHeight counts as single spacing
                                 // (factor 1).
-                                dParagraphLineSpacing = 1;
+                                dLocalParagraphLineSpacing = 1;
                             }
+                        }
+                        if (!dParagraphLineSpacing.HasValue)
+                        {
+                            dParagraphLineSpacing = dLocalParagraphLineSpacing;
+                        }
+                        else if (!TransferFormat.Tools.ValueComparerServices.ComplexEquals(dParagraphLineSpacing.Value, dLocalParagraphLineSpacing))
+                        {
+                            // When paragraphs in the selection have different factors, the
+                            // result is null, which reports a mixed line spacing. The loop
+                            // stops at the first mismatch.
+                            dParagraphLineSpacing = null;
+                            break;
                         }
                     }
                 }

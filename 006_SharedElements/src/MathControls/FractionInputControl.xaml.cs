@@ -219,7 +219,11 @@ namespace SharedElements.MathControls
                 if (wholeNumber != null && IncludesWhitespace && wholeNumber.Length == 1 && wholeNumber[0].Equals('-'))
                     value = -1;
                 else if (!String.IsNullOrEmpty(wholeNumber))
-                    Double.TryParse(wholeNumber, NumberStyles.Float, CultureInfo.CurrentCulture, out value);
+                {
+                    // A failed parse writes 0, so the part is set back to NaN.
+                    if (!Double.TryParse(wholeNumber, NumberStyles.Float, CultureInfo.CurrentCulture, out value))
+                        value = Double.NaN;
+                }
 
                 return value;
             }
@@ -235,7 +239,10 @@ namespace SharedElements.MathControls
 
                 double value = Double.NaN;
                 if (!String.IsNullOrEmpty(numerator))
-                    Double.TryParse(numerator, NumberStyles.Float, CultureInfo.CurrentCulture, out value);
+                {
+                    if (!Double.TryParse(numerator, NumberStyles.Float, CultureInfo.CurrentCulture, out value))
+                        value = Double.NaN;
+                }
 
                 return value;
             }
@@ -251,7 +258,10 @@ namespace SharedElements.MathControls
 
                 double value = Double.NaN;
                 if (!String.IsNullOrEmpty(denominator))
-                    Double.TryParse(denominator, NumberStyles.Float, CultureInfo.CurrentCulture, out value);
+                {
+                    if (!Double.TryParse(denominator, NumberStyles.Float, CultureInfo.CurrentCulture, out value))
+                        value = Double.NaN;
+                }
 
                 return value;
             }

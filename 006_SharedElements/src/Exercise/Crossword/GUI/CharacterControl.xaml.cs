@@ -153,7 +153,7 @@ namespace SharedElements.Exercise.Crossword.GUI
             get { return m_eHighlightState; }
             set
             {
-                // As in NumberControl, a storyboard is queued only when the state really changes.
+                // A storyboard is queued only when the state really changes.
                 if (m_eHighlightState != value)
                 {
                     m_eHighlightState = value;
@@ -185,7 +185,7 @@ namespace SharedElements.Exercise.Crossword.GUI
         }
 
         /// <summary>
-        /// Row and Column read and write the Grid attached properties, as in NumberControl.
+        /// Row and Column read and write the Grid attached properties.
         /// </summary>
         public int Row
         {
@@ -215,7 +215,7 @@ namespace SharedElements.Exercise.Crossword.GUI
         {
             m_tbCharacter.Opacity = 0;
             m_tbCorrectCharacter.Visibility = Visibility.Visible;
-            // Dispatcher.Invoke runs the storyboard on the UI thread, as in NumberControl.
+            // Dispatcher.Invoke runs the storyboard on the UI thread.
             Dispatcher.Invoke(DispatcherPriority.Normal, new WPFServices.StoryboardDelegate(WPFServices.PlayStoryboard), this, new object[] { WPFStoryboardNames.Crossword_Character_OnShowSolution });
         }
 

@@ -54,7 +54,7 @@ namespace SharedElements.Exercise.Crossword.GUI
             get { return m_eHighlightState; }
             set
             {
-                // As in NumberControl, a storyboard is queued only when the state really changes.
+                // A storyboard is queued only when the state really changes.
                 if (m_eHighlightState != value)
                 {
                     m_eHighlightState = value;
