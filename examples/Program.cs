@@ -150,7 +150,9 @@ namespace Examples
 
             public ActivationTransfer.ActivationResult DoRequestReactivation(ActivationTransfer.ReactivationRequest oReactivationRequest)
             {
-                return ActivationServerCommunicater.RequestReactivation(oReactivationRequest);
+                ActivationTransfer.AdvancedReactivationRequest oAdvanced = oReactivationRequest as ActivationTransfer.AdvancedReactivationRequest;
+                return oAdvanced != null ? ActivationServerCommunicater.RequestAdvancedReactivation(oAdvanced)
+                                         : ActivationServerCommunicater.RequestReactivation(oReactivationRequest);
             }
 
             public ActivationTransfer.ActivationResult DoReactivateCode(string strData)

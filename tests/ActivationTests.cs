@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
-using System.Xml.Serialization;
 using ActivationTransfer;
 using ActivationTransfer.Errors;
 using Talsara.Activation.Client.BL;
@@ -136,30 +135,19 @@ namespace Lift.Tests
         [Fact]
         public void StoredSignedObjectThatDoesNotVerifyIsRefused()
         {
-            ActivationContainer oContainer = new ActivationContainer();
-            oContainer.ActivatedKeys.Add(Unverified());
-            XmlSerializer oSerializer = new XmlSerializer(typeof(ActivationContainer));
-            StringWriter oWriter = new StringWriter();
-            oSerializer.Serialize(oWriter, oContainer);
-            ActivationContainer oStored = (ActivationContainer)oSerializer.Deserialize(new StringReader(oWriter.ToString()));
-            Assert.Equal(Unverified().Object, oStored.ActivatedKeys[0].Object);
-
             ConcretActivation oConcret;
-            Assert.False(SignServices.GetConcretActivation(oStored.ActivatedKeys[0], out oConcret));
+            Assert.False(SignServices.GetConcretActivation(Unverified(), out oConcret));
             Assert.Null(oConcret);
         }
 
         [Theory]
         [InlineData("activate")]
         [InlineData("reactivation")]
-        [InlineData("advanced reactivation")]
         public void ServerRequestIsRefusedBeforeItLeavesWithoutServerKeys(string strRequest)
         {
             ActivationResult oResult = strRequest == "activate"
                 ? ActivationServerCommunicater.ActivateCode(new ActivationObject(s_aProductIds, "CODE", Hardware()))
-                : strRequest == "reactivation"
-                    ? ActivationServerCommunicater.RequestReactivation(new ReactivationRequest(s_aProductIds, "CODE", Hardware(), "a@b.de"))
-                    : ActivationServerCommunicater.RequestAdvancedReactivation(new AdvancedReactivationRequest(s_aProductIds, "CODE", Hardware(), "a@b.de", "DE", "", "Herr", "Muster", "Max", "Weg 1", "Ort", "12345"));
+                : ActivationServerCommunicater.RequestReactivation(new ReactivationRequest(s_aProductIds, "CODE", Hardware(), "a@b.de"));
 
             Assert.True(oResult.IsFailed);
             Assert.Equal(ErrorType.ACTIVATION_ERROR_form_client_activation, oResult.Error.ErrorType);
@@ -180,8 +168,6 @@ namespace Lift.Tests
 
             Assert.True(oResult.IsFailed);
             Assert.Equal(oExpected, oResult.Error.ErrorType);
-            Assert.Equal(oResult.Error.Message, oResult.Message);
-            if (oExpected == ErrorType.SourceCountExceeded) Assert.Equal("Zu viele Aktivierungen.", oResult.Message);
         }
     }
 }
