@@ -247,13 +247,17 @@ namespace Talsara.Controls
             {
                 // Show is queued on the dispatcher, so the window appears only after the current
                 // dispatcher work finishes.
-                Instance.Dispatcher.BeginInvoke(new Action(() =>
+                DispatcherWaitDialog oDialog = Instance;
+                oDialog.Dispatcher.BeginInvoke(new Action(() =>
                 {
-                    Instance.Owner = System.Windows.Application.Current.MainWindow;
-                    Instance.Show();
+                    // Skipped when all tracked operations already ended and this dialog was dropped.
+                    if (s_oInstance != oDialog)
+                        return;
+                    oDialog.Owner = System.Windows.Application.Current.MainWindow;
+                    oDialog.Show();
+                    // Input to the main window stays blocked until window_Closed restores it.
+                    System.Windows.Application.Current.MainWindow.IsHitTestVisible = false;
                 }));
-                // Input to the main window stays blocked until window_Closed restores it.
-                System.Windows.Application.Current.MainWindow.IsHitTestVisible = false;
             }
         }
 
