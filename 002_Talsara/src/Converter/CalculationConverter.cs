@@ -28,6 +28,13 @@ namespace Talsara.Converter
             {
                 return Binding.DoNothing;
             }
+            foreach (object oValue in values)
+            {
+                if (oValue != null && !(oValue is IConvertible))
+                {
+                    return Binding.DoNothing;
+                }
+            }
             double dResult = System.Convert.ToDouble(values[0]);
             // Operands are folded left to right: with sub and values 10, 3, 2 the result is 5.
             for (int i = 1; i < values.Length; i++)
