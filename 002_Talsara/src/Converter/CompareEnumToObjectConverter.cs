@@ -61,9 +61,19 @@ namespace Talsara.Converter
                 oEnumType = Type.GetType(strNestedType).GetNestedType(EnumType);
             }
 
-            // A null value becomes an empty string, which Enum.Parse rejects, so null input
-            // throws.
-            object oEnum = Enum.Parse(oEnumType , strValue);
+            // A null value becomes an empty string, which Enum.Parse rejects; such input, like a
+            // value that names no member, yields IsNotEqualsResult.
+            object oEnum;
+            try
+            {
+                oEnum = Enum.Parse(oEnumType , strValue);
+            }
+            catch (ArgumentException)
+            {
+                if (oEnumType == null || !oEnumType.IsEnum)
+                    throw;
+                return IsNotEqualsResult;
+            }
             // Several candidates may be given separated by ';', as "Open;Closed"; the first match
             // wins and empty entries are skipped.
             var strParams = strParam.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
