@@ -172,6 +172,10 @@ namespace Talsara.Converter
                 else
                     return null;
             }
+            else if (oType.IsInstanceOfType(oValue))
+            {
+                return oValue;
+            }
             else
             {
                 return System.Convert.ChangeType(oValue, oType);
