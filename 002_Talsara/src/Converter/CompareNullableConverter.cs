@@ -34,10 +34,10 @@ namespace Talsara.Converter
                     // Both sides are converted to ValueType before comparing so "5" as parameter
                     // matches the int 5; with the default object type the comparison is by the
                     // original types.
-                    object oValue = System.Convert.ChangeType(value, ValueType);
+                    object oValue = ValueType == typeof(object) ? value : System.Convert.ChangeType(value, ValueType);
                     // ChangeType throws when a value cannot convert, for example the text "abc" to
                     // int.
-                    object oParam = System.Convert.ChangeType(parameter, ValueType);
+                    object oParam = ValueType == typeof(object) ? parameter : System.Convert.ChangeType(parameter, ValueType);
                     if (oValue.Equals(oParam))
                     {
                         return m_oIsEqualsParamResult;
