@@ -141,8 +141,8 @@ namespace Talsara.Converter
             }
             else
             {
-                // Exactly one side null is false for every operator, NotEquals too.
-                bIsResultEquals = false;
+                // Exactly one side null is false for every operator except NotEquals.
+                bIsResultEquals = m_eOperator == Operator.NotEquals;
             }
 
             // With ResultType set the result objects are converted, e.g. "Visible" strings to
