@@ -40,9 +40,9 @@ namespace Talsara.Converter
                     {
                         foreach (var item in values[0] as IEnumerable)
                         {
-                            // A null item in the collection throws here, because Equals is called
-                            // on the item itself.
-                            if (item.Equals(values[1]))
+                            // A null item in the collection never matches, because the second
+                            // value is not null.
+                            if (object.Equals(item, values[1]))
                             {
                                 return GetResultAsTargetType(targetType, IsTrueResult);
                             }
