@@ -9,8 +9,8 @@ namespace Talsara.Converter
     public class GetItemIndexConverter : IMultiValueConverter
     {
         /// <summary>
-        /// values[0] must be the ItemsControl and values[1] its item container; a wrong element
-        /// type throws a NullReferenceException.
+        /// values[0] must be the ItemsControl and values[1] its item container; if values[0] is not
+        /// an ItemsControl, DependencyProperty.UnsetValue is returned.
         /// </summary>
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
@@ -20,6 +20,8 @@ namespace Talsara.Converter
             if (values.Length == 2)
             {
                 ItemsControl oItemsControl = values[0] as ItemsControl;
+                if (oItemsControl == null)
+                    return DependencyProperty.UnsetValue;
                 DependencyObject oContainer = values[1] as DependencyObject;
                 // Yields -1 when the container does not belong to the control; the offset is then
                 // added to -1.
