@@ -28,7 +28,7 @@ namespace Talsara.Converter
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (value == null)
+            if (value == null || (value is string && ((string)value).Length == 0))
                 return null;
 
             Type underlyingType = Nullable.GetUnderlyingType(targetType);
