@@ -54,12 +54,11 @@ namespace Talsara.Converter
                 if (targetType.Equals(typeof(double)))
                 {
                     double fValue;
-                    // Parsing uses the UI culture, while Convert formats with the current culture;
-                    // the decimal separator can differ between the two.
+                    // Parsing uses the current culture, the same culture Convert formats with.
                     if (double.TryParse(
                         value.ToString(),
                         System.Globalization.NumberStyles.Float,
-                        CultureInfo.CurrentUICulture,
+                        CultureInfo.CurrentCulture,
                         out fValue))
                     {
                         return fValue;
@@ -72,7 +71,7 @@ namespace Talsara.Converter
                     if (double.TryParse(
                         value.ToString(),
                         System.Globalization.NumberStyles.Float,
-                        CultureInfo.CurrentUICulture,
+                        CultureInfo.CurrentCulture,
                         out fValue))
                     {
                         return new Nullable<double>(fValue);  
@@ -81,15 +80,15 @@ namespace Talsara.Converter
                     // source unchanged.
                     return null;
                 }
-                // For a uint target an int is returned, and Float style rejects any fraction other
+                // For a uint target a uint is returned, and Float style rejects any fraction other
                 // than zero, so "3.5" leaves the source unchanged.
                 if (targetType.Equals(typeof(uint)))
                 {
-                    int fValue;
-                    if (int.TryParse(
+                    uint fValue;
+                    if (uint.TryParse(
                         value.ToString(),
                         System.Globalization.NumberStyles.Float,
-                        CultureInfo.CurrentUICulture,
+                        CultureInfo.CurrentCulture,
                         out fValue))
                     {
                         return fValue;
