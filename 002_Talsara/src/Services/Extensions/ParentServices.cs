@@ -118,7 +118,7 @@ namespace Talsara.Services.Extensions
                     iIndex = -1;
                 }
             }
-            while ((oParent != null) && !oParent.GetType().Equals(oNeededParentType) && !bInterface);
+            while ((oParent != null) && !oParent.GetType().Equals(oNeededParentType) && !bInterface && !oParent.GetType().IsSubclassOf(oNeededParentType));
 
             return iIndex;
         }
