@@ -163,10 +163,18 @@ namespace Talsara.Converter
             }
             else if (oValue == null)
             {
-                if (oType == typeof(short) || oType == typeof(int) || oType == typeof(long))
+                if (oType == typeof(short))
+                    return (short)0;
+                else if (oType == typeof(int))
                     return 0;
-                else if (oType == typeof(double) || oType == typeof(float) || oType == typeof(decimal))
+                else if (oType == typeof(long))
+                    return 0L;
+                else if (oType == typeof(double))
                     return 0.0;
+                else if (oType == typeof(float))
+                    return 0f;
+                else if (oType == typeof(decimal))
+                    return 0m;
                 else if (oType == typeof(bool))
                     return false;
                 else

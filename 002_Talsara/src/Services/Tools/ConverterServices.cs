@@ -98,10 +98,13 @@ namespace Talsara.Services.Tools
             if (oValue == null)
             {
                 // Null becomes a zero or false default for these value types, so callers never
-                // unbox null into them. The boxed type is int or double, not the exact requested
-                // type; for example, a long target receives a boxed int 0.
-                if (oType == typeof(short) || oType == typeof(int) || oType == typeof(long)) return 0;
-                if (oType == typeof(double) || oType == typeof(float) || oType == typeof(decimal)) return 0.0;
+                // unbox null into them. The boxed type matches the requested type.
+                if (oType == typeof(short)) return (short)0;
+                if (oType == typeof(int)) return 0;
+                if (oType == typeof(long)) return 0L;
+                if (oType == typeof(double)) return 0.0;
+                if (oType == typeof(float)) return 0f;
+                if (oType == typeof(decimal)) return 0m;
                 if (oType == typeof(bool)) return false;
 
                 return null;
