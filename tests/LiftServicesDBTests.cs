@@ -265,6 +265,7 @@ namespace Lift.Tests
             Assert.Null(oItem.Result4Student);
 
             oItem.EvaluationDate = DateTime.Today;
+            Assert.Equal(70, oItem.PointsAchieved);
             oItem.PointsPossible = CLP2Exercise.GetPossiblePoints(Serverity.Hard);
             Assert.Equal(CLP2ExerciseStatus.Evaluated, oItem.TutorStatus);
             Assert.Equal(CLP2ExerciseStatus.Evaluated, oItem.Status4Student);

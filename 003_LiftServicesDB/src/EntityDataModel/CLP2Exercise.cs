@@ -175,8 +175,8 @@ namespace LiftServicesDB.EntityDataModel
 
         /// <summary>
         /// Scales PointsPossible by Result, taken as a percentage, and truncates toward zero. E.g.
-        /// Result 75 with PointsPossible 130 gives 97.5, so 97. A null PointsPossible makes dValue
-        /// null and .Value throws.
+        /// Result 75 with PointsPossible 130 gives 97.5, so 97. A null PointsPossible falls back to
+        /// the default maximum from GetPossiblePoints.
         /// </summary>
         public int PointsAchieved
         {
@@ -187,7 +187,7 @@ namespace LiftServicesDB.EntityDataModel
                     double result = this.Result;
 
                     //max points
-                    int? points = this.PointsPossible;
+                    int? points = this.PointsPossible ?? CLP2Exercise.GetPossiblePoints((Int32?)null);
 
                     //based on result
                     double? dValue = ((result * points) / 100);
