@@ -60,9 +60,8 @@ namespace LiftServicesDB.EntityDataModel
 			get
 			{
 				List<LiftServicesDB.Util.CustomerProblemState> cStates = null;
-				// State is nullable; reading Value throws InvalidOperationException when State is
-				// null, so the list cannot be built for a record with no state.
-				LiftServicesDB.Util.CustomerProblemState en = (LiftServicesDB.Util.CustomerProblemState)this.State.Value;
+				// State is nullable; a record with no state is treated as "Undefined".
+				LiftServicesDB.Util.CustomerProblemState en = this.State.HasValue ? (LiftServicesDB.Util.CustomerProblemState)this.State.Value : Util.CustomerProblemState.Undefined;
 
 				// Every known state currently allows the same three targets, including staying in
 				// its own state; a change for one state must be made in its case alone.
@@ -120,7 +119,7 @@ namespace LiftServicesDB.EntityDataModel
 		public static CustomerProblem CreateCustomerProblem(global::System.Int32 id, global::System.String applicationName, global::System.DateTime createdDate, global::System.String createdUser, global::System.DateTime editedDate, global::System.String editedUser, global::System.Int32 problemType)
 		{
 			// Sets only the non-nullable columns; nullable ones stay null and State stays unset,
-			// which AllowedStateTransitions cannot handle.
+			// which AllowedStateTransitions treats as "Undefined".
 			return new CustomerProblem()
 			{
 				Id = id,
@@ -522,7 +521,7 @@ namespace LiftServicesDB.EntityDataModel
 			{
 				this.ReportPropertyChanging("State");
 				// Holds a CustomerProblemState value as an int; AllowedStateTransitions casts it
-				// back and needs it non-null.
+				// back and treats null as "Undefined".
 				_State = StructuralObject.SetValidValue(value);
 				this.ReportPropertyChanged("State");
 			}
