@@ -332,6 +332,8 @@ namespace Lift.Tests
             Assert.Equal(Status.Approved, oLink.ExerciseStatusToEnum);
             oExercise.Corrupted = true;
             Assert.Equal(Status.Corrupted, oLink.ExerciseStatusToEnum);
+            Assert.Equal(default(DateTime), new Exercise2SeriesStructure().EditedDate);
+            Assert.Equal(default(DateTime), ExerciseSeverity.CreateExerciseSeverity(1, 1, 1).EditedDate);
         }
 
         // J11: Document.GetLicence stops at the first owned licence that is active and not expired, else

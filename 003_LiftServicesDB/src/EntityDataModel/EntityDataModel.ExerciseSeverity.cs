@@ -128,8 +128,10 @@ namespace LiftServicesDB.EntityDataModel
         {
             get
             {
-                // Unlike the other Exercise properties, this one has no null check and throws when
+                // Like the other Exercise properties, this one returns an empty default when
                 // Exercise is not loaded, for example after ObjToRef.
+                if (this.Exercise == null)
+                    return default(DateTime);
                 return this.Exercise.EditedDate;
             }
         }

@@ -235,12 +235,12 @@ namespace LiftServicesDB.EntityDataModel
         }
 
         /// <summary>
-        /// Unlike the other computed members this does not check Exercise for null and throws when
-        /// the exercise is not loaded.
+        /// Like the other computed members this returns an empty default when the exercise is not
+        /// loaded.
         /// </summary>
         public DateTime EditedDate
         {
-            get { return this.Exercise.EditedDate; }
+            get { return this.Exercise == null ? default(DateTime) : this.Exercise.EditedDate; }
         }
 
         public String ExerciseAuthor
