@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using LiftServicesDB.EntityDataModel;
 using LiftServicesDB.Statistic;
 using LiftServicesDB.Statistic.Activation;
 using LiftServicesDB.Util;
+using System.Xml.Serialization;
 using Xunit;
 
 namespace Lift.Tests
@@ -118,6 +120,11 @@ namespace Lift.Tests
             Assert.Equal(3, oLeaf.Level);
             Assert.Equal(new[] { 2, 4 }, oLeaf.GetRootPath(oTree).Select(t => t.Id.Value).ToArray());
             Assert.Same(oAlgebra, oConv.Convert(oConv.GetByID(2)));
+            XmlSerializer oSerializer = new XmlSerializer(typeof(TreeData));
+            StringWriter oWriter = new StringWriter();
+            oSerializer.Serialize(oWriter, oTree);
+            TreeData oRead = (TreeData)oSerializer.Deserialize(new StringReader(oWriter.ToString()));
+            Assert.Equal(oTree.Children.Select(c => c.Name), oRead.Children.Select(c => c.Name));
 
             SeriesStructure oSeries = NewSeries(10, "Reihe", 1, null);
             SeriesStructure oChapter = NewSeries(11, "Kapitel", 2, oSeries);

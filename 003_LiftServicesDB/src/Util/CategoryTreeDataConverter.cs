@@ -150,7 +150,8 @@ namespace LiftServicesDB.Util
 			Category oCat = Convert(oTreeData);
 			// Copies the node Id onto the entity, because Convert may have created a new Category
 			// without one.
-			oCat.Id = oTreeData.Id.Value;
+			if (oCat != null && oTreeData.Id != null)
+				oCat.Id = oTreeData.Id.Value;
 			FillDict(oCat);
 
 			// Nodes still waiting for a database load have no children filled in, so they are not
@@ -167,9 +168,7 @@ namespace LiftServicesDB.Util
 
 		private void FillDict(Category oCat)
 		{
-			// This reads oCat before the null check below, so a null category fails here when
-			// hiding is on.
-			if (HideEmptyLicenceTreeNodes && oCat.LicencePacketExerciseCount == 0)
+			if (HideEmptyLicenceTreeNodes && oCat != null && oCat.LicencePacketExerciseCount == 0)
 				return;
 
 			if (oCat != null)

@@ -128,10 +128,7 @@ namespace LiftServicesDB.Util
 			}
 		}
 
-		/// <summary>
-		/// ExerciseCount, DocumentCount and OrderNumber all use Order 7.
-		/// </summary>
-		[XmlElement(Order = 7)]
+		[XmlElement(Order = 9)]
 		public int? ExerciseCount
 		{
 			get { return m_iExerciseCount; }
@@ -145,7 +142,7 @@ namespace LiftServicesDB.Util
 			}
 		}
 
-		[XmlElement(Order = 7)]
+		[XmlElement(Order = 10)]
 		public int? DocumentCount
 		{
 			get { return m_iDocumentCount; }
@@ -159,7 +156,9 @@ namespace LiftServicesDB.Util
 			}
 		}
 
+		[XmlElement(Order = 11)]
 		public bool HasChildren { get; set; }
+		[XmlElement(Order = 12)]
 		public bool LoadedFromDB { get; set; }
 
 		public bool HaveToLoadDB
@@ -168,6 +167,7 @@ namespace LiftServicesDB.Util
 			get { return HasChildren && m_oChildren.Count == 0; }
 		}
 
+		[XmlIgnore]
 		public Object Tag { get; set; }
 
 		#region IComparable
@@ -383,7 +383,8 @@ namespace LiftServicesDB.Util
 		public override void FillDict(TreeData oTreeData)
 		{
 			SeriesStructure oSeriesStructure = Convert(oTreeData);
-			oSeriesStructure.Id = oTreeData.Id.Value;
+			if (oSeriesStructure != null && oTreeData.Id != null)
+				oSeriesStructure.Id = oTreeData.Id.Value;
 			FillDict(oSeriesStructure);
 
 			if (oTreeData.HaveToLoadDB == false)
