@@ -65,7 +65,7 @@ namespace Lift.Tests
             Assert.Null(oInfo.ContentDBVersion);
             Assert.NotEqual(strDir, ContentSettings.ExtensionBaseDir);
             Assert.True(oContent.Init());
-            Assert.Throws<ArgumentNullException>(() => oContent.CreateInstance<IInitializer>());
+            Assert.Null(oContent.CreateInstance<IInitializer>());
         }
     }
 }

@@ -47,13 +47,13 @@ namespace LiftTrainerContent.Data
         }
         /// <summary>
         /// Loaded lazily from the file chosen in GetContentInformations. Before that call the path
-        /// is null, and Assembly.LoadFile throws on it.
+        /// is null, and the property returns null.
         /// </summary>
         public Assembly Assembly
         {
             get
             {
-                if (m_oContentAssembly == null)
+                if (m_oContentAssembly == null && m_strFullAssemblyName != null)
                 {
                     m_oContentAssembly = Assembly.LoadFile(m_strFullAssemblyName);
                 }
