@@ -216,6 +216,15 @@ namespace Lift.Tests
                     }
                 }
             }
+            // Only two other verbs qualify: the third wrong answer stays empty and the page is done.
+            Voc oVerb = s_aVocs.First(v => v.Word == "amare");
+            Dictionary<string, List<object>> oVerbLists = oFactory.CreateWrongAnswersList(oChosen, aLessons, "LAT");
+            OneFromFourExercisePage oVerbPage = null;
+            Assert.True(System.Threading.Tasks.Task.Run(() => oVerbPage = bForeignQuestion
+                ? oFactory.GenerateExercisePageWithForeignLangaugeQuestion(oVerbLists, oVerb, "LAT")
+                : oFactory.GenerateExercisePageWithNativeLangaugeQuestion(oVerbLists, oVerb, "LAT")).Wait(5000));
+            Assert.NotNull(oVerbPage.WrongAnswer2);
+            Assert.Null(oVerbPage.WrongAnswer3);
         }
 
         [Fact]

@@ -85,8 +85,9 @@ namespace LiftTrainerDynamicExerciseExtension.Factory
                 oVocableTranslations = null;
                 oPossibleSolutions.Clear();
 
-                // The loop rotates head to tail and only ends once a vocable gives a usable
-                // translation. If no vocable in the category qualifies, it never ends.
+                // The loop rotates head to tail and ends once a vocable gives a usable
+                // translation. If no vocable in the category qualifies, it stops after one full rotation.
+                int iAttempts = 0;
                 do
                 {
                     bSuccessfull = true;
@@ -115,9 +116,9 @@ namespace LiftTrainerDynamicExerciseExtension.Factory
 
                         if (oPossibleSolutions.Count == 0) bSuccessfull = false;
                     }
-                } while (!bSuccessfull);
+                } while (!bSuccessfull && ++iAttempts < oWordClassCategory.Count);
 
-                if (oPossibleSolutions != null)
+                if (oPossibleSolutions.Count > 0)
                 {
                     string strSelectedSolution =  oPossibleSolutions[Randomizer.Instance.Next(oPossibleSolutions.Count)];
 
@@ -170,8 +171,9 @@ namespace LiftTrainerDynamicExerciseExtension.Factory
                 Object oVocable = null;
                 string strForeignWord = null;
 
-                // Picks at random with replacement. This needs at least three other vocables that
-                // qualify, or the loop never ends.
+                // Picks at random with replacement. If fewer than three other vocables qualify,
+                // the remaining wrong answers stay empty.
+                if (!oWordClassCategory.Cast<Object>().Any(v => !oUsedVocables.Contains(v) && !GetAllTranslationWords(v).Contains(oPage.Question, s_oStringComparer) && !GetVocableWord(v).Equals(oPage.CorrectAnswer))) break;
                 do
                 {
                     bSuccessfull = true;
