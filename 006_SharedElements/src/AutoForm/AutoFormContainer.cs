@@ -435,6 +435,7 @@ namespace SharedElements.AutoForm
         {
             m_oDrawingCanvas.Children.Remove(oAutoForm.ShapeCanvas);
             m_oForms.Remove(oAutoForm);
+            RemoveFormFromSelectionList(oAutoForm);
 
             if (AutoFormDeleted != null)
                 AutoFormDeleted(oAutoForm, new EventArgs());
@@ -1059,9 +1060,10 @@ namespace SharedElements.AutoForm
                 else
                 {
                     log.Error("Es wurde StartMove aufgerufen, obwohl diesem AutoFormContainer keinerlei Autoformen zugewiesen sind!!!");
-                    // StartMove with no forms registered stops at the debugger, but the drag state
-                    // below is still set up.
-                    Debugger.Break();
+                    // StartMove with no forms registered stops at the debugger when one is attached,
+                    // but the drag state below is still set up.
+                    if (Debugger.IsAttached)
+                        Debugger.Break();
                 }
                 // The snap accumulators are reset per drag so no leftover remainder from an
                 // earlier drag shifts the new one.
