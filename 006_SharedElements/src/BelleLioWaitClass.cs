@@ -74,8 +74,9 @@ namespace SharedElements
                 else
                     m_oReturnValue = m_oDelegate.Method.Invoke(m_oDelegate.Target, m_oParameter);
             }
-            catch(System.Reflection.TargetException)
+            catch(System.Reflection.TargetException oTargetException)
             {
+                m_oException = oTargetException;
             }
             catch(System.Reflection.TargetInvocationException oException) //Der aufgerufene Funktion hat sich "unsauber" terminiert -> Exception geworfen
             {
