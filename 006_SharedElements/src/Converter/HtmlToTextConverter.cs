@@ -15,7 +15,7 @@ namespace SharedElements.Converter
 
         /// <summary>
         /// Keeps only the text between tags. Example: "&lt;b&gt;Hi&lt;/b&gt; there" splits into
-        /// "b","Hi","/b"," there"; starting with a tag, odd indexes are kept, giving "Hi there".
+        /// "","b","Hi","/b"," there"; text sits at even indexes, giving "Hi there".
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
@@ -25,28 +25,17 @@ namespace SharedElements.Converter
 
                 content = content.Trim();
 
-                System.Boolean bStartsWithTag = content.StartsWith("<");
-
-                // RemoveEmptyEntries drops the empty pieces between adjacent tags, which keeps
-                // tags and text alternating by index.
-                String[] arr = content.Split(new char[] { '<', '>' }, StringSplitOptions.RemoveEmptyEntries);
+                // Empty pieces between adjacent tags are kept, which keeps
+                // tags and text alternating by index, with text at even indexes.
+                String[] arr = content.Split(new char[] { '<', '>' }, StringSplitOptions.None);
 
                 System.Text.StringBuilder oSB = new System.Text.StringBuilder();
 
                 for (int i = 0; i < arr.Length; i++)
                 {
-                    if (bStartsWithTag)
+                    if (i % 2 == 0)
                     {
-                        if (i % 2 != 0)
-                        {
-                            oSB.Append(arr[i]);
-                        }
-                    }
-                    else {
-                        if (i % 2 == 0)
-                        {
-                            oSB.Append(arr[i]);
-                        }
+                        oSB.Append(arr[i]);
                     }
                 }
                 String sReturn = oSB.ToString();
