@@ -57,22 +57,21 @@ namespace SharedElements.Converter
 		/// <returns></returns>
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
 		{
-			// Parsing uses CurrentUICulture while Convert formats with CurrentCulture, so decimal
-			// separators can differ when the two cultures differ.
+			// Parsing uses the current culture, the same culture Convert formats with.
 			if (value != null)
 			{
 				// In den jeweiligen Typ zurück parsen.
 				if (targetType.Equals(typeof(double)))
 				{
                     double dOut;
-                    if (double.TryParse(value.ToString(), System.Globalization.NumberStyles.Float, CultureInfo.CurrentUICulture, out dOut)) return dOut;
+                    if (double.TryParse(value.ToString(), System.Globalization.NumberStyles.Float, CultureInfo.CurrentCulture, out dOut)) return dOut;
                     return Binding.DoNothing;
 				}
 
 				if (targetType.Equals(typeof(double?)))
 				{
                     double dOut;
-                    if (double.TryParse(value.ToString(), System.Globalization.NumberStyles.Float, CultureInfo.CurrentUICulture, out dOut)) return dOut;
+                    if (double.TryParse(value.ToString(), System.Globalization.NumberStyles.Float, CultureInfo.CurrentCulture, out dOut)) return dOut;
                     // For a nullable target, unparsable text clears the source value to null
                     // instead of leaving it alone.
                     return null;
@@ -80,10 +79,10 @@ namespace SharedElements.Converter
 
 				if (targetType.Equals(typeof(uint)))
 				{
-					Int32 iOut;
-                    // A uint target receives an Int32; Float style allows a decimal point, but a
+					UInt32 iOut;
+                    // A uint target receives a UInt32; Float style allows a decimal point, but a
                     // fractional value still fails the parse.
-                    if (Int32.TryParse(value.ToString(), System.Globalization.NumberStyles.Float, CultureInfo.CurrentUICulture, out iOut)) return iOut;
+                    if (UInt32.TryParse(value.ToString(), System.Globalization.NumberStyles.Float, CultureInfo.CurrentCulture, out iOut)) return iOut;
                     return Binding.DoNothing;
 				}
 
