@@ -69,9 +69,15 @@ namespace SharedElements.Converter
             // Konvertieren von ArrangeEnvelope.Height auf WPF-RowDefinition
             if (value is GridLength)
             {
-                // This returns the raw star weight. The parameter is ignored, so a complemented
-                // value comes back uncomplemented.
-                return ((GridLength)value).Value;
+                // This returns the star weight. With a parameter, the complement is taken as in
+                // Convert.
+                double BackValue = ((GridLength)value).Value;
+                if (parameter != null)
+                {
+                    BackValue = System.Convert.ToDouble(parameter,
+                                                        CultureInfo.InvariantCulture) - BackValue;
+                }
+                return BackValue;
             }
             else
             {
