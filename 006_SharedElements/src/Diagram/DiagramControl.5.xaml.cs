@@ -590,13 +590,13 @@ namespace SharedElements.Diagram
 
             // Figuren prüfen die gelöscht werden müssen
             bool bFound = false;
-            // A figure whose point is missing from any row is listed for removal, so with several
-            // rows the same figure can be listed more than once.
+            // A figure whose point is in no row is listed once for removal.
             foreach (DiagramDataRow oDataRow in TransferDiagram.DataRows)
             {                
                 foreach (DiagramFigureBase oFigure in m_oDataPointFigures)
                 {
-                    if (!oDataRow.DataPoints.Contains(oFigure.DataPoint))
+                    if (!TransferDiagram.DataRows.Any(oRow => oRow.DataPoints.Contains(oFigure.DataPoint))
+                        && !oFiguresToRemove.Contains(oFigure))
                     {
                         oFiguresToRemove.Add(oFigure);
                     }
