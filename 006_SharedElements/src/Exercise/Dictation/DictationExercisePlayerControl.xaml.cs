@@ -261,7 +261,7 @@ namespace SharedElements.Exercise.Dictation
                 }
                 else if (i >= 2)
                 {
-                    m_oStoryboard.Seek(TransferDictationExercise.DictationBreaks[i - 2].BreakTime);
+                    oBreakTime = TransferDictationExercise.DictationBreaks[i - 2].BreakTime;
                 }
             }
             m_oStoryboard.SeekAlignedToLastTick(oBreakTime, TimeSeekOrigin.BeginTime);
@@ -868,6 +868,11 @@ namespace SharedElements.Exercise.Dictation
             }
             else
             {
+                if (!ReferenceEquals(m_oStoryboard, null))
+                {
+                    m_oMediaManagerControl.IsPlay = false;
+                    m_oStoryboard.Stop();
+                }
                 m_oPlayPosition.IsEnabled = false;
                 OnMediaClosed();
             }
@@ -1219,9 +1224,18 @@ namespace SharedElements.Exercise.Dictation
             m_oDictationText.TextChanged -= m_oDictationText_TextChanged;
             //Logic: Check for the alternative
             Breach oAlternativ = GetAlternativeOnPosition(m_oDictationText.CaretPosition);
+            if (oAlternativ == null)
+            {
+                Collection<Breach> oAlternatives = GetAlternativesInRange(m_oDictationText.Selection.Start,
+                                                                          m_oDictationText.Selection.End);
+                if (oAlternatives.Count == 1)
+                {
+                    oAlternativ = oAlternatives[0];
+                }
+            }
 
-            // A separator is inserted just inside the closing bracket. This assumes the caret is
-            // on an alternative, which the menu only offers in that case.
+            // A separator is inserted just inside the closing bracket of the alternative at the caret,
+            // or else of the one alternative in the selection.
             oAlternativ.End.GetNextInsertionPosition(LogicalDirection.Backward).InsertTextInRun(string.Format(" / "));
 
             // start parsing to colour the new alternative
