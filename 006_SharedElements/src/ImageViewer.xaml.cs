@@ -59,6 +59,8 @@ namespace SharedElements
     /// </summary>
     public ImageViewer()
     {
+      Images = new ObservableCollection<FrameworkElement>();
+
       InitializeComponent();
 
       // Der Grow-Timer
@@ -107,7 +109,7 @@ namespace SharedElements
     public static readonly DependencyProperty ImagesProperty =
       DependencyProperty.Register("Images", typeof(ObservableCollection<FrameworkElement>),
         MethodInfo.GetCurrentMethod().DeclaringType,
-        new FrameworkPropertyMetadata(new ObservableCollection<FrameworkElement>(), ImagesChanged));
+        new FrameworkPropertyMetadata(null, ImagesChanged));
     public ObservableCollection<FrameworkElement> Images
     {
       get { return (ObservableCollection<FrameworkElement>)GetValue(ImagesProperty); }
@@ -139,10 +141,11 @@ namespace SharedElements
         CurrentImageIndex = 0;
       }
 
-      if (oNewValue != null && oNewValue.Count > 0)
-      {
+      if (oNewValue != null)
         oNewValue.CollectionChanged += Images_CollectionChanged;
 
+      if (oNewValue != null && oNewValue.Count > 0)
+      {
         // Clamped to the new count, e.g. remembered 5 with a 3-item list shows item 3.
         if (m_iLastImageIndex.HasValue && m_iLastImageIndex.Value > 0)
           CurrentImageIndex = Math.Min(oNewValue.Count, m_iLastImageIndex.Value);
@@ -164,9 +167,19 @@ namespace SharedElements
       // Any add, remove or reset jumps back to the first image rather than tracking the old
       // position.
       if (Images.Count > 0)
+      {
         CurrentImageIndex = 1;
+        CurrentImage = Images[0];
+        OnCurrentImageChanged(CurrentImage);
+      }
       else
+      {
         CurrentImageIndex = 0;
+        if (EmptyImageListSymbol != null)
+          CurrentImage = new Image() { Source = EmptyImageListSymbol };
+        else
+          CurrentImage = null;
+      }
 
       // Re-announces Images so bindings on the property see the in-place change.
       OnPropertyChanged(new DependencyPropertyChangedEventArgs(ImagesProperty, null, Images));
