@@ -170,6 +170,7 @@ namespace SharedElements
                     this.Media.MediaOpened -= new System.Windows.RoutedEventHandler(this.Media_MediaOpened);
                     this.Media.MediaEnded -= new System.Windows.RoutedEventHandler(this.Media_MediaEnded);
                     (Media as MediaPlayerElement).MediaPositionChanged -= new EventHandler(this.Media_MediaPositionChanged);
+                    this.Media.Close();
                     this.Media = null;
                 }
 
