@@ -17,6 +17,7 @@ using System.Reflection;
 using System.Windows.Interop;
 using System.Windows.Media.Imaging;
 using SharedElements.Properties;
+using System.Runtime.InteropServices;
 
 namespace SharedElements
 {
@@ -718,6 +719,9 @@ namespace SharedElements
             }
         }
 
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         private BitmapSource ConvertWhiteToTransparent(BitmapSource oBitmapSource, Color oTextColor)
         {
             // Calculate stride of source
@@ -762,11 +766,23 @@ namespace SharedElements
                     oFormulaColor = oFormulaColorBrush.Color;
                 }
 
-                BitmapSource oBitmapSource = Imaging.CreateBitmapSourceFromHBitmap(
-                                                oFormulaEditor.GetFormulaBitmap(
-                                                (float)dTextFontSize).GetHbitmap(),
+                IntPtr hFormulaBitmap;
+                using (var oFormulaBitmap = oFormulaEditor.GetFormulaBitmap((float)dTextFontSize))
+                {
+                    hFormulaBitmap = oFormulaBitmap.GetHbitmap();
+                }
+                BitmapSource oBitmapSource;
+                try
+                {
+                    oBitmapSource = Imaging.CreateBitmapSourceFromHBitmap(
+                                                hFormulaBitmap,
                                                 IntPtr.Zero, Int32Rect.Empty,
                                                 BitmapSizeOptions.FromEmptyOptions());
+                }
+                finally
+                {
+                    DeleteObject(hFormulaBitmap);
+                }
                 BitmapSource oTransparentBitmapSource = ConvertWhiteToTransparent(oBitmapSource, oFormulaColor);
 
                 oFormulaContainer = new FormulaContainer(
