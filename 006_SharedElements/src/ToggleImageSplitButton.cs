@@ -98,13 +98,14 @@ namespace SharedElements
                 // SelectedButton unhooks the old button and unchecks it, then hooks the new one.
                 // Checking it here therefore goes through m_oSelectedButton_Checked, which also
                 // checks this control.
+                bool? bWasChecked = IsChecked;
                 m_oSelectedButton.IsChecked = true;
                 IsPopupOpen = false;
 
-                // In the event that the control button is currently enabled/checked (not disabled),
-                // manually call RaiseEvent to raise the Checked event, so that the developer
+                // In the event that the control button was already enabled/checked (not disabled)
+                // before the option was checked, manually call RaiseEvent to raise the Checked event, so that the developer
                 // can launch the selected option/command.
-                if (IsChecked == true)
+                if (bWasChecked == true)
                 {
                     RaiseEvent(new RoutedEventArgs(CheckedEvent));
                 }
