@@ -495,9 +495,10 @@ namespace SharedElements.Tools
 			FreePoint newFreePoint = DynamicGeometry.Factory.CreateFreePoint(oDrawing, oMidPointCoordinates);
 			newFreePoint.Label = strLabel;
 			newFreePoint.Dependents = oDependentsCopy;
-			// The data object is not assigned here, unlike the other two conversions. The bindings
+			// The data object is carried over, as in the other two conversions. The bindings
 			// below read it from the midpoint.
 			newFreePoint.LabelDisplayControl = oMidPoint.LabelDisplayControl;
+			newFreePoint.Data = (oMidPoint.Data as TransferPointBase);
 
 			if (tempList != null)
 			{
