@@ -79,10 +79,10 @@ namespace SharedElements.Tools
         {
             try
             {
-                // Only the delegate's MethodInfo is used, with oElement as the target, so the
-                // delegate's own target is ignored; the method must be callable on oElement or be
-                // static.
-                m_oReturnValue = oMethod.Method.Invoke(oElement, args);
+                // A delegate bound to a target runs on that target; otherwise its MethodInfo is
+                // used with oElement as the target, so the method must be callable on oElement or
+                // be static.
+                m_oReturnValue = (oMethod.Target != null) ? oMethod.DynamicInvoke(args) : oMethod.Method.Invoke(oElement, args);
             }
             catch (System.Exception e)
             {
