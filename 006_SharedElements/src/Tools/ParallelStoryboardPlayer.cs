@@ -31,6 +31,10 @@ namespace SharedElements.Tools
         /// when it reaches zero.
         /// </summary>
         private int m_iPlayingStoryboards;
+        /// <summary>
+        /// the group that is running now
+        /// </summary>
+        private List<SerialStoryboardPlayElement> m_oPlayingList;
 
         /// <summary>
         /// raised when all storyboards of the current parallel list have completed
@@ -66,17 +70,19 @@ namespace SharedElements.Tools
         /// </summary>
         public void CancelCurrentPlayback()
         {
-            if (m_oStoryboardList.Count > 0)
+            if (m_bPlayerRuns && m_oPlayingList != null)
             {
-                // Takes away the next waiting group, not the one running, since Playback already
-                // dequeued that one.
-                List<SerialStoryboardPlayElement> list = m_oStoryboardList.Dequeue();
-                if (m_bPlayerRuns)
+                // Stops the storyboards of the group that Playback dequeued that are still running;
+                // finished ones keep their end state.
+                foreach (SerialStoryboardPlayElement element in m_oPlayingList)
                 {
-                    foreach (SerialStoryboardPlayElement element in list)
-                        element.Storyboard.Completed -= Storyboard_Completed;
+                    element.Storyboard.Completed -= Storyboard_Completed;
+                    if (m_oStartedStoryboards.ContainsKey(element.ID))
+                        element.Storyboard.Stop(element.Element);
                 }
             }
+            m_oPlayingList = null;
+            m_bPlayerRuns = false;
 
             // Forgets the running storyboards so later Completed events find no entry and leave
             // the count untouched.
@@ -124,7 +130,8 @@ namespace SharedElements.Tools
         {
             // Storyboards added since the last group call form the final group before play starts.
             MakeNewParallelList();
-            Playback();
+            if (!m_bPlayerRuns)
+                Playback();
         }
 
         /// <summary>
@@ -138,6 +145,7 @@ namespace SharedElements.Tools
                 if (list.Count > 0)
                 {
                     m_bPlayerRuns = true;
+                    m_oPlayingList = list;
                     foreach (SerialStoryboardPlayElement element in list)
                     {
                         // Keyed by element ID; Add throws if two running storyboards share an ID.
@@ -145,7 +153,7 @@ namespace SharedElements.Tools
                         element.Storyboard.Completed += new EventHandler(Storyboard_Completed);
                         // Each storyboard begins on its own element; all of a group start
                         // together.
-                        element.Storyboard.Begin(element.Element);
+                        element.Storyboard.Begin(element.Element, true);
                         m_iPlayingStoryboards++;
                     }
                 }
