@@ -57,6 +57,10 @@ namespace SharedElements.Tools
         public void CancelPlayback()
         {
             m_oElementQueue.Clear();
+            if (m_oCurrentStoryboard != null && m_oCurrentStoryboard.Storyboard != null)
+            {
+                m_oCurrentStoryboard.Storyboard.Completed -= Storyboard_Completed;
+            }
             // Resetting the running flag here lets the next AddStoryboard start playback at once.
             OnQueueEmpty();
         }
@@ -81,11 +85,12 @@ namespace SharedElements.Tools
                 if (oElement.Storyboard != null)
                 {
                     m_bPlayerRuns = true;
-                    // These storyboards are started without a target element, unlike in PlayNext,
-                    // and no sound is played for them.
-                    oElement.Storyboard.Begin();
+                    // These storyboards are started on their target elements, as in PlayNext,
+                    // but no sound is played for them.
+                    oElement.Storyboard.Begin(oElement.Element);
                 }
             }
+            m_bPlayerRuns = false;
         }
         #endregion
         #region public AddStoryboard(FrameworkElement oWPFControl, string strStoryboard, string strSound)
