@@ -108,7 +108,9 @@ namespace SharedElements.Tools {
             while (this._mOExerciseSnapshots.Count > 20) {
                 // Trims from index 0, the oldest snapshot, so the undo depth stays bounded while
                 // the newest versions are kept.
+                Exercise oldest = this._mOExerciseSnapshots[0];
                 this._mOExerciseSnapshots.RemoveAt(0);
+                oldest.Dispose();
             }
 
             // Add new Snapshot and Copy Exercise
