@@ -312,7 +312,7 @@ namespace SharedElements.Tools
                     // Read may return fewer bytes than requested, so only countBytesRead bytes are
                     // decoded.
                     int countBytesRead = foStream.Read(bytesInStream, 0, (int)m_lMaxLogBytes);
-                    string logText = System.Text.Encoding.UTF7.GetString(bytesInStream, 0, countBytesRead);
+                    string logText = System.Text.Encoding.Default.GetString(bytesInStream, 0, countBytesRead);
                     if (logText.Length > 0)
                     {
                         // ist die gelesene Datenmenge kleiner als eigentlich angefordert (z.B. bei Start oder nach Neustart),
