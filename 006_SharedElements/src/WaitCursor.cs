@@ -75,10 +75,10 @@ namespace SharedElements
             }
 
             // The main window is only touched from its own thread; from other threads only the
-            // cursor changes. A null MainWindow is not guarded against.
+            // cursor changes. Before the main window is set, only the cursor changes.
             if (Application.Current != null && Application.Current.CheckAccess())
             {
-                if (Application.Current.MainWindow.CheckAccess())
+                if (Application.Current.MainWindow != null && Application.Current.MainWindow.CheckAccess())
                 {
                     // Turning off hit testing on the main window blocks mouse input to all its
                     // controls while work runs.
@@ -99,7 +99,7 @@ namespace SharedElements
 
             if (Application.Current != null && Application.Current.CheckAccess())
             {
-                if (Application.Current.MainWindow.CheckAccess())
+                if (Application.Current.MainWindow != null && Application.Current.MainWindow.CheckAccess())
                 {
                     Application.Current.MainWindow.IsHitTestVisible = true;
                 }
