@@ -84,6 +84,14 @@ namespace TransferFormat
       protected override void DoCopy(Word oCopy)
       {
          base.DoCopy(oCopy);
+         AnalysisWord oAnalysisCopy = oCopy as AnalysisWord;
+         if (oAnalysisCopy != null)
+         {
+            oAnalysisCopy.m_iVocableId = m_iVocableId;
+            oAnalysisCopy.m_iCompleteformId = m_iCompleteformId;
+            oAnalysisCopy.m_oTranslationIds = m_oTranslationIds == null ? null : new List<int>(m_oTranslationIds);
+            oAnalysisCopy.m_bIgnore = m_bIgnore;
+         }
       }
 
       /// <summary>
