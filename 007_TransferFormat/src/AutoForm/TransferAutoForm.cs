@@ -328,9 +328,11 @@ namespace TransferFormat.AutoForm
                 SolidColorBrush oBrushColor = m_oFill as SolidColorBrush;
                 if (oBrushColor == null)
                 {
-                    // A missing or non-solid fill becomes opaque black, so an unfilled shape
-                    // prints as a filled black shape.
-                    m_oFill = Brushes.Black;
+                    // A non-solid fill becomes opaque black; a missing fill stays unfilled.
+                    if (m_oFill != null)
+                    {
+                        m_oFill = Brushes.Black;
+                    }
                 }
                 else
                 {
