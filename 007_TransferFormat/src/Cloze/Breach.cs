@@ -394,9 +394,8 @@ namespace TransferFormat.Cloze
                         }
                     }
 
-                    // Brace content is inserted unescaped, so regex metacharacters in it act as
-                    // pattern syntax.
-                    oRegexPatternStringBuilder.Append("(" + strSolution + "){1}");
+                    // Brace content is escaped, so it is matched as literal text.
+                    oRegexPatternStringBuilder.Append("(" + Regex.Escape(strSolution) + "){1}");
                     iHighestMatchIndex = oMatch.Index + oMatch.Length;
                 }
             }
