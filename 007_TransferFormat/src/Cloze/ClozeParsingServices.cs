@@ -386,11 +386,14 @@ namespace TransferFormat.Cloze
       do
       {
         oNext = oStart.GetNextContextPosition( LogicalDirection.Forward );
-        if ( oNext != null )
+        if ( oNext != null && oNext.CompareTo( oBreach.End ) > 0 )
+          oNext = oBreach.End;
+        if ( oNext != null && oStart.CompareTo( oBreach.End ) < 0 )
         {
           TextRange oRange = new TextRange( oStart, oNext );
           if ( oRange.Text.Contains( "{" ) || oRange.Text.Contains( "}" ) )
           {
+            int iOffset = oStart.GetOffsetToPosition( oBreach.End );
             oNext = oStart.GetNextInsertionPosition( LogicalDirection.Forward );
             if ( oNext != null )
             {
@@ -398,7 +401,8 @@ namespace TransferFormat.Cloze
               RemovePresettingMarker( oBreach, ref oRange );
             }
 
-            oStart = oStart.GetNextInsertionPosition( LogicalDirection.Forward );
+            if ( oStart.GetOffsetToPosition( oBreach.End ) == iOffset )
+              oStart = oStart.GetNextInsertionPosition( LogicalDirection.Forward );
           }
           else
             oStart = oNext;
@@ -415,7 +419,7 @@ namespace TransferFormat.Cloze
     /// <param name="oParsingText">o parsing text.</param>
     private static void RemovePresettingMarker( Breach oBreach, ref TextRange oParsingText )
     {
-      // Each brace is removed from its own run; the caller then steps one position past it.
+      // Each brace is removed from its own run; the caller steps on only when nothing was removed.
       if ( oParsingText.Text.Length == 1 )
       {
         switch ( oParsingText.Text )
@@ -474,7 +478,9 @@ namespace TransferFormat.Cloze
       do
       {
         oNext = oStart.GetNextContextPosition( LogicalDirection.Forward );
-        if (oNext != null && oNext.CompareTo(oBreach.End) <= 0)
+        if ( oNext != null && oNext.CompareTo( oBreach.End ) > 0 )
+          oNext = oBreach.End;
+        if (oNext != null && oStart.CompareTo(oBreach.End) < 0)
         {
           oTempRange = new TextRange( oStart, oNext );
           if (oTempRange.Text.Contains("{") || oTempRange.Text.Contains("}") || oTempRange.Text.Contains("/"))
