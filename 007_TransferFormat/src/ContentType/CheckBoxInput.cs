@@ -522,9 +522,10 @@ namespace TransferFormat.ContentType
             // If the foreground is null, the copy keeps the null it got from its constructor.
             if (!object.ReferenceEquals(this.m_oForegroundBrush, null))
             {
-                // Throws a NullReferenceException when the foreground is a non-solid brush,
-                // because the as-cast gives null. Unlike the border brush, the copy is not frozen.
-                oCopy.m_oForegroundBrush = new SolidColorBrush((this.m_oForegroundBrush as SolidColorBrush).Color);
+                // A non-solid foreground is cloned instead of rebuilt from its colour.
+                // Unlike the border brush, the copy is not frozen.
+                SolidColorBrush oSolidForeground = this.m_oForegroundBrush as SolidColorBrush;
+                oCopy.m_oForegroundBrush = oSolidForeground != null ? new SolidColorBrush(oSolidForeground.Color) : this.m_oForegroundBrush.Clone();
             }
             oCopy.m_iTextBold = this.m_iTextBold;
             oCopy.m_iTextItalic = this.m_iTextItalic;

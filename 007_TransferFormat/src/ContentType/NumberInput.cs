@@ -565,11 +565,12 @@ namespace TransferFormat.ContentType
             oCopy.m_oHorizontalAlignment = this.m_oHorizontalAlignment;
             oCopy.m_dTextSize = this.m_dTextSize;
             oCopy.m_strTextFont = this.m_strTextFont;
-            // Only a solid brush can be copied this way. The copy gets a new, unfrozen brush with
-            // the same colour.
+            // The copy gets a new, unfrozen brush with the same colour; a non-solid foreground is
+            // cloned instead.
             if (!Object.ReferenceEquals(this.m_oForegroundBrush, null))
             {
-                oCopy.m_oForegroundBrush = new SolidColorBrush((this.m_oForegroundBrush as SolidColorBrush).Color);
+                SolidColorBrush oSolidForeground = this.m_oForegroundBrush as SolidColorBrush;
+                oCopy.m_oForegroundBrush = oSolidForeground != null ? new SolidColorBrush(oSolidForeground.Color) : this.m_oForegroundBrush.Clone();
             }
             oCopy.m_oTextBold = this.m_oTextBold;
             oCopy.m_oTextItalic = this.m_oTextItalic;

@@ -391,10 +391,11 @@ namespace TransferFormat.ContentType
             oCopy.m_dTextSize = m_dTextSize;
             oCopy.m_strTextFont = m_strTextFont;
             // The brush is rebuilt from its colour so the copy never shares a brush instance; a
-            // non-solid brush makes the cast yield null and this line throws.
+            // non-solid brush is cloned instead.
             if (!object.ReferenceEquals(m_oForegroundBrush, null))
             {
-                oCopy.m_oForegroundBrush = new SolidColorBrush((m_oForegroundBrush as SolidColorBrush).Color);
+                SolidColorBrush oSolidForeground = m_oForegroundBrush as SolidColorBrush;
+                oCopy.m_oForegroundBrush = oSolidForeground != null ? new SolidColorBrush(oSolidForeground.Color) : m_oForegroundBrush.Clone();
             }
             oCopy.m_iTextBold = m_iTextBold;
             oCopy.m_iTextItalic = m_iTextItalic;
