@@ -167,10 +167,10 @@ namespace TransferFormat.ContentType.Matrix
 			if (m_oCellElements.Count > 0)
 			{
 				// When several rows or columns are used, each child gets an equal share of the
-				// cell, e.g. 600 pixels wide with 3 elements gives 200 each; a value of 0 rows
-				// also counts as multirow.
+				// cell, e.g. 600 pixels wide with 3 elements gives 200 each; a value of 0 rows,
+				// the unset default, counts as one row.
 				int iMaxWidthElement = MaxElementColumns == 1 ? iMaxWidth : iMaxWidth / m_oCellElements.Count;
-				int iMaxHeightElement = MaxElementRows == 1 ? iMaxHeight : iMaxHeight / m_oCellElements.Count;
+				int iMaxHeightElement = MaxElementRows <= 1 ? iMaxHeight : iMaxHeight / m_oCellElements.Count;
 				foreach (ExerciseElement oElement in m_oCellElements)
 				{
 					oElement.CompressResources(oExerciseChain, iMaxWidthElement, iMaxHeightElement, oSizeKind, oStretch);
