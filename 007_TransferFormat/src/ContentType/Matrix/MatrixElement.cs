@@ -65,9 +65,9 @@ namespace TransferFormat.ContentType.Matrix
             // The cell list is always a fresh copy. Later changes to the caller's list do not
             // reach this element.
             m_oCells = new ObservableCollection<MatrixCellElement>();
-            // The line list is assigned to the field directly, so no CollectionChanged handler is
-            // attached to it here.
-            m_oLines = new ObservableCollection<MatrixLineElement>();
+            // The line list is assigned through the Lines setter, so the CollectionChanged handler
+            // is attached to it here.
+            Lines = new ObservableCollection<MatrixLineElement>();
 
             if (oCellElements != null)
             {
@@ -326,6 +326,17 @@ namespace TransferFormat.ContentType.Matrix
         /// </summary>
         void m_oLines_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            if (e.OldItems != null)
+            {
+                foreach (MatrixCellElement oCell in this.Cells)
+                {
+                    if (e.OldItems.Contains(oCell.VerticalLine))
+                        oCell.VerticalLine = null;
+                    if (e.OldItems.Contains(oCell.HorizontalLine))
+                        oCell.HorizontalLine = null;
+                }
+            }
+
             //Da die Linien in einer eigenen Collection verwaltet werden, m躡sen
             //wir bei ?derungen an der Collection die CellElement ?dern, da diese
             //ja die eigentliche referenz auf die Linie h鋖t.
@@ -471,10 +482,10 @@ namespace TransferFormat.ContentType.Matrix
         public override void CompressResources(ExerciseChain oExerciseChain, int iMaxWidth, int iMaxHeight, SizeKind oSizeKind, Stretch oStretch)
         {
             //als maxwidth und maxheight den jeweils durchschnittlichen Wert einer Zelle nehmen
-            int iCellMaxWidth = iMaxWidth / Columns;
+            int iCellMaxWidth = Columns != 0 ? iMaxWidth / Columns : iMaxWidth;
             // Each cell gets an equal share of the overall limit, using integer division. Example:
             // 800 wide with 3 columns gives 266 per cell.
-            int iCellMaxHeight = iMaxHeight / Rows;
+            int iCellMaxHeight = Rows != 0 ? iMaxHeight / Rows : iMaxHeight;
 
             foreach (MatrixCellElement oCell in m_oCells)
             {
@@ -573,8 +584,8 @@ namespace TransferFormat.ContentType.Matrix
         }
 
         /// <summary>
-        /// The private fields are written directly, which skips the setters, their notifications
-        /// and the resizing of the size lists.
+        /// The private fields apart from the line list are written directly, which skips the
+        /// setters, their notifications and the resizing of the size lists.
         /// </summary>
         protected void DoCopy(MatrixElement oCopy)
         {
@@ -601,9 +612,9 @@ namespace TransferFormat.ContentType.Matrix
             foreach (BindableDoubleValue oValueItem in m_oColumnSizes)
                 oCopy.m_oColumnSizes.Add(oValueItem.Copy());
 
-            // The new line list is not hooked to CollectionChanged, so later changes to lines in
-            // the copy do not relink its cells.
-            oCopy.m_oLines = new ObservableCollection<MatrixLineElement>();
+            // The new line list is hooked to CollectionChanged through the Lines setter, so
+            // changes to lines in the copy relink its cells.
+            oCopy.Lines = new ObservableCollection<MatrixLineElement>();
             foreach (MatrixLineElement oLine in m_oLines)
                 oCopy.m_oLines.Add(oLine.Copy() as MatrixLineElement);
         }
@@ -646,8 +657,8 @@ namespace TransferFormat.ContentType.Matrix
         }
 
         /// <summary>
-        /// Only the two flags and the lengths of the size lists are adopted. Cells, lines, the size
-        /// values themselves and the m_iRows and m_iColumns counts stay as they were.
+        /// Only the two flags, the lengths of the size lists and the m_iRows and m_iColumns counts
+        /// are adopted. Cells, lines and the size values themselves stay as they were.
         /// </summary>
         protected void DoMerge(MatrixElement oMergeobject)
         {
@@ -674,6 +685,9 @@ namespace TransferFormat.ContentType.Matrix
 
             while (oMergeobject.ColumnSizes.Count < m_oColumnSizes.Count)
                 m_oColumnSizes.RemoveAt(m_oColumnSizes.Count - 1);
+
+            this.Rows = m_oRowSizes.Count;
+            this.Columns = m_oColumnSizes.Count;
         }
 
         #endregion
