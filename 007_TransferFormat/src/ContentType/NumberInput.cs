@@ -583,11 +583,11 @@ namespace TransferFormat.ContentType
             oCopy.m_bDisplayUnit = this.m_bDisplayUnit;
             oCopy.m_strDescription = this.m_strDescription;
             oCopy.m_strUnit = this.m_strUnit;
-            // The copied alternatives are added to the collection directly, so they have no
-            // PropertyChanged handler attached.
+            // The copied alternatives are added through AddAlternative, so they get the copy's
+            // PropertyChanged handler.
             foreach (NumberSolution oAlternativ in m_oAlternatives)
             {
-                oCopy.m_oAlternatives.Add(oAlternativ.Copy());
+                oCopy.AddAlternative(oAlternativ.Copy());
             }
             foreach (MathUnit oAcceptUnit in this.m_oAcceptUnits)
             {

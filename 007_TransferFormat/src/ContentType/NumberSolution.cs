@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Xml.Schema;
 using System.Xml.Serialization;
@@ -26,6 +27,7 @@ namespace TransferFormat.ContentType
         public NumberSolution()
         {
             this.m_oSignAlternatives = new ObservableCollection<NumberSolutionSignAlternative>();
+            this.m_oSignAlternatives.CollectionChanged += oSignAlternatives_CollectionChanged;
         }
 
         [XmlElement(Order = 1)]
@@ -54,6 +56,7 @@ namespace TransferFormat.ContentType
                      {
                         oItem.PropertyChanged -= oNumberSolutionSignAlternative_PropertyChanged;
                     }
+                    this.m_oSignAlternatives.CollectionChanged -= oSignAlternatives_CollectionChanged;
                 }
 
                 this.m_oSignAlternatives = value;
@@ -63,6 +66,7 @@ namespace TransferFormat.ContentType
                     {
                         oItem.PropertyChanged += oNumberSolutionSignAlternative_PropertyChanged;
                     }
+                    this.m_oSignAlternatives.CollectionChanged += oSignAlternatives_CollectionChanged;
                 }
 
                 this.OnPropertyChanged("SignAlternatives");
@@ -79,7 +83,7 @@ namespace TransferFormat.ContentType
 
         /// <summary>
         /// Deep copy: each variant is copied. The fields are set directly, so the copy raises no
-        /// events and its variants are not attached to its handler.
+        /// events; its variants are attached to its handler as they are added.
         /// </summary>
         public NumberSolution Copy()
         {
@@ -117,7 +121,6 @@ namespace TransferFormat.ContentType
                 // New variants start as not allowed, even where a variant of the same text was
                 // allowed before.
                 oNewNumberSolutionSignAlternative.IsAllowed = false;
-                oNewNumberSolutionSignAlternative.PropertyChanged += oNumberSolutionSignAlternative_PropertyChanged;
                 this.m_oSignAlternatives.Add(oNewNumberSolutionSignAlternative);
             }
             this.OnPropertyChanged("SignAlternatives");
@@ -127,6 +130,24 @@ namespace TransferFormat.ContentType
         {
             // Example: a variant raising "IsAllowed" is passed on as "SignAlternatives.IsAllowed".
             this.OnPropertyChanged("SignAlternatives." + e.PropertyName);
+        }
+
+        private void oSignAlternatives_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (e.OldItems != null)
+            {
+                foreach (NumberSolutionSignAlternative oItem in e.OldItems)
+                {
+                    oItem.PropertyChanged -= oNumberSolutionSignAlternative_PropertyChanged;
+                }
+            }
+            if (e.NewItems != null)
+            {
+                foreach (NumberSolutionSignAlternative oItem in e.NewItems)
+                {
+                    oItem.PropertyChanged += oNumberSolutionSignAlternative_PropertyChanged;
+                }
+            }
         }
 
         public void Merge(NumberSolution oMergeobject)
@@ -193,6 +214,7 @@ namespace TransferFormat.ContentType
                 {
                     oItem.PropertyChanged -= oNumberSolutionSignAlternative_PropertyChanged;
                 }
+                this.m_oSignAlternatives.CollectionChanged -= oSignAlternatives_CollectionChanged;
             }
         }
 
