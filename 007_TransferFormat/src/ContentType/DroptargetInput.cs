@@ -548,7 +548,7 @@ namespace TransferFormat.ContentType
         public override void MemorizeAbsoluteResourcesUri()
         {
             // Reads through IconUri, so with the background off the remembered path is cleared.
-            if (this.IconUri != null)
+            if (this.IconUri != null && this.IconUri.IsAbsoluteUri)
             {
                 this.OriginalIconPathAndFileName = this.IconUri.LocalPath;
             }

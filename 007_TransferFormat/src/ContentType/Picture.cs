@@ -253,8 +253,8 @@ namespace TransferFormat.ContentType
 		/// state, where this cannot be guaranteed. For this special situtations we could set an absolute pathname</summary>
 		public override void MemorizeAbsoluteResourcesUri()
 		{
-			// PictureUri must be set here; a null uri throws.
-			OriginalPicturePathAndFileName = PictureUri.LocalPath;
+			// Only an absolute uri has a local path to memorize.
+			OriginalPicturePathAndFileName = (PictureUri != null && PictureUri.IsAbsoluteUri) ? PictureUri.LocalPath : null;
 		}
 
         /// <summary>Set the original absolute path (only file, if existing) to the reousrcesuri</summary>

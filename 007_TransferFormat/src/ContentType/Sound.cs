@@ -440,7 +440,7 @@ namespace TransferFormat.ContentType
         {
             // IconUri is null while HasBackgroundImage is false, so no picture path is saved in
             // that case.
-            if (IconUri != null)
+            if (IconUri != null && IconUri.IsAbsoluteUri)
             {
                 this.OriginalPicturePathAndFileName = IconUri.LocalPath;
             }
@@ -448,7 +448,7 @@ namespace TransferFormat.ContentType
             {
                 this.OriginalPicturePathAndFileName = null;
             }
-            if (SoundUri != null)
+            if (SoundUri != null && SoundUri.IsAbsoluteUri)
             {
                 this.OriginalSoundPathAndFileName = SoundUri.LocalPath;
             }

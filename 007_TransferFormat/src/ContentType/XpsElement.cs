@@ -268,7 +268,7 @@ namespace TransferFormat.ContentType
     /// </summary>
     public override void MemorizeAbsoluteResourcesUri()
     {
-      this.OriginalXpsPathAndFileName = XpsUri.LocalPath;
+      this.OriginalXpsPathAndFileName = (XpsUri != null && XpsUri.IsAbsoluteUri) ? XpsUri.LocalPath : null;
     }
     #endregion 
 
