@@ -233,8 +233,8 @@ namespace TransferFormat.ContentType
         /// </summary>
         public override void MemorizeAbsoluteResourcesUri()
         {
-            // VideoUri must not be null here, since LocalPath is read directly.
-            OriginalVideoPathAndFileName = VideoUri.LocalPath;
+            // Only an absolute VideoUri has a local path; otherwise no path is stored.
+            OriginalVideoPathAndFileName = (VideoUri != null && VideoUri.IsAbsoluteUri) ? VideoUri.LocalPath : null;
         }
 
         /// <summary>
