@@ -56,9 +56,8 @@ namespace TransferFormat.Crossword
         {
             get 
             {
-                // Throws if Solution is null, so a deserialized or copied exercise needs a
-                // solution word set before this is read.
-                if (m_oSolution.QuestionText.Length > 0 || m_oSolution.CellInformations.Count > 0)
+                // A null Solution counts as no solution word.
+                if (m_oSolution != null && (m_oSolution.QuestionText.Length > 0 || m_oSolution.CellInformations.Count > 0))
                     return true;
                 else
                     return false;
@@ -273,8 +272,9 @@ namespace TransferFormat.Crossword
                 m_oCharacterBrush = Brushes.Black;
             }
 
-            // Requires a non-null Solution, or this throws.
-            m_oSolution.ModifyForPrint(bHideSolution, bHideBackground, bFontcolorBlack, ePreviewMode);
+            // A null Solution is skipped.
+            if (m_oSolution != null)
+                m_oSolution.ModifyForPrint(bHideSolution, bHideBackground, bFontcolorBlack, ePreviewMode);
 
             foreach (CrosswordWord oCrosswordWork in m_oCrosswordWords)
             {
