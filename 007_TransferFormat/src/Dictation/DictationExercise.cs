@@ -785,8 +785,8 @@ namespace TransferFormat.Dictation
 		public DictationExercise(string strTempPath)
 			: base(strTempPath)
 		{
-			// Only this initial collection is hooked; a collection assigned through
-			// DictationBreaks or DoMerge is not subscribed here.
+			// Only this initial collection is hooked here; DoMerge hooks the collection it
+			// assigns, the DictationBreaks setter does not.
 			this.m_oDictationBreaks.CollectionChanged += new NotifyCollectionChangedEventHandler(DictationBreaks_CollectionChanged);
 		}
 
@@ -964,16 +964,16 @@ namespace TransferFormat.Dictation
 		{
 			// Die Ressourcen vom Base kopieren 
             // MUSS AM ANFANG STEHEN!!!
-			base.CopyResourcesToPackage(oExerciseChain, oPackage);
+			bool bBaseResult = base.CopyResourcesToPackage(oExerciseChain, oPackage);
 
 			// Tonressource kopieren 
 			if (!(this.m_oSoundUri == null) && File.Exists(this.m_oSoundUri.LocalPath))
 			{
 				// The ref argument lets the copy replace the URI with the package location.
 				Exercise.CopySingleResourceToPackage(oPackage, ref this.m_oSoundUri, this.m_strTempPath);
-				// True means the sound was copied or there was none; false means a sound was set
-				// but its file was missing.
-				return true;
+				// True means the base resources and the sound, if any, were copied; false means
+				// something was missing.
+				return bBaseResult;
 			}
 			else
 			{
@@ -988,7 +988,7 @@ namespace TransferFormat.Dictation
                 }
                 else
                 {
-                    return true;
+                    return bBaseResult;
                 }
 			}
 		}
@@ -1256,11 +1256,15 @@ namespace TransferFormat.Dictation
 				}
 				if (!fFound)
 				{
-					oNewBreaks.Add(oDictationBreak.Copy());
+					DictationBreak oCopiedBreak = oDictationBreak.Copy();
+					oCopiedBreak.PropertyChanged += DictationBreak_PropertyChanged;
+					oNewBreaks.Add(oCopiedBreak);
 				}
 			}
 			// Result order follows the merged-from exercise; the setter renumbers but does not
-			// hook CollectionChanged on the new collection.
+			// hook CollectionChanged, so the new collection is hooked here.
+			this.m_oDictationBreaks.CollectionChanged -= DictationBreaks_CollectionChanged;
+			oNewBreaks.CollectionChanged += new NotifyCollectionChangedEventHandler(DictationBreaks_CollectionChanged);
 			this.DictationBreaks = oNewBreaks;
 		}
 
