@@ -26,6 +26,7 @@ namespace TransferFormat.DynamicExercises
 
         #endregion Variables
 
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
         #region Constructors

@@ -12,6 +12,7 @@ namespace TransferFormat.DynamicExercises
     [Serializable]
     public class FlectionFolderMatrixElement : INotifyPropertyChanged
     {
+        [NonSerialized]
         private PropertyChangedEventHandler m_eventPropertyChanged;
         #region public Properties
         #region automatisch implementierte Properties

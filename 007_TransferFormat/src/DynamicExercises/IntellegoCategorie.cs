@@ -17,6 +17,7 @@ namespace TransferFormat.DynamicExercises
         /// <summary>
         /// Property Changed event
         /// </summary>
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
 

@@ -13,6 +13,7 @@ namespace TransferFormat.DynamicExercises
     [Serializable]
     public class IntellegoCategorieContainer : ICloneable, INotifyPropertyChanged
     {
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
         private String m_strDescription;

@@ -15,6 +15,7 @@ namespace TransferFormat.DynamicExercises
         private string m_strDisplayText;
         private bool m_bIsSelected;
 
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
         public IntellegoCategorieValue()
         {
