@@ -98,9 +98,9 @@ namespace TransferFormat.DynamicExercises
 
         public object Clone()
         {
-            // The clone goes through the one-argument constructor, so DisplayText is rebuilt from
-            // Text. A custom display text is lost in the clone.
-            return new IntellegoCategorieValue(Text) { IsSelected = IsSelected };
+            // The clone goes through the two-argument constructor, so DisplayText and Text are
+            // copied as they are.
+            return new IntellegoCategorieValue(DisplayText, Text) { IsSelected = IsSelected };
         }
 
         #endregion
