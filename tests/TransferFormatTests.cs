@@ -99,7 +99,10 @@ namespace Lift.Tests
         {
             string strFile = Path.Combine(m_strDir, "start.esa");
             Exercise2Guid oMap = new Exercise2Guid(@"C:\ex\a.lep", "{1}", "Serie/1/a", "id1", "Aufgabe A");
+            // a longer file from before is overwritten, not written over at its start
+            File.WriteAllBytes(strFile, new byte[65536]);
             Assert.True(new EditorStartAction(EditorStartAction.Action.ChangeExerciseSkinInEditor, "skin", oMap).Save(strFile));
+            Assert.True(new FileInfo(strFile).Length < 65536);
 
             EditorStartAction oRead = EditorStartAction.Load(strFile);
             Assert.Equal(EditorStartAction.Action.ChangeExerciseSkinInEditor, oRead.StartAction);

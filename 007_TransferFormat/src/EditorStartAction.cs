@@ -123,9 +123,8 @@ namespace TransferFormat
                 // sein sollte.
 
                 XmlSerializer oSerializer = new XmlSerializer(typeof(EditorStartAction));
-                // OpenOrCreate does not truncate, so when a longer file already exists, old bytes
-                // remain after the new gzip data.
-                oFileStream = File.Open(strFilename, FileMode.OpenOrCreate);
+                // Create truncates an existing file, so no old bytes remain after the new gzip data.
+                oFileStream = File.Open(strFilename, FileMode.Create);
                 // leaveOpen is true, so the file stream is closed separately in finally. The zip
                 // stream must be closed first so it flushes its last block into the file.
                 oZipStream = new GZipStream(oFileStream, CompressionMode.Compress, true);
