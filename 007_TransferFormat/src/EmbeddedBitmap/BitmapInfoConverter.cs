@@ -4,6 +4,7 @@ using System.IO.Packaging;
 using System.Windows;
 using System.ComponentModel;
 using Talsara.Services.Tools;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Globalization;
 
@@ -49,6 +50,32 @@ namespace TransferFormat.EmbeddedBitmap
     }
 
     /// <summary>
+    /// Lässt beim Deserialisieren nur Typen aus der Assembly von BitmapInfo,
+    /// Werttypen, Strings (auch als Arrays) und die Farbliste der Palette zu.
+    /// </summary>
+    private sealed class BitmapInfoBinder : SerializationBinder
+    {
+      public override Type BindToType (string assemblyName, string typeName)
+      {
+        Type oType = Type.GetType (typeName + ", " + assemblyName, false);
+        Type oElement = oType;
+        while (oElement != null && oElement.HasElementType)
+        {
+          oElement = oElement.GetElementType ();
+        }
+        if (oElement != null &&
+            (oElement.Assembly == typeof (BitmapInfo).Assembly ||
+             oElement.IsValueType ||
+             oElement == typeof (string) ||
+             oElement == typeof (System.Collections.Generic.List<System.Windows.Media.Color>)))
+        {
+          return oType;
+        }
+        throw new SerializationException ("Typ ist nicht zulässig: " + typeName);
+      }
+    }
+
+    /// <summary>
     /// Wird aufgerufen, sobald ein Stringwert zu einer Instanz der Klasse
     /// umgewandelt werden soll.
     /// </summary>
@@ -64,6 +91,7 @@ namespace TransferFormat.EmbeddedBitmap
       byte[] rgby = Convert.FromBase64String((string)value);
       MemoryStream oStream = new MemoryStream(rgby);
       BinaryFormatter oFormatter = new BinaryFormatter();
+      oFormatter.Binder = new BitmapInfoBinder();
       BitmapInfo oInfo = (BitmapInfo)oFormatter.Deserialize(oStream);
       return (oInfo);
     }
