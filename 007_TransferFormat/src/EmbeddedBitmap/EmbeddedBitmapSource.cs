@@ -66,11 +66,10 @@ namespace TransferFormat.EmbeddedBitmap
 
         private void SetBytes()
         {
-            // Width and Height are in device-independent units, not pixels. They match the pixel
-            // size only at 96 DPI; at other resolutions the stride and buffer size here differ
-            // from the pixel dimensions.
-            int width = (int)m_bitmap.Width;
-            int height = (int)m_bitmap.Height;
+            // PixelWidth and PixelHeight give the size in pixels at any resolution, so the stride
+            // and buffer size here match the pixel dimensions.
+            int width = m_bitmap.PixelWidth;
+            int height = m_bitmap.PixelHeight;
             // Each row is rounded up to whole bytes. For example, width 10 at 1 bpp gives (10+7)/8
             // = 2 bytes, and at 32 bpp gives 40 bytes.
             int rawStride = (width * m_bitmap.Format.BitsPerPixel + 7) / 8;
@@ -123,9 +122,9 @@ namespace TransferFormat.EmbeddedBitmap
         {
             BeginInit();
 
-            // Clone and freeze share the source bitmap instance. BitmapInfo is not rebuilt for the
-            // copy and stays null.
+            // Clone and freeze share the source bitmap instance and its BitmapInfo.
             m_bitmap = source.m_bitmap;
+            m_bitmapInfo = source.m_bitmapInfo;
             InitWicInfo(m_bitmap);
 
             EndInit();
