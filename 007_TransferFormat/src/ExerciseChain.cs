@@ -198,7 +198,7 @@ namespace TransferFormat
 
 			// The name is made unique before insertion, so the exercise itself is not yet among
 			// the names it is compared with.
-			oExercise.ChainLinkName = GetUniqueExerciseName(oExercise.ChainLinkName);
+			oExercise.ChainLinkName = GetUniqueExerciseName(oExercise.ChainLinkName ?? string.Empty);
 
 			// Any index at or beyond Count appends; the returned value is the real position. For
 			// example, index 10 with 3 exercises returns 3.
@@ -236,7 +236,7 @@ namespace TransferFormat
 			{
 				string tempPath = m_oExercises[0].Exercise.TempPath;
 				oExercise.Exercise.TempPath = tempPath;
-				oExercise.IntroductionPage.TempPath = tempPath;
+				if (!ReferenceEquals(oExercise.IntroductionPage, null)) { oExercise.IntroductionPage.TempPath = tempPath; }
                 if (!ReferenceEquals(oExercise.FeedbackPage, null)) { oExercise.FeedbackPage.TempPath = tempPath; }
 			}
 
