@@ -124,8 +124,7 @@ namespace TransferFormat.Freehand
 
         public override bool CopyResourcesToPackage(ExerciseChain oExerciseChain, Package oPackage)
         {
-            base.CopyResourcesToPackage(oExerciseChain, oPackage);
-            bool bResult = true;
+            bool bResult = base.CopyResourcesToPackage(oExerciseChain, oPackage);
             // Every element is tried even after one fails. The result is false if any element
             // fails.
             foreach (var oExerciseElement in m_oExerciseElements)
