@@ -611,7 +611,7 @@ namespace TransferFormat.Freehand
 
 		/// <summary>
 		/// Brushes are rebuilt from their colour so the copy never shares a brush instance. A null
-		/// brush or a non-solid brush throws here.
+		/// brush stays null; a non-solid brush throws here.
 		/// </summary>
 		protected void DoCopy(GeometryExercise oCopy)
 		{
@@ -623,12 +623,12 @@ namespace TransferFormat.Freehand
 			oCopy.m_bGridLineVisible = m_bGridLineVisible;
 			oCopy.m_bStudentSnapToGrid = m_bStudentSnapToGrid;
 			oCopy.m_oOriginPosition = new Point(m_oOriginPosition.X, m_oOriginPosition.Y);
-			oCopy.m_oGridColorBrush = new SolidColorBrush(((SolidColorBrush)m_oGridColorBrush).Color);
-			oCopy.m_oCoordinateSystemColorBrush = new SolidColorBrush(((SolidColorBrush)m_oCoordinateSystemColorBrush).Color);
+			oCopy.m_oGridColorBrush = m_oGridColorBrush == null ? null : new SolidColorBrush(((SolidColorBrush)m_oGridColorBrush).Color);
+			oCopy.m_oCoordinateSystemColorBrush = m_oCoordinateSystemColorBrush == null ? null : new SolidColorBrush(((SolidColorBrush)m_oCoordinateSystemColorBrush).Color);
 			oCopy.m_bStudentCanMoveAuthorFigures = m_bStudentCanMoveAuthorFigures;
-			oCopy.m_oStudentLineColorBrush = new SolidColorBrush(((SolidColorBrush)m_oStudentLineColorBrush).Color);
-			oCopy.m_oStudentFillColorBrush = new SolidColorBrush(((SolidColorBrush)m_oStudentFillColorBrush).Color);
-			oCopy.m_oStudentTextColorBrush = new SolidColorBrush(((SolidColorBrush)m_oStudentTextColorBrush).Color);
+			oCopy.m_oStudentLineColorBrush = m_oStudentLineColorBrush == null ? null : new SolidColorBrush(((SolidColorBrush)m_oStudentLineColorBrush).Color);
+			oCopy.m_oStudentFillColorBrush = m_oStudentFillColorBrush == null ? null : new SolidColorBrush(((SolidColorBrush)m_oStudentFillColorBrush).Color);
+			oCopy.m_oStudentTextColorBrush = m_oStudentTextColorBrush == null ? null : new SolidColorBrush(((SolidColorBrush)m_oStudentTextColorBrush).Color);
 			oCopy.m_dStudentTextSize = m_dStudentTextSize;
 			oCopy.m_strStudentTextFont = m_strStudentTextFont;
 			oCopy.m_bStudentAutoCreatePointLabel = m_bStudentAutoCreatePointLabel;
