@@ -84,7 +84,7 @@ namespace TransferFormat.GeometryObjects.Circles
                 SolidColorBrush oColor = this.m_oFillColor as SolidColorBrush;
                 if (ReferenceEquals(oColor, null))
                 {
-                    this.m_oFillColor = Brushes.Black;
+                    this.m_oFillColor = ReferenceEquals(this.m_oFillColor, null) ? null : Brushes.Black;
                 }
                 else
                 {

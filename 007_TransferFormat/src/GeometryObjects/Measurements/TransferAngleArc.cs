@@ -166,8 +166,8 @@ namespace TransferFormat.GeometryObjects.Measurements
                 SolidColorBrush oColor = m_oFillColor as SolidColorBrush;
                 if (object.ReferenceEquals(oColor, null))
                 {
-                    // A missing or non-solid fill becomes fully opaque black.
-                    m_oFillColor = Brushes.Black;
+                    // A missing fill stays empty; a non-solid fill becomes fully opaque black.
+                    m_oFillColor = object.ReferenceEquals(m_oFillColor, null) ? null : Brushes.Black;
                 }
                 else
                 {
