@@ -104,8 +104,9 @@ namespace TransferFormat.GeometryObjects.Measurements
             if (!object.ReferenceEquals(m_oFillColor, null))
             {
                 // A fresh brush is made so that freezing or changing one arc's colour cannot
-                // affect the other. This assumes the fill is a SolidColorBrush.
-                oCopy.m_oFillColor = new SolidColorBrush((m_oFillColor as SolidColorBrush).Color);
+                // affect the other. Brushes other than a SolidColorBrush are cloned.
+                SolidColorBrush oSolidFill = m_oFillColor as SolidColorBrush;
+                oCopy.m_oFillColor = object.ReferenceEquals(oSolidFill, null) ? m_oFillColor.Clone() : new SolidColorBrush(oSolidFill.Color);
             }
         }
 
@@ -142,12 +143,15 @@ namespace TransferFormat.GeometryObjects.Measurements
                 }
             }
             else if ((object.ReferenceEquals(this.m_oFillColor, null))
+                  || !(this.m_oFillColor is SolidColorBrush) || !(oMergeobject.m_oFillColor is SolidColorBrush)
                   || (this.m_oFillColor as SolidColorBrush).Color != (oMergeobject.m_oFillColor as SolidColorBrush).Color)
             {
-                this.FillColor = new SolidColorBrush((oMergeobject.m_oFillColor as SolidColorBrush).Color);
-                // The brush is frozen after assignment, so later code must replace it rather than
-                // modify it.
-                this.FillColor.Freeze();
+                SolidColorBrush oMergeFill = oMergeobject.m_oFillColor as SolidColorBrush;
+                this.FillColor = object.ReferenceEquals(oMergeFill, null) ? oMergeobject.m_oFillColor.Clone() : new SolidColorBrush(oMergeFill.Color);
+                // The brush is frozen after assignment when it can be, so later code must replace
+                // it rather than modify it.
+                if (this.FillColor.CanFreeze)
+                    this.FillColor.Freeze();
             }
         }
 
