@@ -242,7 +242,7 @@ namespace TransferFormat.GeometryObjects.Measurements
 				this.Offset = new Point(oMergeobject.m_oOffset.X, oMergeobject.m_oOffset.Y);
 
 			if (oMergeobject.m_dTextSize != this.m_dTextSize)
-				this.m_dTextSize = oMergeobject.m_dTextSize;
+				this.TextSize = oMergeobject.m_dTextSize;
 
 			if (!string.Equals(oMergeobject.m_strTextFont, this.m_strTextFont))
 				this.TextFont = oMergeobject.m_strTextFont;
