@@ -152,13 +152,13 @@ namespace TransferFormat.GeometryObjects.Shapes
         {
             base.ModifyForPrint(bHideSolution, bHideBackground, bFontcolorBlack, ePreviewMode);
             // Black print keeps the fill's alpha and only turns the RGB to black; a missing fill
-            // becomes opaque black.
+            // stays empty.
             if (bFontcolorBlack)
             {
                 SolidColorBrush oTemp = m_oFillColor as SolidColorBrush;
                 if (ReferenceEquals(oTemp, null))
                 {
-                    m_oFillColor = Brushes.Black;
+                    m_oFillColor = ReferenceEquals(m_oFillColor, null) ? null : Brushes.Black;
                 }
                 else
                 {
