@@ -59,7 +59,7 @@ namespace TransferFormat
 
       public override int GetHashCode()
       {
-         return UnitString.GetHashCode();
+         return StringComparer.InvariantCultureIgnoreCase.GetHashCode(UnitString);
       }
 
       internal MathUnit Copy()
