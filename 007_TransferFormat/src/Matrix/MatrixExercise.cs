@@ -131,9 +131,10 @@ namespace TransferFormat.Matrix
         /// <returns>Statusbool ob es geklappt hat oder nicht</returns>
         public override bool CopyResourcesToPackage(ExerciseChain oExerciseChain, System.IO.Packaging.Package oPackage)
         {
-            // The base result is discarded, so the returned status reflects only the matrix copy.
-            base.CopyResourcesToPackage(oExerciseChain, oPackage);
-            return this.m_oMatrix.CopyResourcesToPackage(oExerciseChain, oPackage);
+            // The returned status reflects both the base copy and the matrix copy.
+            bool bBaseResult = base.CopyResourcesToPackage(oExerciseChain, oPackage);
+            bool bMatrixResult = this.m_oMatrix.CopyResourcesToPackage(oExerciseChain, oPackage);
+            return bBaseResult && bMatrixResult;
         }
 
         /// <summary>
@@ -174,7 +175,7 @@ namespace TransferFormat.Matrix
             // The copy gets its own matrix instance, so edits to the copy never reach the
             // original's matrix.
             if (!object.ReferenceEquals(this.m_oMatrix, null))
-                oCopy.m_oMatrix = (MatrixElement)m_oMatrix.Copy();
+                oCopy.Matrix = (MatrixElement)m_oMatrix.Copy();
             else
                 oCopy.m_oMatrix = null;
         }
