@@ -131,8 +131,8 @@ namespace TransferFormat.StaticDynamicExercises
 
         public override Exercise Copy()
         {
-            // The copy gets the same temp path. Only base-class state is copied in DoCopy; the
-            // category and box fields start as the constructor leaves them.
+            // The copy gets the same temp path. DoCopy copies base-class state, the categories
+            // and new lists holding the box answers.
             Assign2CategoryExercise oCopyClass = new Assign2CategoryExercise(TempPath);
             DoCopy(oCopyClass);
             return oCopyClass;
@@ -141,6 +141,12 @@ namespace TransferFormat.StaticDynamicExercises
         protected void DoCopy(Assign2CategoryExercise oCopy)
         {
             base.DoCopy(oCopy);
+            oCopy.m_strCategoryA = m_strCategoryA;
+            oCopy.m_strCategoryB = m_strCategoryB;
+            oCopy.m_strCategoryC = m_strCategoryC;
+            oCopy.m_oBoxAnswersA = m_oBoxAnswersA == null ? null : new List<string>(m_oBoxAnswersA);
+            oCopy.m_oBoxAnswersB = m_oBoxAnswersB == null ? null : new List<string>(m_oBoxAnswersB);
+            oCopy.m_oBoxAnswersC = m_oBoxAnswersC == null ? null : new List<string>(m_oBoxAnswersC);
         }
 
         public override void Merge(Exercise oMergeobject)

@@ -12,8 +12,8 @@ using System.Xml.Serialization;
 namespace TransferFormat.StaticDynamicExercises
 {
     /// <summary>
-    /// Exercise with two categories and answer lists for A, B and both. Copy and Merge only pass
-    /// through to the base, so categories and answers are neither copied nor merged here.
+    /// Exercise with two categories and answer lists for A, B and both. Copy copies the categories
+    /// and new answer lists; Merge only passes through to the base, so they are not merged here.
     /// </summary>
     [Serializable]
     public class CounterCouplesExercise : StaticDynamicExercise
@@ -139,6 +139,11 @@ namespace TransferFormat.StaticDynamicExercises
         protected void DoCopy(CounterCouplesExercise oCopy)
         {
             base.DoCopy(oCopy);
+            oCopy.m_strCategory1 = m_strCategory1;
+            oCopy.m_strCategory2 = m_strCategory2;
+            oCopy.m_oAnswersA = m_oAnswersA == null ? null : new List<string>(m_oAnswersA);
+            oCopy.m_oAnswersB = m_oAnswersB == null ? null : new List<string>(m_oAnswersB);
+            oCopy.m_oAnswersBoth = m_oAnswersBoth == null ? null : new List<string>(m_oAnswersBoth);
         }
 
         public override void Merge(Exercise oMergeobject)
