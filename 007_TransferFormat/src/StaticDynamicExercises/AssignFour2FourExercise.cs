@@ -87,6 +87,8 @@ namespace TransferFormat.StaticDynamicExercises
     protected void DoCopy(AssignFour2FourExercise oCopy)
     {
       base.DoCopy(oCopy);
+      oCopy.Category = this.Category;
+      oCopy.Pages = this.Pages == null ? null : new List<AssignFour2FourPage>(this.Pages);
     }
 
     public override void Merge(Exercise oMergeobject)
