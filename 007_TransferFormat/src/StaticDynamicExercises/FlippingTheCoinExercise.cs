@@ -135,8 +135,10 @@ namespace TransferFormat.StaticDynamicExercises
 		/// <param name="oCopy">Das zu erstellende "physische" Objekt.</param>
 		protected void DoCopy(FlippingTheCoinExercise oCopy)
 		{
-			// Only the base state is copied; ParamType and Pages are not copied by this method.
+			// ParamType and Pages are copied along with the base state.
 			base.DoCopy(oCopy);
+			oCopy.m_eParamType = m_eParamType;
+			oCopy.m_oPages = m_oPages == null ? null : new List<FlippingTheCoinExercisePage>(m_oPages);
 		}
 
 		/// <summary>

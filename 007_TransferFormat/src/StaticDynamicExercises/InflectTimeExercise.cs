@@ -81,8 +81,8 @@ namespace TransferFormat.StaticDynamicExercises
 
         public override Exercise Copy()
         {
-            // The copy keeps the temp path, but only base members are copied; ParamType and Pages
-            // are not carried over.
+            // The copy keeps the temp path; ParamType and Pages are copied along with the base
+            // members.
             InflectTimeExercise oReturn = new InflectTimeExercise(this.TempPath);
             DoCopy(oReturn);
 
@@ -92,6 +92,8 @@ namespace TransferFormat.StaticDynamicExercises
         protected void DoCopy(InflectTimeExercise oCopy)
         {
             base.DoCopy(oCopy);
+            oCopy.m_eParamType = m_eParamType;
+            oCopy.m_oPages = m_oPages == null ? null : new List<InflectTimeExercisePage>(m_oPages);
         }
 
         public override void Merge(Exercise oMergeobject)

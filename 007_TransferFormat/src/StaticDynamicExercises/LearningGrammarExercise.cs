@@ -106,8 +106,10 @@ namespace TransferFormat.StaticDynamicExercises
         /// <param name="oCopy">Kopie.</param>
         protected virtual void DoCopy(LearningGrammarExercise oCopy)
         {
-            // ParamType and Pages are not copied here; only the base state is.
+            // ParamType and Pages are copied along with the base state.
             base.DoCopy(oCopy);
+            oCopy.m_eParamType = m_eParamType;
+            oCopy.m_oPages = m_oPages == null ? null : new List<LearningGrammarExercisePage>(m_oPages);
         }
         #endregion Copy
 

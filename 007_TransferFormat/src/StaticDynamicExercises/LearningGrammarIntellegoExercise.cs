@@ -76,8 +76,13 @@ namespace TransferFormat.StaticDynamicExercises
         /// <param name="oCopy">Kopie.</param>
         protected override void DoCopy(LearningGrammarExercise oCopy)
         {
-            // Word classes are not copied.
+            // Word classes are copied into a new list.
             base.DoCopy(oCopy);
+            LearningGrammarIntellegoExercise oIntellegoCopy = oCopy as LearningGrammarIntellegoExercise;
+            if (oIntellegoCopy != null && this.m_oWordclasses != null)
+            {
+                oIntellegoCopy.m_oWordclasses = new List<IntellegoWordclass>(this.m_oWordclasses);
+            }
         }
         #endregion Copy
 
