@@ -142,8 +142,11 @@ namespace TransferFormat.StaticDynamicExercises
         /// <param name="oCopy">Kopie.</param>
         protected void DoCopy(LearningVocablesExercise oCopy)
         {
-            // Pages, direction and language are not copied here; only the base state is.
+            // Pages, direction and language are copied along with the base state.
             base.DoCopy(oCopy);
+            oCopy.m_oPages = this.m_oPages != null ? new List<LearningVocablesExercisePage>(this.m_oPages) : null;
+            oCopy.m_eDirection = this.m_eDirection;
+            oCopy.m_strLanguage = this.m_strLanguage;
         }
         #endregion Copy
         
