@@ -70,7 +70,7 @@ namespace TransferFormat.StaticDynamicExercises
         public override Exercise Copy()
         {
             MemoryExercise oCopy = new MemoryExercise(this.TempPath);
-            // Only the base data is copied; Pairs is not carried into the copy.
+            // The base data and the list of pairs are copied.
             this.DoCopy(oCopy);
             return oCopy;
         }
@@ -78,6 +78,8 @@ namespace TransferFormat.StaticDynamicExercises
         protected void DoCopy(MemoryExercise oCopy)
         {
             base.DoCopy(oCopy as StaticDynamicExercise);
+            if (m_oPairs != null)
+                oCopy.Pairs = new List<MemoryElement>(m_oPairs);
         }
 
         public override void Merge(Exercise oMergeobject)
