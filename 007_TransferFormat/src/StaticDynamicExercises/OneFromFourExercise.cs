@@ -98,8 +98,8 @@ namespace TransferFormat.StaticDynamicExercises {
 
         /// <see cref="Exercise.Copy"/>
         public override Exercise Copy() {
-            // The copy gets the same temp path. Only the base state is copied; Pages, Direction
-            // and Language are not copied.
+            // The copy gets the same temp path. The base state, Pages, Direction and Language
+            // are copied.
             OneFromFourExercise oCopy = new OneFromFourExercise(this.TempPath);
             DoCopy(oCopy);
             return oCopy;
@@ -107,6 +107,9 @@ namespace TransferFormat.StaticDynamicExercises {
 
         protected void DoCopy(OneFromFourExercise oCopy) {
             base.DoCopy(oCopy);
+            oCopy.Pages = m_oPages == null ? null : new List<OneFromFourExercisePage>(m_oPages);
+            oCopy.Direction = m_eDirection;
+            oCopy.Language = m_strLanguage;
         }
 
         /// <see cref="TransferFormat.Exercise.Merge"/>
