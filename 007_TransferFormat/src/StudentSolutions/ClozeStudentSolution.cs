@@ -133,8 +133,12 @@ namespace TransferFormat.StudentSolutions
                 // With null oAnswer the call only empties the slot.
                 if (null != oAnswer)
                 {
+                    if (Object.ReferenceEquals(this.GetClozeBreachStudent(oAnswer.StudentIndex), oAnswer))
+                    {
+                        m_oBreachSolutions.Remove(oAnswer.StudentIndex);
+                    }
                     oAnswer.StudentIndex = iIndex;
-                    // The answer may come from another slot; that slot key is not removed here.
+                    // The answer may come from another slot; that slot key is removed above.
                     m_oNotAssignedDropElements.Remove(oAnswer);
                     m_oBreachSolutions.Add(iIndex, oAnswer);
                 }
