@@ -161,6 +161,19 @@ namespace Lift.Tests
             StudentChainSolution oPagesChain = new StudentChainSolution(1);
             oPagesChain.EvaluateExercise(oPages, 0);
             Assert.True(oPagesChain.MustBeExternalEvaluated);
+
+            // asking for the third page first fills the pages before it, and asking again gives the same one
+            MultiPageSolutionContainer oSkip = new MultiPageSolutionContainer(typeof(StudentContentTypeExerciseSolution));
+            StudentContentTypeExerciseSolution oThird = oSkip.GetPageSolution(2);
+            Assert.Equal(3, oSkip.PageResults.Count);
+            Assert.Same(oThird, oSkip.GetPageSolution(2));
+
+            // a cloze answer moved to another gap leaves its old gap, so no gap index is stored twice
+            ClozeStudentSolution oCloze = new ClozeStudentSolution();
+            ClozeBreachSolution oAnswer = oCloze.GetClozeBreachSolution(0);
+            oCloze.SetIndexForAnswer(oAnswer, 1);
+            oCloze.SetIndexForAnswer(oAnswer, 2);
+            Assert.Equal(new[] { 2 }, oCloze.Answers.Keys);
         }
 
         private static StudentExerciseSolution Solution(int iTotal, int iCorrect, int iWrong)

@@ -177,7 +177,7 @@ namespace TransferFormat.StudentSolutions
     /// <param name="iPage">The current page.</param>
     public StudentContentTypeExerciseSolution GetPageSolution( int iPage )
     {
-      if ( iPage + 1 > m_oPageResults.Count )
+      while ( iPage + 1 > m_oPageResults.Count )
       {
         ConstructorInfo oCtror = m_oInnerType.GetConstructor( new Type[0] );
         StudentContentTypeExerciseSolution oSolution = oCtror.Invoke( null ) as StudentContentTypeExerciseSolution;
@@ -204,7 +204,8 @@ namespace TransferFormat.StudentSolutions
 
           m_oPageResults.Add( oSolution );
         }
-        return oSolution;
+        if ( oSolution == null )
+          return oSolution;
       }
 
       return m_oPageResults[ iPage ];
