@@ -117,7 +117,7 @@ namespace TransferFormat
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return m_eTool.GetHashCode();
         }
 
 
