@@ -31,7 +31,7 @@ namespace TransferFormat.Tools
             // Die Schriftart in der TextBox (oder der Selektion) verändert sich nur,
             // wenn es nicht schon die gewünschte Schriftart ist.
             if ((fff != null && !FontFamiliesEquals(fff, oFontFamily))
-                || (fff == null && oDocument.FontFamily != null && !FontFamiliesEquals(oDocument.FontFamily, oFontFamily)))
+                || fff == null)
             {
                 if (oPage == PageType.Introduction)
                 {
@@ -67,7 +67,7 @@ namespace TransferFormat.Tools
         {
             TextRange oTextRange = new TextRange(oDocument.ContentStart, oDocument.ContentEnd);
             // GetPropertyValue returns DependencyProperty.UnsetValue when the range has mixed
-            // sizes; that case uses the document's FontSize instead.
+            // sizes; that case always applies the requested size.
             object fff = (oTextRange).GetPropertyValue(TextElement.FontSizeProperty);
 
             double? sizeInRun = null;
@@ -79,7 +79,7 @@ namespace TransferFormat.Tools
             // Die Schriftgröße in der TextBox (oder der Selektion) verändert sich nur,
             // wenn es nicht schon die gewünschte Schriftart ist.
             if ((sizeInRun.HasValue && !ValueComparerServices.ComplexEquals(sizeInRun.Value, dFontSize))
-                || (!sizeInRun.HasValue && !ValueComparerServices.ComplexEquals(oDocument.FontSize, dFontSize)))
+                || !sizeInRun.HasValue)
             {
                 // The change is counted once per document, not once per run.
                 if (oPage == PageType.Introduction)
@@ -121,11 +121,9 @@ namespace TransferFormat.Tools
             // Die Schriftfarbe in der Selektion (bzw. Dokument) verändert sich nur,
             // wenn es nicht schon die gewünschte Schriftart ist.
             if ((fff != null && !FormatServices.BrushesEquals(fff, oBrush))
-                || (fff == null && oDocument.FontFamily != null && !FormatServices.BrushesEquals(oDocument.Foreground as SolidColorBrush, oBrush)))
+                || fff == null)
             {
-                // The null branch checks FontFamily, not Foreground; the comparison itself uses
-                // the document foreground. A mixed-colour range, where the cast gives null, falls
-                // through to this branch.
+                // A mixed-colour range, where the cast gives null, always takes this branch.
                 if (oPage == PageType.Introduction)
                 {
                     oChanges.ChangesOnIntroduction++;
