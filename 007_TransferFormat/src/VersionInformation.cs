@@ -70,15 +70,15 @@ namespace TransferFormat
             if (oVersion != null)
             {
                 // ApplicationVersion is never compared, so two files written by different
-                // application versions still count as equal. Both ExerciseType and
-                // InnerExerciseTypes must be non-null on this instance and on the other one, or
-                // this line throws.
+                // application versions still count as equal. ExerciseType must be non-null on
+                // this instance, or this line throws. Missing inner lists only match each other.
                 if (!ExerciseType.Equals(oVersion.ExerciseType) ||
-                    InnerExerciseTypes.Count != oVersion.InnerExerciseTypes.Count)
+                    (InnerExerciseTypes == null) != (oVersion.InnerExerciseTypes == null) ||
+                    (InnerExerciseTypes != null && InnerExerciseTypes.Count != oVersion.InnerExerciseTypes.Count))
                     return false;
 
                 // Order matters: the same inner types in a different order compare unequal.
-                for (int iCount = 0; iCount < InnerExerciseTypes.Count; iCount++)
+                for (int iCount = 0; InnerExerciseTypes != null && iCount < InnerExerciseTypes.Count; iCount++)
                 {
                     if (!InnerExerciseTypes[iCount].Equals(oVersion.InnerExerciseTypes[iCount]))
                         return false;
