@@ -14,7 +14,7 @@ using Xunit;
 namespace Lift.Tests
 {
     /// <summary>
-    /// J14: each generator of 005 over a small in-memory vocabulary source, as a package subclasses them.
+    /// Each generator of 005 over a small in-memory vocabulary source, as a package subclasses them.
     /// </summary>
     public class DynamicExerciseTests
     {

@@ -34,9 +34,9 @@ namespace Lift.Tests
             return new OrderParameter { Name = strName, Direction = eDir };
         }
 
-        // J8: a search profile's sort keys become the Entity SQL ORDER BY text; paging wraps the page.
+        // A search profile's sort keys become the Entity SQL ORDER BY text; paging wraps the page.
         [Fact]
-        public void J8_OrderListToEntitySqlAndPaging()
+        public void OrderListToEntitySqlAndPaging()
         {
             OrderList oList = new OrderList { Order("CategoryPath", ListSortDirection.Ascending), Order("StatusToEnum", ListSortDirection.Descending), Order("Name", ListSortDirection.Ascending) };
             Assert.Equal("it.CategoryLevel1.Name , it.CategoryLevel2.Name , it.CategoryLevel3.Name , it.Category.Name ,it.Corrupted DESC, it.Status DESC,it.Name ",
@@ -56,7 +56,7 @@ namespace Lift.Tests
         [InlineData(typeof(Licence), "ConsumerNumber", "LENGTH(it.ConsumerInfo.Number) DESC, it.ConsumerInfo.Number DESC")]
         [InlineData(typeof(Licence), "Owner.Email", "it.Owner.Email DESC")]
         [InlineData(typeof(Course), "UnknownKey", "it.UnknownKey DESC")]
-        public void J8_SortKeysMapPerType(Type oType, string strName, string strExpected)
+        public void SortKeysMapPerType(Type oType, string strName, string strExpected)
         {
             Assert.Equal(strExpected, new OrderList { Order(strName, ListSortDirection.Descending) }.ToOrderString(oType));
         }
@@ -65,21 +65,21 @@ namespace Lift.Tests
         [InlineData(typeof(ExerciseSeverity), "it.ExerciseId ")]
         [InlineData(typeof(Exercise2SeriesStructure), "it.Exercise.Id ")]
         [InlineData(typeof(Licence), "it.Id ")]
-        public void J8_EmptyOrderListFallsBackToKeySort(Type oType, string strExpected)
+        public void EmptyOrderListFallsBackToKeySort(Type oType, string strExpected)
         {
             Assert.Equal(strExpected, new OrderList().ToOrderString(oType));
             Assert.Equal(strExpected, ((OrderList)null).ToOrderString(oType));
         }
 
         [Fact]
-        public void J8_SortKeyCarryingEntitySqlIsRefused()
+        public void SortKeyCarryingEntitySqlIsRefused()
         {
             Assert.Throws<ArgumentException>(() => new OrderList { Order("Name; DELETE", ListSortDirection.Ascending) }.ToOrderString(typeof(Exercise)));
         }
 
-        // J8/J11: path and number sorts, category sets, course title and resets on objects made in memory.
+        // Path and number sorts, category sets, course title and resets on objects made in memory.
         [Fact]
-        public void J8_J11_SortKeysTitlesAndResets()
+        public void SortKeysTitlesAndResets()
         {
             Assert.Equal("it.SeriesStructure.Parent.Title , it.SeriesStructure.Title ",
                 new OrderList { Order("SeriesStructurePath", ListSortDirection.Ascending) }.ToOrderString(typeof(Exercise2SeriesStructure)));
@@ -101,9 +101,9 @@ namespace Lift.Tests
             Assert.False(oUser.IsSupport || oUser.IsAccountCreator || oUser.IsAdmin);
         }
 
-        // J9: a category tree of three levels becomes a TreeData tree; the series-structure tree likewise.
+        // A category tree of three levels becomes a TreeData tree; the series-structure tree likewise.
         [Fact]
-        public void J9_CategoryAndSeriesStructureTreesToTreeData()
+        public void CategoryAndSeriesStructureTreesToTreeData()
         {
             Category oRoot = NewCategory(1, "Mathe", 1, null);
             Category oAlgebra = NewCategory(2, "Algebra", 2, oRoot, false, 2);
@@ -136,7 +136,7 @@ namespace Lift.Tests
         }
 
         [Fact]
-        public void J9_RefreshSwapsBranchAndCountsFollow()
+        public void RefreshSwapsBranchAndCountsFollow()
         {
             Category oRoot = NewCategory(1, "Mathe", 1, null);
             Category oAlgebra = NewCategory(2, "Algebra", 2, oRoot);
@@ -155,7 +155,7 @@ namespace Lift.Tests
         }
 
         [Fact]
-        public void J9_HiddenEmptyLicenceNodesGetNoTreeData()
+        public void HiddenEmptyLicenceNodesGetNoTreeData()
         {
             Category oRoot = NewCategory(1, "Mathe", 1, null);
             oRoot.LicencePacketExerciseCount = 3;
@@ -176,9 +176,9 @@ namespace Lift.Tests
             return oExercise;
         }
 
-        // J10: learning results in two periods and two leaf categories, grouped by severity per packet.
+        // Learning results in two periods and two leaf categories, grouped by severity per packet.
         [Fact]
-        public void J10_StatisticPerPeriodAndCategory()
+        public void StatisticPerPeriodAndCategory()
         {
             Category oSubject = NewCategory(1, "Mathe", 1, null);
             NewCategory(2, "Algebra", 2, oSubject, true, 1);
@@ -218,7 +218,7 @@ namespace Lift.Tests
         }
 
         [Fact]
-        public void J10_ActivationStatisticPerSubject()
+        public void ActivationStatisticPerSubject()
         {
             Category oSubject = NewCategory(1, "Englisch", 1, null);
             SubjectActivationStatistic oStat = new SubjectActivationStatistic(oSubject);
@@ -255,9 +255,9 @@ namespace Lift.Tests
             return oItem;
         }
 
-        // J11: entity rules on loaded objects: exercise status and points, learning-plan and list status.
+        // Entity rules on loaded objects: exercise status and points, learning-plan and list status.
         [Fact]
-        public void J11_Clp2ExerciseStatusAndPoints()
+        public void Clp2ExerciseStatusAndPoints()
         {
             CLP2Exercise oItem = NewClp2Exercise(true, (int)LearningPlanStatus.Activated, true, 80, 60);
             Assert.Equal(CLP2ExerciseStatus.New, oItem.TutorStatus);
@@ -286,7 +286,7 @@ namespace Lift.Tests
         [InlineData(2, 130)]
         [InlineData(-1, 100)]
         [InlineData(null, 100)]
-        public void J11_PossiblePointsPerSeverity(int? iSeverity, int iPoints)
+        public void PossiblePointsPerSeverity(int? iSeverity, int iPoints)
         {
             Assert.Equal(iPoints, CLP2Exercise.GetPossiblePoints(iSeverity));
         }
@@ -297,7 +297,7 @@ namespace Lift.Tests
         [InlineData((int)LearningPlanStatus.Completed, true, true, CLP2ExerciseStatus.Completed)]
         [InlineData((int)LearningPlanStatus.Evaluated, false, true, CLP2ExerciseStatus.Evaluated)]
         [InlineData((int)LearningPlanStatus.New, true, false, CLP2ExerciseStatus.Undefined)]
-        public void J11_StudentSeesStatusByLearningPlanState(int iPlanStatus, bool bDisplay, bool bTutorEvaluation, CLP2ExerciseStatus eExpected)
+        public void StudentSeesStatusByLearningPlanState(int iPlanStatus, bool bDisplay, bool bTutorEvaluation, CLP2ExerciseStatus eExpected)
         {
             CLP2Exercise oItem = NewClp2Exercise(bTutorEvaluation, iPlanStatus, bDisplay, 50);
             oItem.CompletionDate = DateTime.Today;
@@ -310,7 +310,7 @@ namespace Lift.Tests
         [InlineData(4, false, "Paket A", null, new[] { Status.EditorialCheck })]
         [InlineData(3, false, null, 5, new[] { Status.Approved })]
         [InlineData(4, true, null, null, new Status[0])]
-        public void J11_ExerciseListStatusAndTransitions(int iStatus, bool bCorrupted, string strPackets, int? iDynamicId, Status[] aExpected)
+        public void ExerciseListStatusAndTransitions(int iStatus, bool bCorrupted, string strPackets, int? iDynamicId, Status[] aExpected)
         {
             vw_ExerciseList oRow = vw_ExerciseList.Createvw_ExerciseList(1, DateTime.Today, "u", 1, bCorrupted, iStatus);
             oRow.RelatedLicencePackets = strPackets;
@@ -321,7 +321,7 @@ namespace Lift.Tests
         }
 
         [Fact]
-        public void J11_ExerciseListLinksAndStatusOfExercise()
+        public void ExerciseListLinksAndStatusOfExercise()
         {
             vw_ExerciseList oRow = vw_ExerciseList.Createvw_ExerciseList(1, DateTime.Today, "u", 1, false, 0);
             oRow.TotalExercises = 2;
@@ -343,14 +343,14 @@ namespace Lift.Tests
             Assert.Equal(default(DateTime), ExerciseSeverity.CreateExerciseSeverity(1, 1, 1).EditedDate);
         }
 
-        // J11: Document.GetLicence stops at the first owned licence that is active and not expired, else
+        // Document.GetLicence stops at the first owned licence that is active and not expired, else
         // gives the last owned one (a licence check: a missing or past expiry date never counts as valid).
         [Theory]
         [InlineData(true, 10, true)]
         [InlineData(true, 0, false)]
         [InlineData(true, null, false)]
         [InlineData(false, 10, false)]
-        public void J11_DocumentGetLicence(bool bActive, int? iExpiresInDays, bool bFirstIsValid)
+        public void DocumentGetLicence(bool bActive, int? iExpiresInDays, bool bFirstIsValid)
         {
             UserExtension oUser = UserExtension.CreateUserExtension(5, Guid.NewGuid(), "anna", 0, true, false, DateTime.Today, "u", DateTime.Today);
             OrderNumber oOrder = OrderNumber.CreateOrderNumber(1, "ISBN-1", DateTime.Today, true, true);

@@ -7,7 +7,7 @@ using Xunit;
 namespace Lift.Tests
 {
     /// <summary>
-    /// J12: LiftHomeContent over package folders; the package is examples/ContentPackage.
+    /// LiftHomeContent over package folders; the package is examples/ContentPackage.
     /// </summary>
     public class LiftTrainerContentTests
     {

@@ -18,7 +18,7 @@ namespace Lift.Tests
             public int Points { get; set; }
         }
 
-        // J19: a grid sorts its rows through the IBindingList of the binding source, and the sort
+        // A grid sorts its rows through the IBindingList of the binding source, and the sort
         // is applied again after the rows change.
         [Fact]
         public void SortableBindingSource_SortsBoundListAndReappliesSort()
@@ -45,7 +45,7 @@ namespace Lift.Tests
             Assert.Equal(iResetsBefore + 1, iResets);
         }
 
-        // J19: collection helpers shuffle without losing or doubling items, honour the limit,
+        // Collection helpers shuffle without losing or doubling items, honour the limit,
         // build union and difference of two lists, and sort with any comparer (the ordinal one
         // returns character differences, not just 1).
         [Fact]

@@ -35,7 +35,6 @@ namespace Lift.Tests
             }
         }
 
-        // J21
         [Fact]
         public void HomeLicencePacketRoundTripsThroughXml()
         {
@@ -76,7 +75,7 @@ namespace Lift.Tests
             Assert.Equal(2, oReadSub.ExercisesCount);
         }
 
-        // J22: the start file that 004's TrainerStartService writes, read back by the trainer
+        // The start file that 004's TrainerStartService writes, read back by the trainer
         [Fact]
         public void TrainerStartActionSavesAndLoads()
         {
@@ -93,7 +92,7 @@ namespace Lift.Tests
             Assert.Null(TrainerStartAction.Load(Path.Combine(m_strDir, "missing.tsa")));
         }
 
-        // J22 and J27: the editor's start file carries an exercise GUID map
+        // The editor's start file carries an exercise GUID map
         [Fact]
         public void EditorStartActionSavesAndLoadsWithExercise2Guid()
         {
@@ -115,7 +114,6 @@ namespace Lift.Tests
             Assert.Null(EditorStartAction.Load(strFile));
         }
 
-        // J23
         [Fact]
         public void ModulesContainerKeepsOneModulePerIdAndDropsMissingDirs()
         {
@@ -132,7 +130,6 @@ namespace Lift.Tests
             Assert.Single(ModulesContainer.Load(strFile).Modules);
         }
 
-        // J24
         [Fact]
         public void ChainPercentAveragesEvaluatedExercises()
         {
@@ -183,7 +180,6 @@ namespace Lift.Tests
             return oSolution;
         }
 
-        // J25
         [Fact]
         public void DynamicSeriesExerciseTitlesCarryLessonNumbers()
         {
@@ -228,7 +224,6 @@ namespace Lift.Tests
             }
         }
 
-        // J26
         [Fact]
         public void MathUnitsListTheOtherUnitsOfTheFamily()
         {
@@ -249,7 +244,6 @@ namespace Lift.Tests
             Assert.Equal(bExpected, dEpsilon == 0.0 ? dA.ComplexEquals(dB) : dA.ComplexEquals(dB, dEpsilon));
         }
 
-        // J27
         [Fact]
         public void ExerciseIndexRoundTrip()
         {
@@ -265,7 +259,7 @@ namespace Lift.Tests
             Assert.Empty(oReadIndex.GetExercises(9, 2));
         }
 
-        // J20: a resource counts as in the exercise's temp folder only when its folder is that one
+        // A resource counts as in the exercise's temp folder only when its folder is that one
         [Fact]
         public void TempFolderCheckComparesWholeFolders()
         {
