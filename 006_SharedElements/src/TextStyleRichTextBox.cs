@@ -312,7 +312,7 @@ namespace SharedElements
                                 // over a largest size of 12 gives 27.6 / 1.15 / 12 = 2.0. The
                                 // value is rounded to one decimal so that small rounding
                                 // differences in LineHeight still compare as equal.
-                                dLocalParagraphLineSpacing = dLineHeight / 1.15 / GetMaxFontSizeInParagraph(oParagraph);
+                                dLocalParagraphLineSpacing = dLineHeight / TextStyle.LINESPACINGMULTIPLICATOR / GetMaxFontSizeInParagraph(oParagraph);
                                 dLocalParagraphLineSpacing = Math.Round(dLocalParagraphLineSpacing, 1);
                             }
                             else
@@ -538,7 +538,7 @@ namespace SharedElements
                     // 1.15. Example: size 12 and factor 2 give 27.6. The factor is also stored in
                     // Tag so the getter can read it back exactly. Paragraphs whose product is not
                     // above zero are left untouched.
-                    oParagraph.LineHeight = dLineHeight * 1.15;
+                    oParagraph.LineHeight = dLineHeight * TextStyle.LINESPACINGMULTIPLICATOR;
                 }
             }
         }

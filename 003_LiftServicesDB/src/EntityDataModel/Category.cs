@@ -749,9 +749,9 @@ namespace LiftServicesDB.EntityDataModel
         /// <returns>Level 1 Kategorie.</returns>
         private Category GetSchoolSubject(Category oCategory)
         {
-            // The subject is the node on level 1 (SCHOOLSUBJECT_LEVEL); the climb stops there even
+            // The subject is the node on level SCHOOLSUBJECT_LEVEL; the climb stops there even
             // if higher ancestors exist.
-            if (oCategory.Level == 1)
+            if (oCategory.Level == SCHOOLSUBJECT_LEVEL)
                 return oCategory;
 
             // When no level-1 node is reached because the Parent chain ends or is not loaded, the

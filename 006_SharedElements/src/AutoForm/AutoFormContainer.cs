@@ -494,7 +494,7 @@ namespace SharedElements.AutoForm
 
                 // Sizes below 10 are refused, and the form stays unchanged. The computed ratio is
                 // still returned, so callers may scale other forms even when this one refused.
-                if (fWidth >= 10 && fHeight >= 10)
+                if (fWidth >= AutoFormAreaBase.MinAreaWidth && fHeight >= AutoFormAreaBase.MinAreaHeight)
                 {
                     oAreaForm.X = fX;
                     oAreaForm.Width = fWidth;
@@ -528,7 +528,7 @@ namespace SharedElements.AutoForm
                     double fY = oAreaForm.Y + oAreaForm.Height - fHeight;
                     double fX = oAreaForm.X + oAreaForm.Width - fWidth;
 
-                    if (fWidth >= 10 && fHeight >= 10)
+                    if (fWidth >= AutoFormAreaBase.MinAreaWidth && fHeight >= AutoFormAreaBase.MinAreaHeight)
                     {
                         oAreaForm.X = fX;
                         oAreaForm.Width = fWidth;
@@ -568,7 +568,7 @@ namespace SharedElements.AutoForm
                     // The new height is checked against the minimum of 10 before anything is
                     // written. A drag that would go lower leaves the form as it is.
                     double fHeight = oSelectedForm.Height - dVerticalChange;
-                    if (fHeight >= 10)
+                    if (fHeight >= AutoFormAreaBase.MinAreaHeight)
                     {
                         // Moving the top edge shifts Y by the same amount the height shrinks, so
                         // the bottom edge stays in place.
@@ -631,7 +631,7 @@ namespace SharedElements.AutoForm
                 // Only Y is moved, so the bottom-left corner stays fixed.
                 fY = oAreaForm.Y + oAreaForm.Height - fHeight;
 
-                if (fWidth >= 10 && fHeight >= 10)
+                if (fWidth >= AutoFormAreaBase.MinAreaWidth && fHeight >= AutoFormAreaBase.MinAreaHeight)
                 {
                     oAreaForm.Height = fHeight;
                     oAreaForm.Width = fWidth;
@@ -659,7 +659,7 @@ namespace SharedElements.AutoForm
                     // The bottom edge stays fixed and X stays unchanged, to match SizeNorthEast.
                     double fY = oAreaForm.Y + oAreaForm.Height - fHeight;
 
-                    if (fWidth >= 10 && fHeight >= 10)
+                    if (fWidth >= AutoFormAreaBase.MinAreaWidth && fHeight >= AutoFormAreaBase.MinAreaHeight)
                     {
                         oAreaForm.Width = fWidth;
                         oAreaForm.Y = fY;
@@ -693,7 +693,7 @@ namespace SharedElements.AutoForm
                 {
                     // Only the width changes. X stays fixed, so the left edge stays in place.
                     double fWidth = oSelectedForm.Width + dHorizontalChange;
-                    if (fWidth >= 10)
+                    if (fWidth >= AutoFormAreaBase.MinAreaWidth)
                     {
                         oAreaForm.Width = Math.Abs(fWidth);
                         oAreaForm.UpdateSize();
@@ -743,7 +743,7 @@ namespace SharedElements.AutoForm
                     dResultRatio = fHeight / oAreaForm.Height;
                 }
 
-                if (fWidth >= 10 && fHeight >= 10)
+                if (fWidth >= AutoFormAreaBase.MinAreaWidth && fHeight >= AutoFormAreaBase.MinAreaHeight)
                 {
                     oAreaForm.Width = fWidth;
                     oAreaForm.Height = fHeight;
@@ -768,7 +768,7 @@ namespace SharedElements.AutoForm
                     double fWidth = oAreaForm.Width * dRatio;
                     double fHeight = oAreaForm.Height * dRatio;
 
-                    if (fWidth >= 10 && fHeight >= 10)
+                    if (fWidth >= AutoFormAreaBase.MinAreaWidth && fHeight >= AutoFormAreaBase.MinAreaHeight)
                     {
                         oAreaForm.Width = fWidth;
                         oAreaForm.Height = fHeight;
@@ -801,7 +801,7 @@ namespace SharedElements.AutoForm
                 {
                     // Only the height changes. Y stays fixed, so the top edge stays in place.
                     double fHeight = oSelectedForm.Height + dVerticalChange;
-                    if (fHeight >= 10)
+                    if (fHeight >= AutoFormAreaBase.MinAreaHeight)
                     {
                         oAreaForm.Height = Math.Abs(fHeight);
                         oAreaForm.UpdateSize();
@@ -856,7 +856,7 @@ namespace SharedElements.AutoForm
                 // X is moved so the right edge stays fixed. Y stays fixed.
                 fX = oAreaForm.X + oAreaForm.Width - fWidth;
 
-                if (fWidth >= 10 && fHeight >= 10)
+                if (fWidth >= AutoFormAreaBase.MinAreaWidth && fHeight >= AutoFormAreaBase.MinAreaHeight)
                 {
                     oAreaForm.X = fX;
                     oAreaForm.Width = fWidth;
@@ -884,7 +884,7 @@ namespace SharedElements.AutoForm
                     // The right edge is kept fixed while scaling, to match SizeSouthWest.
                     double fX = oAreaForm.X + oAreaForm.Width - fWidth;
 
-                    if (fWidth >= 10 && fHeight >= 10)
+                    if (fWidth >= AutoFormAreaBase.MinAreaWidth && fHeight >= AutoFormAreaBase.MinAreaHeight)
                     {
                         oAreaForm.X = fX;
                         oAreaForm.Width = fWidth;
@@ -917,7 +917,7 @@ namespace SharedElements.AutoForm
                 if (oAreaForm != null)
                 {
                     double fWidth = oSelectedForm.Width - dHorizontalChange;
-                    if (fWidth >= 10)
+                    if (fWidth >= AutoFormAreaBase.MinAreaWidth)
                     {
                         // Moving the left edge shifts X by the same amount the width shrinks, so
                         // the right edge stays in place.
@@ -1436,8 +1436,8 @@ namespace SharedElements.AutoForm
                     {
                         // Lines shorter than 50 when the mouse is released become a horizontal
                         // line of length 50, so a plain click still creates a visible form.
-                        if (oLineBase.Length < 50)
-                            oLineBase.EndPoint = new Point(oLineBase.StartPoint.X + 50, oLineBase.StartPoint.Y);
+                        if (oLineBase.Length < AutoFormLineBase.InitLength)
+                            oLineBase.EndPoint = new Point(oLineBase.StartPoint.X + AutoFormLineBase.InitLength, oLineBase.StartPoint.Y);
                     }
                     else if (oAreaBase != null)
                     {
@@ -1446,11 +1446,11 @@ namespace SharedElements.AutoForm
 
                         // Areas narrower or lower than 10 are widened to 50 from the top-left
                         // corner on that axis.
-                        if (oAreaBase.Width < 10)
-                            dWidth = oAreaBase.TopLeft.X + 50;
+                        if (oAreaBase.Width < AutoFormAreaBase.MinAreaWidth)
+                            dWidth = oAreaBase.TopLeft.X + AutoFormAreaBase.InitWidth;
 
-                        if (oAreaBase.Height < 10)
-                            dHeight = oAreaBase.TopLeft.Y + 50;
+                        if (oAreaBase.Height < AutoFormAreaBase.MinAreaHeight)
+                            dHeight = oAreaBase.TopLeft.Y + AutoFormAreaBase.InitHeight;
 
                         oAreaBase.BottomRight = new Point(dWidth, dHeight);
                     }

@@ -627,8 +627,8 @@ namespace SharedElements.Diagram
 				{
 					gridLine = new Line
 					{
-						Height = 3.0,
-						StrokeThickness = 3.0,
+						Height = AXISTHICKNESS,
+						StrokeThickness = AXISTHICKNESS,
 						IsHitTestVisible = false // Sonst schlägt mit Doppelclick die dazwischen liegende X-Achse durch
 					};
 
@@ -656,8 +656,8 @@ namespace SharedElements.Diagram
 				{
 					gridLine = new Line
 					{
-						Height = 0.5,
-						StrokeThickness = 0.5,
+						Height = GRIDLINETHICKNESS,
+						StrokeThickness = GRIDLINETHICKNESS,
 						IsHitTestVisible = false // Sonst schlägt mit Doppelclick einen dazwischen liegende X-Achse durch
 					};
 
@@ -866,8 +866,8 @@ namespace SharedElements.Diagram
 				{
 					gridLine = new Line
 					{
-						Width = 3.0,
-						StrokeThickness = 3.0,
+						Width = AXISTHICKNESS,
+						StrokeThickness = AXISTHICKNESS,
 						IsHitTestVisible = false // Sonst schlägt mit Doppelclick die dazwischen liegende Y-Achse durch
 					};
 
@@ -896,8 +896,8 @@ namespace SharedElements.Diagram
 				{
 					gridLine = new Line
 					{
-						Width = 0.5,
-						StrokeThickness = 0.5,
+						Width = GRIDLINETHICKNESS,
+						StrokeThickness = GRIDLINETHICKNESS,
 						IsHitTestVisible = false // Sonst schlägt mit Doppelclick ein dazwischen liegende Y-Achse durch
 					};
 

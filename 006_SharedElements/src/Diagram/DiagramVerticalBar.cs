@@ -25,7 +25,7 @@ namespace SharedElements.Diagram
         protected override Shape CreateFigureShape()
         {
             var shape = new Rectangle();
-            shape.Width = 12;
+            shape.Width = BARSIZE;
             shape.MinHeight = 1.5;
             shape.SnapsToDevicePixels = true;
 

@@ -732,7 +732,7 @@ namespace SharedElements.Exercise.Dictation
                     oParagraph.Tag = dParagraphLineSpacing;
 
                     //Workaround: To get the required behaviour, we have to set the actual line spacing adjusted by 15%
-                    oParagraph.LineHeight = dMaxHeightInParagraph * 1.15;
+                    oParagraph.LineHeight = dMaxHeightInParagraph * TextStyle.LINESPACINGMULTIPLICATOR;
                 }
             }
         }
