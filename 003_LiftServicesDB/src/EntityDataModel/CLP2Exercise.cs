@@ -187,7 +187,7 @@ namespace LiftServicesDB.EntityDataModel
                     double result = this.Result;
 
                     //max points
-                    int? points = this.PointsPossible ?? CLP2Exercise.GetPossiblePoints((Int32?)null);
+                    int? points = this.PointsPossible ?? CLP2Exercise.GetPossiblePoints(null);
 
                     //based on result
                     double? dValue = ((result * points) / 100);

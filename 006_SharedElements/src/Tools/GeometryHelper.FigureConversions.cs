@@ -21,7 +21,6 @@ namespace SharedElements.Tools
             //  oRemoveFromFigure: The figure to remove.
             //  oDrawing: The drawing where the point is on.
 
-            IEnumerable<IFigure> ives1 = oIntersectionPoint.Dependencies;
             // The dependents list is captured before the old point is cleared so the same list
             // object can be handed to the new point below.
             IFigureList ib = oIntersectionPoint.Dependents;
@@ -148,11 +147,10 @@ namespace SharedElements.Tools
             }
             SetPointBindings(poF1);
             SetGeneralFigureBindings(poF1);
-            // Both the new and the old figure's Data must be exercise elements. A failed cast
-            // throws, and a null Data leads to a null reference, so the exercise is only carried
-            // over when both hold.
-            TransferFormat.ContentType.ExerciseElement oExerciseElement = (TransferFormat.ContentType.ExerciseElement)(poF1.Data as TransferFormat.GeometryObjects.TransferFigureBase);
-            oExerciseElement.Exercise = ((TransferFormat.ContentType.ExerciseElement)(oIntersectionPoint.Data as TransferFormat.GeometryObjects.TransferFigureBase)).Exercise;
+            // Both the new and the old figure's Data must be transfer figures. Any other or a null
+            // Data leads to a null reference, so the exercise is only carried over when both hold.
+            TransferFormat.ContentType.ExerciseElement oExerciseElement = poF1.Data as TransferFormat.GeometryObjects.TransferFigureBase;
+            oExerciseElement.Exercise = (oIntersectionPoint.Data as TransferFormat.GeometryObjects.TransferFigureBase).Exercise;
             oDrawing.Figures.Add(poF1);
             oDrawing.Converted(poF1);
             if (FigureCreatedByConverting != null)
@@ -264,8 +262,8 @@ namespace SharedElements.Tools
             SetGeneralFigureBindings(fp1);
             // The exercise data moves from the old point to the free point. Both Data values must
             // be exercise elements, or the cast fails.
-            TransferFormat.ContentType.ExerciseElement oExerciseElement = (TransferFormat.ContentType.ExerciseElement)(fp1.Data as TransferFormat.GeometryObjects.TransferFigureBase);
-            oExerciseElement.Exercise = ((TransferFormat.ContentType.ExerciseElement)(oPointOnFigure.Data as TransferFormat.GeometryObjects.TransferFigureBase)).Exercise;
+            TransferFormat.ContentType.ExerciseElement oExerciseElement = fp1.Data as TransferFormat.GeometryObjects.TransferFigureBase;
+            oExerciseElement.Exercise = (oPointOnFigure.Data as TransferFormat.GeometryObjects.TransferFigureBase).Exercise;
             oDrawing.Figures.Add(fp1);
             oDrawing.Converted(fp1);
             if (FigureCreatedByConverting != null)
@@ -413,8 +411,8 @@ namespace SharedElements.Tools
 
             // The exercise data moves from the parallel line to the new line. Both Data values
             // must be exercise elements.
-            TransferFormat.ContentType.ExerciseElement oExerciseElement = (TransferFormat.ContentType.ExerciseElement)(lineTwoPoints1.Data as TransferFormat.GeometryObjects.TransferFigureBase);
-            oExerciseElement.Exercise = ((TransferFormat.ContentType.ExerciseElement)(oParallelLine.Data as TransferFormat.GeometryObjects.TransferFigureBase)).Exercise;
+            TransferFormat.ContentType.ExerciseElement oExerciseElement = lineTwoPoints1.Data as TransferFormat.GeometryObjects.TransferFigureBase;
+            oExerciseElement.Exercise = (oParallelLine.Data as TransferFormat.GeometryObjects.TransferFigureBase).Exercise;
             oDrawing.Figures.Add(lineTwoPoints1);
             oDrawing.Converted(lineTwoPoints1);
             if (FigureCreatedByConverting != null)
@@ -554,8 +552,8 @@ namespace SharedElements.Tools
             SetGeneralFigureBindings(lineTwoPoints1);
 
             // The exercise data is carried over. Both Data values must be exercise elements.
-            TransferFormat.ContentType.ExerciseElement oExerciseElement = (TransferFormat.ContentType.ExerciseElement)(lineTwoPoints1.Data as TransferFormat.GeometryObjects.TransferFigureBase);
-            oExerciseElement.Exercise = ((TransferFormat.ContentType.ExerciseElement)(oPerpendicularLine.Data as TransferFormat.GeometryObjects.TransferFigureBase)).Exercise;
+            TransferFormat.ContentType.ExerciseElement oExerciseElement = lineTwoPoints1.Data as TransferFormat.GeometryObjects.TransferFigureBase;
+            oExerciseElement.Exercise = (oPerpendicularLine.Data as TransferFormat.GeometryObjects.TransferFigureBase).Exercise;
             oDrawing.Figures.Add(lineTwoPoints1);
             oDrawing.Converted(lineTwoPoints1);
             if (FigureCreatedByConverting != null)
@@ -687,8 +685,8 @@ namespace SharedElements.Tools
 
             // The exercise data moves to the new circle. Both Data values must be exercise
             // elements.
-            TransferFormat.ContentType.ExerciseElement oExerciseElement = (TransferFormat.ContentType.ExerciseElement)(circle1.Data as TransferFormat.GeometryObjects.TransferFigureBase);
-            oExerciseElement.Exercise = ((TransferFormat.ContentType.ExerciseElement)(oCircleByRadius.Data as TransferFormat.GeometryObjects.TransferFigureBase)).Exercise;
+            TransferFormat.ContentType.ExerciseElement oExerciseElement = circle1.Data as TransferFormat.GeometryObjects.TransferFigureBase;
+            oExerciseElement.Exercise = (oCircleByRadius.Data as TransferFormat.GeometryObjects.TransferFigureBase).Exercise;
             oDrawing.Figures.Add(circle1);
             oDrawing.Converted(circle1);
             if (FigureCreatedByConverting != null)

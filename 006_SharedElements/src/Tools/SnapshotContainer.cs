@@ -115,7 +115,7 @@ namespace SharedElements.Tools {
 
             // Add new Snapshot and Copy Exercise
             if (oExercise is GeometryExercise) {
-                _mOExerciseSnapshots.Add((Exercise)((GeometryExercise)oExercise).DoSnapshotCopy());
+                _mOExerciseSnapshots.Add(((GeometryExercise)oExercise).DoSnapshotCopy());
             } else {
                 _mOExerciseSnapshots.Add(oExercise.Copy());
             }

@@ -67,12 +67,12 @@ namespace TransferFormat.StudentSolutions
                     {
                         if (ExerciseSolutions[i].EvaluationPercent != null)
                         {
-                            dblPercent += ((StudentExerciseSolution)ExerciseSolutions[i]).EvaluationPercent.Value;
+                            dblPercent += ExerciseSolutions[i].EvaluationPercent.Value;
                             iCounter++;
                         }
                     }
                     if (iCounter > 0)
-                        dblPercent = dblPercent / (double)iCounter;
+                        dblPercent = dblPercent / iCounter;
                     else dblPercent = 0.0;
                 }
                 return dblPercent;
@@ -107,7 +107,7 @@ namespace TransferFormat.StudentSolutions
                     for (int i = 0; i < ExerciseSolutions.Length; i++)
                     {
                         if (ExerciseSolutions[i].WrongAnswers!=null)
-                            iCounter += ((StudentExerciseSolution)ExerciseSolutions[i]).WrongAnswers.Value;
+                            iCounter += ExerciseSolutions[i].WrongAnswers.Value;
                     }
                 }
                 return iCounter;
@@ -129,7 +129,7 @@ namespace TransferFormat.StudentSolutions
                     for (int i = 0; i < ExerciseSolutions.Length; i++)
                     {
                         if (ExerciseSolutions[i].HelpCount!=null)
-                            iCounter += ((StudentExerciseSolution)ExerciseSolutions[i]).HelpCount.Value;
+                            iCounter += ExerciseSolutions[i].HelpCount.Value;
                     }
                 }
                 return iCounter;
@@ -151,7 +151,7 @@ namespace TransferFormat.StudentSolutions
                     for (int i = 0; i < ExerciseSolutions.Length; i++)
                     {
                         if (ExerciseSolutions[i].NotAnswered != null)
-                            iCounter += ((StudentExerciseSolution)ExerciseSolutions[i]).NotAnswered.Value;
+                            iCounter += ExerciseSolutions[i].NotAnswered.Value;
                     }
                 }
                 return iCounter;
