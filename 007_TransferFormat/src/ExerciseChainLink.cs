@@ -326,10 +326,10 @@ namespace TransferFormat
         /// <returns></returns>
         public int CompareTo(object obj)
         {
-            ExerciseChainLink oCompate = obj as ExerciseChainLink;
-            if (oCompate != null)
+            ExerciseChainLink oOther = obj as ExerciseChainLink;
+            if (oOther != null)
             {
-                return ChainLinkName.CompareTo(oCompate.ChainLinkName);
+                return ChainLinkName.CompareTo(oOther.ChainLinkName);
             }
             else
             {

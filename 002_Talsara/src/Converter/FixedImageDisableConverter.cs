@@ -26,15 +26,15 @@ namespace Talsara.Converter
                 {
                     if (Image != null)
                     {
-                        FormatConvertedBitmap oDergeatedImage = new FormatConvertedBitmap(Image, PixelFormats.Gray32Float, BitmapPalettes.Gray256Transparent, 0);
-                        return oDergeatedImage;
+                        FormatConvertedBitmap oGrayImage = new FormatConvertedBitmap(Image, PixelFormats.Gray32Float, BitmapPalettes.Gray256Transparent, 0);
+                        return oGrayImage;
                     }
                     else
                     {
                         // An ImageSource parameter that is not a BitmapSource becomes null here,
                         // so the grey conversion gets no source.
-                        FormatConvertedBitmap oDergeatedImage = new FormatConvertedBitmap(parameter as BitmapSource, PixelFormats.Gray32Float, BitmapPalettes.Gray256Transparent, 0);
-                        return oDergeatedImage;
+                        FormatConvertedBitmap oGrayImage = new FormatConvertedBitmap(parameter as BitmapSource, PixelFormats.Gray32Float, BitmapPalettes.Gray256Transparent, 0);
+                        return oGrayImage;
                     }
                 }
             }

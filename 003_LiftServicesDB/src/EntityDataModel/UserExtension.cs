@@ -419,15 +419,15 @@ namespace LiftServicesDB.EntityDataModel
         { // close the object to avoid sending it to the request
             if (CreatedByTutor != null)
             {
-                EntityReference<UserExtension> ple = new EntityReference<UserExtension>();
+                EntityReference<UserExtension> oTutorReference = new EntityReference<UserExtension>();
                 // The key and the Id must be read before CreatedByTutor is set to null. After that
                 // the tutor object is no longer reachable from here.
-                ple.EntityKey = this.CreatedByTutor.EntityKey;
+                oTutorReference.EntityKey = this.CreatedByTutor.EntityKey;
                 this.CreatedByTutorId = CreatedByTutor.Id;
                 // Clearing the value detaches the tutor object from this entity. The reference
                 // assigned next then restores the link by key alone.
                 this.CreatedByTutor = null;
-                this.CreatedByTutorReference = ple;
+                this.CreatedByTutorReference = oTutorReference;
 
             }
 

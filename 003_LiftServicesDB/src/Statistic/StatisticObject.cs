@@ -70,18 +70,18 @@ namespace LiftServicesDB.Statistic
         }
 
 
-        public void AddExerciseResult(LicencePacket oPacket, int strPeriodId, string strPeriodName, int iCategoryID, Exercise oExercise, DateTime dtCompletionDate, int iPointsPossible,
+        public void AddExerciseResult(LicencePacket oPacket, int iPeriodId, string strPeriodName, int iCategoryID, Exercise oExercise, DateTime dtCompletionDate, int iPointsPossible,
             int iPointsAchieved, double dExerciseResult, PeriodType oType, int? iDBId, params object[] oParams)
         {
             StatisticPeriodObject oPeriodObject;
             // The first result for a period id creates that period. Its name, type, completion
             // date and params come only from that first call and are not updated later.
-            if (!m_oPeriodList.TryGetValue(strPeriodId, out oPeriodObject))
+            if (!m_oPeriodList.TryGetValue(iPeriodId, out oPeriodObject))
             {
                 oPeriodObject = new StatisticPeriodObject(strPeriodName, oType, iDBId);
                 oPeriodObject.CompletionDate = dtCompletionDate;
                 oPeriodObject.Params = oParams;
-                m_oPeriodList.Add(strPeriodId, oPeriodObject);
+                m_oPeriodList.Add(iPeriodId, oPeriodObject);
             }
             
             StatisticCategory oStatCategory = GetCategory(iCategoryID);

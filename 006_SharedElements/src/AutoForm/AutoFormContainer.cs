@@ -1509,12 +1509,12 @@ namespace SharedElements.AutoForm
                             m_oCreatingAutoForm = CreateAutoFormLine(oLineTAutoForm, oCreateStartPoint);
                             break;
                         case AutoFormBehavior.Arrow:
-                            TransferAutoFormArrow oArrowTAutoFOrm = new TransferAutoFormArrow();
-                            oArrowTAutoFOrm.Fill = new SolidColorBrush(lineColor);
-                            oArrowTAutoFOrm.Stroke = new SolidColorBrush(lineColor);
-                            oArrowTAutoFOrm.StrokeDashArray = new DoubleCollection(new double[] { 1, 0 });
-                            oArrowTAutoFOrm.EndHeadType = ArrowHeadType.Default;
-                            m_oCreatingAutoForm = CreateAutoFormArrow(oArrowTAutoFOrm, oCreateStartPoint);
+                            TransferAutoFormArrow oArrowTAutoForm = new TransferAutoFormArrow();
+                            oArrowTAutoForm.Fill = new SolidColorBrush(lineColor);
+                            oArrowTAutoForm.Stroke = new SolidColorBrush(lineColor);
+                            oArrowTAutoForm.StrokeDashArray = new DoubleCollection(new double[] { 1, 0 });
+                            oArrowTAutoForm.EndHeadType = ArrowHeadType.Default;
+                            m_oCreatingAutoForm = CreateAutoFormArrow(oArrowTAutoForm, oCreateStartPoint);
                             break;
                         case AutoFormBehavior.Rect:
                             TransferAutoFormRectangle oRectTAutoFOrm = new TransferAutoFormRectangle();

@@ -30,15 +30,15 @@ namespace SharedElements.Tools {
         /// <summary>
         /// Liste der Versionen
         /// </summary>
-        private readonly Collection<Exercise> _mOExerciseSnapshots = new Collection<Exercise>();
+        private readonly Collection<Exercise> m_oExerciseSnapshots = new Collection<Exercise>();
         /// <summary>
         /// Aktuelle Version
         /// </summary>
-        private int _mICurrentVersion;
+        private int m_iCurrentVersion;
         /// <summary>
         /// List with open transactions
         /// </summary>
-        private readonly Stack<string> _mOTransactionStack = new Stack<string>();
+        private readonly Stack<string> m_oTransactionStack = new Stack<string>();
         /// <summary>
         /// User control to implement, if necessary, the special snapshot.
         /// </summary>
@@ -72,7 +72,7 @@ namespace SharedElements.Tools {
 
         /// <summary>
         /// Generates a new snapshot out of the <see cref="Exercise"/>.
-        /// All snapshots greater <see cref="_mICurrentVersion"/> are purged.
+        /// All snapshots greater <see cref="m_iCurrentVersion"/> are purged.
         /// </summary>
         /// <param name="oExercise"><see cref="Exercise"/> to generate copy</param>
         public void DoSnapshot(Exercise oExercise) {
@@ -81,7 +81,7 @@ namespace SharedElements.Tools {
             }
 
             // only allow snapshots for completed transactions
-            if (0 != this._mOTransactionStack.Count) {
+            if (0 != this.m_oTransactionStack.Count) {
                 return;
             }
 
@@ -96,32 +96,32 @@ namespace SharedElements.Tools {
             }
 
             // purge old Versions
-            while (_mICurrentVersion < _mOExerciseSnapshots.Count - 1) {
-                Exercise exercise = this._mOExerciseSnapshots[this._mOExerciseSnapshots.Count - 1];
+            while (m_iCurrentVersion < m_oExerciseSnapshots.Count - 1) {
+                Exercise exercise = this.m_oExerciseSnapshots[this.m_oExerciseSnapshots.Count - 1];
                 // Each entry is taken out of the list before it is disposed, so the list never
                 // holds a disposed snapshot.
-                this._mOExerciseSnapshots.RemoveAt(this._mOExerciseSnapshots.Count - 1);
+                this.m_oExerciseSnapshots.RemoveAt(this.m_oExerciseSnapshots.Count - 1);
                 exercise.Dispose();
             }
 
             // Limit Version Count to 20
-            while (this._mOExerciseSnapshots.Count > 20) {
+            while (this.m_oExerciseSnapshots.Count > 20) {
                 // Trims from index 0, the oldest snapshot, so the undo depth stays bounded while
                 // the newest versions are kept.
-                Exercise oldest = this._mOExerciseSnapshots[0];
-                this._mOExerciseSnapshots.RemoveAt(0);
+                Exercise oldest = this.m_oExerciseSnapshots[0];
+                this.m_oExerciseSnapshots.RemoveAt(0);
                 oldest.Dispose();
             }
 
             // Add new Snapshot and Copy Exercise
             if (oExercise is GeometryExercise) {
-                _mOExerciseSnapshots.Add(((GeometryExercise)oExercise).DoSnapshotCopy());
+                m_oExerciseSnapshots.Add(((GeometryExercise)oExercise).DoSnapshotCopy());
             } else {
-                _mOExerciseSnapshots.Add(oExercise.Copy());
+                m_oExerciseSnapshots.Add(oExercise.Copy());
             }
             // The new snapshot is always the current version, so CanRedo is false after every
             // snapshot.
-            _mICurrentVersion = _mOExerciseSnapshots.Count - 1;
+            m_iCurrentVersion = m_oExerciseSnapshots.Count - 1;
 
             // some notifications
             OnPropertyChanged("CanRedo");
@@ -138,12 +138,12 @@ namespace SharedElements.Tools {
             }
             // Old snapshots are disposed and replaced by one copy at version 0. Open transactions
             // are left as they are.
-            foreach (Exercise exercise in _mOExerciseSnapshots) {
+            foreach (Exercise exercise in m_oExerciseSnapshots) {
                 exercise.Dispose();
             }
-            this._mOExerciseSnapshots.Clear();
-            this._mOExerciseSnapshots.Add(oExercise.Copy());
-            _mICurrentVersion = _mOExerciseSnapshots.Count - 1;
+            this.m_oExerciseSnapshots.Clear();
+            this.m_oExerciseSnapshots.Add(oExercise.Copy());
+            m_iCurrentVersion = m_oExerciseSnapshots.Count - 1;
             // some notifications
             OnPropertyChanged("CanRedo");
             OnPropertyChanged("CanUndo");
@@ -157,9 +157,9 @@ namespace SharedElements.Tools {
         public Exercise Undo() {
             // Clamped at 0: at the first version Undo returns that same snapshot and still raises
             // both notifications.
-            this._mICurrentVersion--;
-            if (this._mICurrentVersion < 0) {
-                this._mICurrentVersion = 0;
+            this.m_iCurrentVersion--;
+            if (this.m_iCurrentVersion < 0) {
+                this.m_iCurrentVersion = 0;
             }
             
             // some notifications
@@ -167,7 +167,7 @@ namespace SharedElements.Tools {
             OnPropertyChanged("CanUndo");
 
             // The caller receives the stored snapshot itself.
-            return this._mOExerciseSnapshots[this._mICurrentVersion];
+            return this.m_oExerciseSnapshots[this.m_iCurrentVersion];
         }
 
         /// <summary>
@@ -176,8 +176,8 @@ namespace SharedElements.Tools {
         /// <returns>Aktuelle Version der Übung oder null</returns>
         public Exercise Current() {
             // The list is empty only after Dispose.
-            if (this._mOExerciseSnapshots.Count > 0) {
-                return this._mOExerciseSnapshots[this._mICurrentVersion];
+            if (this.m_oExerciseSnapshots.Count > 0) {
+                return this.m_oExerciseSnapshots[this.m_iCurrentVersion];
             }
             return null;
         }
@@ -189,15 +189,15 @@ namespace SharedElements.Tools {
         /// <returns>Next version of the exercise</returns>
         public Exercise Redo() {
             // Clamped at the last index: with no newer version, Redo returns the current snapshot.
-            this._mICurrentVersion++;
-            if (this._mICurrentVersion >= this._mOExerciseSnapshots.Count) {
-                this._mICurrentVersion = this._mOExerciseSnapshots.Count - 1;
+            this.m_iCurrentVersion++;
+            if (this.m_iCurrentVersion >= this.m_oExerciseSnapshots.Count) {
+                this.m_iCurrentVersion = this.m_oExerciseSnapshots.Count - 1;
             }
             // some notifications
             OnPropertyChanged("CanRedo");
             OnPropertyChanged("CanUndo");
 
-            return this._mOExerciseSnapshots[this._mICurrentVersion];
+            return this.m_oExerciseSnapshots[this.m_iCurrentVersion];
         }
 
         /// <summary>
@@ -212,7 +212,7 @@ namespace SharedElements.Tools {
 
             // Transactions nest. Identifiers may repeat, and each EndTransaction closes the most
             // recently started one.
-            this._mOTransactionStack.Push(strCallerIdentifier);
+            this.m_oTransactionStack.Push(strCallerIdentifier);
         }
 
         /// <summary>
@@ -226,12 +226,12 @@ namespace SharedElements.Tools {
 
             // Transactions must end in reverse order of their start. On a mismatch the stack is
             // left unchanged.
-            if ((this._mOTransactionStack.Count == 0) || !string.Equals(this._mOTransactionStack.Peek(), strCallerIdentifier)) {
+            if ((this.m_oTransactionStack.Count == 0) || !string.Equals(this.m_oTransactionStack.Peek(), strCallerIdentifier)) {
                 Log.Error("Transactionstack mismatch!");
                 throw new ArgumentException("Transactionstack mismatch!");
             }
 
-            this._mOTransactionStack.Pop();
+            this.m_oTransactionStack.Pop();
         }
 
         /// <summary>
@@ -241,7 +241,7 @@ namespace SharedElements.Tools {
         public bool CanUndo {
             get {
                 // With 3 snapshots at version 1, both CanUndo and CanRedo are true.
-                return (this._mICurrentVersion > 0);
+                return (this.m_iCurrentVersion > 0);
             }
         }
 
@@ -251,7 +251,7 @@ namespace SharedElements.Tools {
         /// <value><c>true</c> if [can redo]; otherwise, <c>false</c>.</value>
         public bool CanRedo {
             get {
-                return (this._mICurrentVersion < (this._mOExerciseSnapshots.Count - 1));
+                return (this.m_iCurrentVersion < (this.m_oExerciseSnapshots.Count - 1));
             }
         }
 
@@ -261,7 +261,7 @@ namespace SharedElements.Tools {
         /// <value>The open transaction count.</value>
         public int OpenTransactionCount {
             get {
-                return this._mOTransactionStack.Count;
+                return this.m_oTransactionStack.Count;
             }
         }
 
@@ -294,11 +294,11 @@ namespace SharedElements.Tools {
         protected virtual void Dispose(bool disposing) {
             if (disposing) {
                 // Clearing the open transactions lets later DoSnapshot calls through again.
-                this._mOTransactionStack.Clear();
-                foreach (Exercise exercise in _mOExerciseSnapshots) {
+                this.m_oTransactionStack.Clear();
+                foreach (Exercise exercise in m_oExerciseSnapshots) {
                     exercise.Dispose();
                 }
-                this._mOExerciseSnapshots.Clear();   
+                this.m_oExerciseSnapshots.Clear();   
             }
         }
     }

@@ -17,11 +17,11 @@ namespace SharedElements.Tools
     public class SnapshotManager
     {
         // A dictionary for every exercise where the changes are tracked
-        private readonly Dictionary<Exercise, SnapshotContainer> _mOSnapshotContainers = new Dictionary<Exercise, SnapshotContainer>();
+        private readonly Dictionary<Exercise, SnapshotContainer> m_oSnapshotContainers = new Dictionary<Exercise, SnapshotContainer>();
 
 		private static readonly ILog Log = LogManager.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
 
-        private static SnapshotManager _sOInstance;
+        private static SnapshotManager s_oInstance;
 
         #region Properties
 
@@ -32,12 +32,12 @@ namespace SharedElements.Tools
         {
             get
             {
-                if (_sOInstance == null)
+                if (s_oInstance == null)
                 {
-                    _sOInstance = new SnapshotManager();
+                    s_oInstance = new SnapshotManager();
                 }
 
-                return _sOInstance;
+                return s_oInstance;
             }
         }
 
@@ -48,7 +48,7 @@ namespace SharedElements.Tools
         {
             get
             {
-                foreach (SnapshotContainer oSnapshotContainer in _mOSnapshotContainers.Values)
+                foreach (SnapshotContainer oSnapshotContainer in m_oSnapshotContainers.Values)
                 {
                     if (oSnapshotContainer.OpenTransactionCount > 0)
                         return true;
@@ -63,7 +63,7 @@ namespace SharedElements.Tools
         public void DoSnapshot(Exercise oExercise)
         {
             SnapshotContainer oSnapshotContainer;
-            if (oExercise != null && _mOSnapshotContainers.TryGetValue(oExercise, out oSnapshotContainer))
+            if (oExercise != null && m_oSnapshotContainers.TryGetValue(oExercise, out oSnapshotContainer))
             {
                 oSnapshotContainer.DoSnapshot(oExercise);
             }
@@ -72,7 +72,7 @@ namespace SharedElements.Tools
         public void ClearSnapshots(Exercise oExercise)
         {
             SnapshotContainer oSnapshotContainer;
-            if (oExercise != null && _mOSnapshotContainers.TryGetValue(oExercise, out oSnapshotContainer))
+            if (oExercise != null && m_oSnapshotContainers.TryGetValue(oExercise, out oSnapshotContainer))
             {
                 oSnapshotContainer.ClearSnapshots(oExercise);
             }
@@ -83,7 +83,7 @@ namespace SharedElements.Tools
             if (oExercise != null)
             {
                 SnapshotContainer oContainer;
-                if (_mOSnapshotContainers.TryGetValue(oExercise, out oContainer))
+                if (m_oSnapshotContainers.TryGetValue(oExercise, out oContainer))
                 {
                     oContainer.StartTransaction(strCallerIdentifier);
                 }
@@ -98,7 +98,7 @@ namespace SharedElements.Tools
             if (oExercise != null)
             {
                 SnapshotContainer oContainer;
-                if (_mOSnapshotContainers.TryGetValue(oExercise, out oContainer))
+                if (m_oSnapshotContainers.TryGetValue(oExercise, out oContainer))
                 {
                     oContainer.EndTransaction(strCallerIdentifier);
                 }
@@ -114,7 +114,7 @@ namespace SharedElements.Tools
         public int GetOpenTransactionCount(Exercise oExercise)
         {
             SnapshotContainer oContainer;
-            if (_mOSnapshotContainers.TryGetValue(oExercise, out oContainer))
+            if (m_oSnapshotContainers.TryGetValue(oExercise, out oContainer))
             {
                 return oContainer.OpenTransactionCount;
             }
@@ -125,7 +125,7 @@ namespace SharedElements.Tools
         public Exercise Redo(Exercise oExercise)
         {
             SnapshotContainer oSnapshotContainer;
-            if (_mOSnapshotContainers.TryGetValue(oExercise, out oSnapshotContainer))
+            if (m_oSnapshotContainers.TryGetValue(oExercise, out oSnapshotContainer))
             {
                 return oSnapshotContainer.Redo();
             }
@@ -135,7 +135,7 @@ namespace SharedElements.Tools
         public Exercise Undo(Exercise oExercise)
         {
             SnapshotContainer oSnapshotContainer;
-            if (_mOSnapshotContainers.TryGetValue(oExercise, out oSnapshotContainer))
+            if (m_oSnapshotContainers.TryGetValue(oExercise, out oSnapshotContainer))
             {
                 return oSnapshotContainer.Undo();
             }
@@ -145,7 +145,7 @@ namespace SharedElements.Tools
         public void SetExerciseGUIControl(Exercise oExercise, UserControl GUIControl)
         {
             SnapshotContainer oContainer;
-            if (_mOSnapshotContainers.TryGetValue(oExercise, out oContainer))
+            if (m_oSnapshotContainers.TryGetValue(oExercise, out oContainer))
             {
                 oContainer.ExerciseGUIControl = GUIControl;
             }
@@ -156,11 +156,11 @@ namespace SharedElements.Tools
             if (oExercise == null)
                 throw new ArgumentNullException("oExercise");
 
-            if (_mOSnapshotContainers.ContainsKey(oExercise))
-                return _mOSnapshotContainers[oExercise];
+            if (m_oSnapshotContainers.ContainsKey(oExercise))
+                return m_oSnapshotContainers[oExercise];
 
             SnapshotContainer oContainer = new SnapshotContainer(oExercise);
-            _mOSnapshotContainers.Add(oExercise, oContainer);
+            m_oSnapshotContainers.Add(oExercise, oContainer);
             return oContainer;
         }
 
@@ -169,8 +169,8 @@ namespace SharedElements.Tools
             if (oExercise == null)
                 throw new ArgumentNullException("oExercise");
 
-            if (_mOSnapshotContainers.ContainsKey(oExercise))
-                return _mOSnapshotContainers[oExercise];
+            if (m_oSnapshotContainers.ContainsKey(oExercise))
+                return m_oSnapshotContainers[oExercise];
             return null;
         }
 
@@ -179,8 +179,8 @@ namespace SharedElements.Tools
             if (oExercise == null)
                 throw new ArgumentNullException("oExercise");
 
-            if (_mOSnapshotContainers.ContainsKey(oExercise))
-                _mOSnapshotContainers.Remove(oExercise);
+            if (m_oSnapshotContainers.ContainsKey(oExercise))
+                m_oSnapshotContainers.Remove(oExercise);
         }
 
         /// <summary>
@@ -189,11 +189,11 @@ namespace SharedElements.Tools
         /// </summary>
         public void ClearAllSnapshotContainer()
         {
-            foreach (SnapshotContainer oContainer in _mOSnapshotContainers.Values)
+            foreach (SnapshotContainer oContainer in m_oSnapshotContainers.Values)
             {
                 oContainer.Dispose();
             }
-            _mOSnapshotContainers.Clear();
+            m_oSnapshotContainers.Clear();
         }
 
         /// <summary>
@@ -201,7 +201,7 @@ namespace SharedElements.Tools
         /// </summary>
         public void ClearAllSnapshotContainerContents()
         {
-            foreach (SnapshotContainer oContainer in _mOSnapshotContainers.Values)
+            foreach (SnapshotContainer oContainer in m_oSnapshotContainers.Values)
             {
                 Exercise oExercise = GetExerciseForSnapshotContainer(oContainer);
                 if (oExercise != null)
@@ -222,7 +222,7 @@ namespace SharedElements.Tools
         {
             Boolean bFound = false;
             int iCount1 = -1;
-            foreach (SnapshotContainer oCont in _mOSnapshotContainers.Values)
+            foreach (SnapshotContainer oCont in m_oSnapshotContainers.Values)
             {
                 iCount1++;
                 if (oCont.Equals(oContainer))
@@ -234,7 +234,7 @@ namespace SharedElements.Tools
             if (bFound)
             {
                 int iCount2 = -1;
-                foreach (Exercise oEx in _mOSnapshotContainers.Keys)
+                foreach (Exercise oEx in m_oSnapshotContainers.Keys)
                 {
                     iCount2++;
                     if (iCount2.Equals(iCount1))

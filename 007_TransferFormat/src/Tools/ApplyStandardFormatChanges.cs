@@ -8,7 +8,7 @@ namespace TransferFormat.Tools
         /// <summary>
         /// name of the ChainLink
         /// </summary>
-        private string m_iChainLinkName;
+        private string m_strChainLinkName;
 
         /// <summary>
         /// Id of the Chain
@@ -66,8 +66,8 @@ namespace TransferFormat.Tools
         /// </summary>
         public string ChainLinkName
         {
-            get { return this.m_iChainLinkName; }
-            set { this.m_iChainLinkName = value; }
+            get { return this.m_strChainLinkName; }
+            set { this.m_strChainLinkName = value; }
         }
 
         /// <summary>

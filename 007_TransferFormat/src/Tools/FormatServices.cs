@@ -26,12 +26,12 @@ namespace TransferFormat.Tools
             TextRange oTextRange = new TextRange(oDocument.ContentStart, oDocument.ContentEnd);
 
             // Die Schriftart in der Selektion referenzieren.
-            System.Windows.Media.FontFamily fff = (oTextRange).GetPropertyValue(TextElement.FontFamilyProperty) as System.Windows.Media.FontFamily;
+            System.Windows.Media.FontFamily oRangeFontFamily = (oTextRange).GetPropertyValue(TextElement.FontFamilyProperty) as System.Windows.Media.FontFamily;
 
             // Die Schriftart in der TextBox (oder der Selektion) verändert sich nur,
             // wenn es nicht schon die gewünschte Schriftart ist.
-            if ((fff != null && !FontFamiliesEquals(fff, oFontFamily))
-                || fff == null)
+            if ((oRangeFontFamily != null && !FontFamiliesEquals(oRangeFontFamily, oFontFamily))
+                || oRangeFontFamily == null)
             {
                 if (oPage == PageType.Introduction)
                 {
@@ -68,12 +68,12 @@ namespace TransferFormat.Tools
             TextRange oTextRange = new TextRange(oDocument.ContentStart, oDocument.ContentEnd);
             // GetPropertyValue returns DependencyProperty.UnsetValue when the range has mixed
             // sizes; that case always applies the requested size.
-            object fff = (oTextRange).GetPropertyValue(TextElement.FontSizeProperty);
+            object oRangeFontSize = (oTextRange).GetPropertyValue(TextElement.FontSizeProperty);
 
             double? sizeInRun = null;
-            if (fff != null && fff != DependencyProperty.UnsetValue)
+            if (oRangeFontSize != null && oRangeFontSize != DependencyProperty.UnsetValue)
             {
-                sizeInRun = (double)fff;
+                sizeInRun = (double)oRangeFontSize;
             }
 
             // Die Schriftgröße in der TextBox (oder der Selektion) verändert sich nur,
@@ -116,12 +116,12 @@ namespace TransferFormat.Tools
             TextRange oTextRange = new TextRange(oDocument.ContentStart, oDocument.ContentEnd);
 
             // Die Schriftfarbe in der Selektion referenzieren.
-            SolidColorBrush fff = (oTextRange).GetPropertyValue(TextElement.ForegroundProperty) as SolidColorBrush;
+            SolidColorBrush oRangeBrush = (oTextRange).GetPropertyValue(TextElement.ForegroundProperty) as SolidColorBrush;
 
             // Die Schriftfarbe in der Selektion (bzw. Dokument) verändert sich nur,
             // wenn es nicht schon die gewünschte Schriftart ist.
-            if ((fff != null && !FormatServices.BrushesEquals(fff, oBrush))
-                || fff == null)
+            if ((oRangeBrush != null && !FormatServices.BrushesEquals(oRangeBrush, oBrush))
+                || oRangeBrush == null)
             {
                 // A mixed-colour range, where the cast gives null, always takes this branch.
                 if (oPage == PageType.Introduction)

@@ -600,8 +600,8 @@ namespace TransferFormat.ContentType.Matrix
             // Cells and lines are copied deeply, so the copy shares no cell or line objects with
             // the original.
             oCopy.m_oCells = new ObservableCollection<MatrixCellElement>();
-            foreach (MatrixCellElement oCoolCell in m_oCells)
-                oCopy.m_oCells.Add(oCoolCell.Copy() as MatrixCellElement);
+            foreach (MatrixCellElement oCell in m_oCells)
+                oCopy.m_oCells.Add(oCell.Copy() as MatrixCellElement);
 
             // The copy's size lists come from the default constructor and are still empty here, so
             // each entry is added once. Adding through the list also hooks the copy's value
