@@ -30,8 +30,7 @@ namespace TransferFormat.Tools
 
             // Die Schriftart in der TextBox (oder der Selektion) verändert sich nur,
             // wenn es nicht schon die gewünschte Schriftart ist.
-            if ((oRangeFontFamily != null && !FontFamiliesEquals(oRangeFontFamily, oFontFamily))
-                || oRangeFontFamily == null)
+            if (oRangeFontFamily == null || !FontFamiliesEquals(oRangeFontFamily, oFontFamily))
             {
                 if (oPage == PageType.Introduction)
                 {
@@ -78,8 +77,7 @@ namespace TransferFormat.Tools
 
             // Die Schriftgröße in der TextBox (oder der Selektion) verändert sich nur,
             // wenn es nicht schon die gewünschte Schriftart ist.
-            if ((sizeInRun.HasValue && !ValueComparerServices.ComplexEquals(sizeInRun.Value, dFontSize))
-                || !sizeInRun.HasValue)
+            if (!sizeInRun.HasValue || !ValueComparerServices.ComplexEquals(sizeInRun.Value, dFontSize))
             {
                 // The change is counted once per document, not once per run.
                 if (oPage == PageType.Introduction)
@@ -120,8 +118,7 @@ namespace TransferFormat.Tools
 
             // Die Schriftfarbe in der Selektion (bzw. Dokument) verändert sich nur,
             // wenn es nicht schon die gewünschte Schriftart ist.
-            if ((oRangeBrush != null && !FormatServices.BrushesEquals(oRangeBrush, oBrush))
-                || oRangeBrush == null)
+            if (oRangeBrush == null || !FormatServices.BrushesEquals(oRangeBrush, oBrush))
             {
                 // A mixed-colour range, where the cast gives null, always takes this branch.
                 if (oPage == PageType.Introduction)
