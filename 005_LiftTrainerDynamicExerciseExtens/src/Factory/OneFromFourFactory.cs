@@ -166,6 +166,12 @@ namespace LiftTrainerDynamicExerciseExtension.Factory
 
             IList oWordClassCategory = GetCategoryList(oWordclassVocableLists, oCorrectVocable, strSeriesCode);
 
+            // A vocable qualifies when it is unused, lacks the asked translation and is spelt
+            // unlike the correct word.
+            Func<Object, bool> oQualifies = v => !oUsedVocables.Contains(v)
+                && !GetAllTranslationWords(v).Contains(oPage.Question, s_oStringComparer)
+                && !GetVocableWord(v).Equals(oPage.CorrectAnswer);
+
             for (int i = 0; i < 3; i++)
             {
                 Object oVocable = null;
@@ -173,19 +179,12 @@ namespace LiftTrainerDynamicExerciseExtension.Factory
 
                 // Picks at random with replacement. If fewer than three other vocables qualify,
                 // the remaining wrong answers stay empty.
-                if (!oWordClassCategory.Cast<Object>().Any(v => !oUsedVocables.Contains(v) && !GetAllTranslationWords(v).Contains(oPage.Question, s_oStringComparer) && !GetVocableWord(v).Equals(oPage.CorrectAnswer))) break;
+                if (!oWordClassCategory.Cast<Object>().Any(oQualifies)) break;
                 do
                 {
-                    bSuccessfull = true;
-
                     oVocable = oWordClassCategory[Randomizer.Instance.Next(oWordClassCategory.Count)];
                     strForeignWord = GetVocableWord(oVocable);
-                    List<string> aSolutionWords = GetAllTranslationWords(oVocable);
-
-                    if (oUsedVocables.Contains(oVocable) || aSolutionWords.Contains(oPage.Question, s_oStringComparer) || strForeignWord.Equals(oPage.CorrectAnswer))
-                    {
-                        bSuccessfull = false;
-                    }
+                    bSuccessfull = oQualifies(oVocable);
                 } while (!bSuccessfull);
 
                 switch (i)
