@@ -5,6 +5,7 @@ using System.Windows.Data;
 using System.Globalization;
 using System.Windows.Media;
 using System.Reflection;
+using Talsara.Services.Tools;
 
 namespace Talsara.Converter
 {
@@ -163,22 +164,8 @@ namespace Talsara.Converter
             }
             else if (oValue == null)
             {
-                if (oType == typeof(short))
-                    return (short)0;
-                else if (oType == typeof(int))
-                    return 0;
-                else if (oType == typeof(long))
-                    return 0L;
-                else if (oType == typeof(double))
-                    return 0.0;
-                else if (oType == typeof(float))
-                    return 0f;
-                else if (oType == typeof(decimal))
-                    return 0m;
-                else if (oType == typeof(bool))
-                    return false;
-                else
-                    return null;
+                // ConverterServices gives the zero or false default boxed as the requested type.
+                return ConverterServices.ChangeType(null, oType, null);
             }
             else if (oType.IsInstanceOfType(oValue))
             {
