@@ -212,6 +212,9 @@ namespace Lift.Tests
             Assert.False(oPeriod2.CategoryResults.ContainsKey(2));
 
             oStat.AddExerciseResult(oPacket, 3, "Plan 3", 3, oHard, DateTime.Today, 1, 1, 1, PeriodType.LearningPlan, 13);
+            // An exercise without a severity for the packet leaves the mean as it was.
+            oStat.AddExerciseResult(oPacket, 3, "Plan 3", 3, NewExercise(4, oPacket, null), DateTime.Today, 1, 0, 0, PeriodType.LearningPlan, 13);
+            Assert.Equal(1, oStat.PeriodList[3].CategoryResults[3].Result, 6);
             NewCategory(4, "Stochastik", 2, oSubject, true, 3);
             oStat.CleanUpCategories();
             Assert.Equal(3, oStat.CategoryList.Count);

@@ -171,6 +171,13 @@ namespace Lift.Tests
             oCloze.SetIndexForAnswer(oAnswer, 1);
             oCloze.SetIndexForAnswer(oAnswer, 2);
             Assert.Equal(new[] { 2 }, oCloze.Answers.Keys);
+
+            // crossword answers keep their word numbers through the array that XML writes and reads
+            CrosswordStudentSolution oCrossword = new CrosswordStudentSolution();
+            oCrossword.Answers.Add(3, new CrosswordWordSolution { InputElementID = "3" });
+            oCrossword.Answers.Add(7, new CrosswordWordSolution { InputElementID = "7" });
+            oCrossword.AnswersForSerialize = oCrossword.AnswersForSerialize;
+            Assert.Equal(new[] { 3, 7 }, oCrossword.Answers.Keys);
         }
 
         private static StudentExerciseSolution Solution(int iTotal, int iCorrect, int iWrong)

@@ -1365,9 +1365,12 @@ namespace TransferFormat
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                
+                log.Warn("Bild konnte nicht verkleinert werden: " + oSourceImagePath, e);
+                // The hashed copy was not written, so the reference goes back to the unchanged source.
+                if (bUrlWasRelativeAndLocal)
+                    oImageUri = new Uri(strTempImage, UriKind.Absolute);
             }
 
             if (!bUrlWasRelativeAndLocal)

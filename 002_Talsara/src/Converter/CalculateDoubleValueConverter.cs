@@ -64,7 +64,7 @@ namespace Talsara.Converter
             {
                 dParamValue = BindedParameter.Value;
             }
-            else if (parameter != null && !double.IsNaN(System.Convert.ToDouble(parameter, culture)))
+            else if (parameter != null && !double.IsNaN(System.Convert.ToDouble(parameter, CultureInfo.InvariantCulture)))
             {
                 dParamValue = System.Convert.ToDouble(parameter, CultureInfo.InvariantCulture);
             }
@@ -133,11 +133,11 @@ namespace Talsara.Converter
             {
                 if (CalculateOnlyWithWholeNumbers)
                 {
-                    dValue = System.Convert.ToInt32(value, CultureInfo.InvariantCulture);
+                    dValue = System.Convert.ToInt32(value, culture);
                 }
                 else
                 {
-                    dValue = System.Convert.ToDouble(value, CultureInfo.InvariantCulture);
+                    dValue = System.Convert.ToDouble(value, culture);
                 }
             }
             double dParamValue = 0.0;

@@ -18,7 +18,7 @@ namespace Talsara.Converter
         private object m_oIsEqualsResult =  true;
         private object m_oIsNotEqualsResult = false;
         private System.Type m_oValueType = typeof(object);
-        private System.Type m_oResultType = typeof(bool);
+        private System.Type m_oResultType = null;
 
         #region IMultiValueConverter Members
         public object Convert(object[] values, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)

@@ -35,8 +35,8 @@ namespace Talsara.Converter
 
             bool bIsEnabled = false;
 
-            // A null second value throws on ToString.
-            if (values != null && values.Length == 2 && bool.TryParse(values[1].ToString(), out bIsEnabled) && !bIsEnabled)
+            // A null second value gives an empty text, so the image stays unchanged.
+            if (values != null && values.Length == 2 && bool.TryParse(System.Convert.ToString(values[1]), out bIsEnabled) && !bIsEnabled)
             {
                 if (oBitmap != null)
                 {

@@ -190,9 +190,11 @@ namespace LiftServicesDB.Statistic
 
             // The total counts only results that were placed in a group.
             int iTotalExerciseCount = m_iEasyExerciseCount + m_iModerateExerciseCount + m_iHardExerciseCount + m_iTutorExerciseCount;
-            // When no group count rose, the total can be 0; the division is then by zero, and with
-            // doubles this gives NaN or infinity, not an exception.
-            this.Result = (this.Result * (iTotalExerciseCount - 1) + dExerciseResult) / (iTotalExerciseCount);
+            // The total is the mean of the group means weighted by their counts, so a result that
+            // was placed in no group leaves it as it was.
+            if (iTotalExerciseCount > 0)
+                this.Result = (m_iEasyExerciseCount * m_dEasyExerciseResult + m_iModerateExerciseCount * m_dModerateExerciseResult
+                    + m_iHardExerciseCount * m_dHardExerciseResult + m_iTutorExerciseCount * m_dTutorExerciseResult) / iTotalExerciseCount;
             // Points are summed for every call, even when the result was not placed in a group.
             this.PointsPossible += iPointsPossible;
             this.PointsAchieved += iPointsAchieved;

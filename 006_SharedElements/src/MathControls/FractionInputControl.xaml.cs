@@ -129,8 +129,8 @@ namespace SharedElements.MathControls
         private bool m_bIsFullTextLoaded = false;
         /// <summary>
         /// Splits a full solution string into the three boxes: no space and no slash goes to the
-        /// whole number, "w n/d" into all three, and "n/d" into numerator and denominator with the
-        /// whole number cleared.
+        /// whole number with the fraction cleared, "w n/d" into all three, and "n/d" into numerator
+        /// and denominator with the whole number cleared.
         /// </summary>
         private void OnFullTextChanged(string strFullText)
         {
@@ -150,6 +150,8 @@ namespace SharedElements.MathControls
                     if (iWhiteSpace == -1 && iSlash == -1)
                     {
                         m_tbWholeNumber.Text = strFullText;
+                        m_tbNumerator.Text = string.Empty;
+                        m_tbDenominator.Text = string.Empty;
                     }
                     else
                         if (iWhiteSpace != -1)

@@ -152,12 +152,12 @@ namespace TransferFormat.GeometryObjects
 				throw new ArgumentNullException("oMergeobject");
 
 			base.DoMerge(oMergeobject);
-            // Visibility is merged before IsPartOfSolution; if IsPartOfSolution changes, its
-            // setter resets visibility to the opposite of the new value.
-            if (oMergeobject.m_bIsVisibleForStudent != m_bIsVisibleForStudent)
-                IsVisibleForStudent = oMergeobject.m_bIsVisibleForStudent;
+            // IsPartOfSolution is merged before visibility, as its setter resets visibility to the
+            // opposite of the new value.
 			if (oMergeobject.m_bIsPartOfSolution != m_bIsPartOfSolution)
 				IsPartOfSolution = oMergeobject.m_bIsPartOfSolution;
+            if (oMergeobject.m_bIsVisibleForStudent != m_bIsVisibleForStudent)
+                IsVisibleForStudent = oMergeobject.m_bIsVisibleForStudent;
             if (oMergeobject.m_iDependentsCount != m_iDependentsCount)
                 DependentsCount = oMergeobject.m_iDependentsCount;
 			if (oMergeobject.m_bStudentCanChangeAuthorFigure != m_bStudentCanChangeAuthorFigure)

@@ -39,18 +39,19 @@ namespace TransferFormat.StudentSolutions
         [XmlArray(Order = 1)]
         public CrosswordWordSolution[] AnswersForSerialize
         {
-            // Only the values are written. Keys are not stored, so word numbers are not kept
-            // through XML.
+            // Only the values are written; each keeps its word number in InputElementID.
             get { return m_oWords.Values.ToArray(); }
             set { 
                 m_oWords = new SortedList<int,CrosswordWordSolution>();
                 if(value != null){
-                    // On read the keys are renumbered from 1 in array order, e.g. stored words 3
-                    // and 7 come back as 1 and 2.
+                    // The keys come back from InputElementID; answers stored without it are
+                    // numbered from 1 in array order.
                     int iCounter = 1;
                     foreach (var oItem in value)
                     {
-                        m_oWords.Add(iCounter++, oItem);
+                        int iWordNumber;
+                        m_oWords.Add(int.TryParse(oItem.InputElementID, out iWordNumber) ? iWordNumber : iCounter, oItem);
+                        iCounter++;
                     }
                 }
             }
@@ -75,6 +76,7 @@ namespace TransferFormat.StudentSolutions
             if (!m_oWords.TryGetValue(iWordNumber, out oSolution))
             {
                 oSolution = new CrosswordWordSolution();
+                oSolution.InputElementID = iWordNumber.ToString();
                 // Unanswered cells are left as '\0'.
                 oSolution.Answer = new char[oSolutionWord.Text.Length];
                 m_oWords.Add(iWordNumber, oSolution);

@@ -44,6 +44,8 @@ namespace SharedElements.Exercise.Cloze
         private ClozeExercise m_oClozeExercise;
         private ClozeExerciseType m_oClozeExerciseType;
         private bool m_bHandleTextChanged = true;
+        // The box in which the last key went down; KeyUp moves on only from that box.
+        private TextBox m_oKeyDownTextBox;
         private Storyboard m_oBlinkingStoryboard;
         private string m_strBreachPrefix;
         private int m_iBreachIndex = -1;
@@ -854,6 +856,7 @@ namespace SharedElements.Exercise.Cloze
         private void oTextBox_PreviewKeyDown(object sender, KeyEventArgs e)
         {
             TextBox oTextBox = sender as TextBox;
+            m_oKeyDownTextBox = oTextBox;
             switch (e.Key)
             {
                 case Key.Back:
@@ -880,9 +883,12 @@ namespace SharedElements.Exercise.Cloze
         private void oTextBox_KeyUp(object sender, KeyEventArgs e)
         {
             TextBox oTextBox = sender as TextBox;
-            // This handler is attached only in char-count mode: any key release that leaves a
-            // character in the box moves on to the next one.
-            if (oTextBox != null && oTextBox.Text.Length > 0)
+            // This handler is attached only in char-count mode: a key release that leaves a
+            // character in the box it went down in moves on to the next one. The release of a key
+            // that went down elsewhere, such as Shift or a backspace that moved here, stays.
+            bool bKeyWentDownHere = oTextBox == m_oKeyDownTextBox;
+            m_oKeyDownTextBox = null;
+            if (oTextBox != null && bKeyWentDownHere && oTextBox.Text.Length > 0)
             {
                 DependencyObject oDepObj = this.GetParent(typeof(ClozeDocumentViewer));
                 oTextBox.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
@@ -1254,10 +1260,10 @@ namespace SharedElements.Exercise.Cloze
             else
             {
                 // Non-fill breaches take the text from BreachSolution, so a null BreachSolution
-                // throws here. The line below assumes the same for Fill breaches.
+                // throws here.
                 Solution = Breach.BreachSolution.SolutionText;
             }
-            Breach.BreachSolution.StudentText = Text;
+            if (Breach.BreachSolution != null) Breach.BreachSolution.StudentText = Text;
             SetReadOnly();
         }
 

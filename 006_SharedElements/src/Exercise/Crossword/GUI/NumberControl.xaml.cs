@@ -18,10 +18,10 @@ namespace SharedElements.Exercise.Crossword.GUI
         int? m_iRowNumber = null;
         int? m_iColNumber = null;
         /// <summary>
-        /// One answer state is shared by the row and the column, so WordAnswerStateRow and
-        /// WordAnswerStateCol read and write this same field.
+        /// The answer states of the row word and the column word that start in this cell.
         /// </summary>
         WordAnswerState m_eWordAnswerState;
+        WordAnswerState m_eWordAnswerStateCol;
 
         /// <summary>
         /// Both highlight states start as Normal, so setting Normal before any other value plays no
@@ -298,26 +298,24 @@ namespace SharedElements.Exercise.Crossword.GUI
         }
         public WordAnswerState WordAnswerStateCol
         {
-            get { return m_eWordAnswerState; }
+            get { return m_eWordAnswerStateCol; }
             set
             {
-                // This writes the same field as WordAnswerStateRow, so setting the column state
-                // also changes what WordAnswerStateRow returns.
-                m_eWordAnswerState = value;
+                m_eWordAnswerStateCol = value;
 
-                if (m_eWordAnswerState == WordAnswerState.Correct)
+                if (m_eWordAnswerStateCol == WordAnswerState.Correct)
                 {
                     ParallelStoryboardPlayer.Instance.AddStoryboard(this, "CrosswordNumber_OnCorrectAnswerCol");
                 }
-                else if (m_eWordAnswerState == WordAnswerState.Wrong)
+                else if (m_eWordAnswerStateCol == WordAnswerState.Wrong)
                 {
                     ParallelStoryboardPlayer.Instance.AddStoryboard(this, "CrosswordNumber_OnWrongAnswerCol");
                 }
-                else if (m_eWordAnswerState == WordAnswerState.HelpDisplayed)
+                else if (m_eWordAnswerStateCol == WordAnswerState.HelpDisplayed)
                 {
                     ParallelStoryboardPlayer.Instance.AddStoryboard(this, "CrosswordNumber_OnHelpDisplayedCol");
                 }
-                else if (m_eWordAnswerState == WordAnswerState.NotAnswered)
+                else if (m_eWordAnswerStateCol == WordAnswerState.NotAnswered)
                 {
                     ParallelStoryboardPlayer.Instance.AddStoryboard(this, "CrosswordNumber_OnNormalStateCol");
                 }
